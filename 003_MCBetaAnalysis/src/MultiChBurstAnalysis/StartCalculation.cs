@@ -1,0 +1,12 @@
+using System;
+using System.Windows.Forms;
+
+namespace MultiChBurstAnalysis
+{
+    public enum ExportTraceMode
+    {
+        Single,
+        AllInEach,
+        AllInOne,
+    }
+}
