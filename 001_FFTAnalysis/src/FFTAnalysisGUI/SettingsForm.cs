@@ -1,4 +1,3 @@
-using FFTAnalysis.Common;
 using System;
 using System.Drawing;
 using System.IO;

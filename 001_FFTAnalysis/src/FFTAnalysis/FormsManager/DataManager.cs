@@ -4,6 +4,8 @@ namespace FFTAnalysis
 {
     public class DataManager
     {
+        public enum GraphType { PSD, Spectrogram }
+
         private static DataManager project;
         private string m_inputFilePath;
         private File.HeaderInfo m_headerInfo;

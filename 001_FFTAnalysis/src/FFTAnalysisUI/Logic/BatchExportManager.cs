@@ -122,7 +122,7 @@ namespace FFTAnalysis
         private void SaveSpectrogramImage(MainForm mainForm, string folderPath, string dataFileName)
         {
             var chartMaker = new ChartMaker();
-            if (m_exportTraceMode == ExportTraceMode.Display)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {// 表示しているトレースだけを保存する場合
                 string imageFileName = dataFileName + m_spectrogramPostfix + "." + m_imageFormat;
                 string imageFilePath = System.IO.Path.Combine(folderPath, imageFileName);
@@ -178,7 +178,7 @@ namespace FFTAnalysis
         /// <param name="dataFileName"></param>
         private void SavePSDChart(MainForm mainForm, string folderPath, string dataFileName)
         {
-            if (m_exportTraceMode == ExportTraceMode.Display)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {// 表示しているトレースだけを保存する場合
                 string fileName = dataFileName + m_psdPostfix + ".csv";
                 string filePath = System.IO.Path.Combine(folderPath, fileName);

@@ -136,7 +136,7 @@ namespace FFTAnalysis
         /// </summary>
         private static bool CheckWindowFunctionType(WindowFunctionType windowFunctionType)
         {
-            if (windowFunctionType == WindowFunctionType.Hanning)
+            if (windowFunctionType == WindowFunctionType.Hann)
             {
                 return true;
             }

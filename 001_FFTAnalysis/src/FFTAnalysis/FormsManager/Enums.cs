@@ -1,0 +1,22 @@
+namespace FFTAnalysis
+{
+    public enum WindowFunctionType
+    {
+        Hann,
+        Hamming
+    }
+
+    public enum HumNoiseRemovalMode
+    {
+        None,
+        FiftyHz,
+        SixtyHz
+    }
+
+    public enum ExportTraceMode
+    {
+        Single,
+        AllInEach,
+        AllInOne
+    }
+}
