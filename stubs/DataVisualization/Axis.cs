@@ -128,7 +128,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 pixel = plot.Bottom - (value - viewMin) / range * plot.Height;
             }
-            return Math.Max(-1e6, Math.Min(1e6, pixel));
+            return double.IsNaN(pixel) ? -1e6 : Math.Max(-1e6, Math.Min(1e6, pixel));
         }
 
         internal double FromPixel(float pixel, RectangleF plot)
@@ -198,6 +198,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     if (AxisName == AxisName.X)
                     {
                         double x = point.XValue;
+                        if (double.IsInfinity(x) || double.IsNaN(x))
+                        {
+                            continue;
+                        }
                         min = Math.Min(min, x);
                         max = Math.Max(max, x);
                         any = true;
@@ -212,6 +216,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     {
                         foreach (double y in point.YValues)
                         {
+                            if (double.IsInfinity(y))
+                            {
+                                continue;
+                            }
                             min = Math.Min(min, y);
                             max = Math.Max(max, y);
                             any = true;
@@ -244,7 +252,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 return;
             }
             double dataMin, dataMax, spacing;
-            if (!GetDataRange(out dataMin, out dataMax, out spacing))
+            bool hasData = GetDataRange(out dataMin, out dataMax, out spacing);
+            if (!hasData)
             {
                 dataMin = 0.0;
                 dataMax = 1.0;
@@ -258,7 +267,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             bool round = true;
             if (AxisName == AxisName.X)
             {
-                if (IsMarginVisible)
+                if (IsMarginVisible && hasData)
                 {
                     dataMin -= spacing;
                     dataMax += spacing;
@@ -352,8 +361,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 offset = 0.0;
             }
-            double start = (elementInterval > 0 || _interval > 0) ? viewMin + offset : Math.Ceiling(viewMin / interval - 1e-9) * interval + offset;
-            start -= Math.Floor((start - viewMin) / interval + 1e-9) * interval;
+            double start = viewMin + offset;
+            if (!(elementInterval > 0 || _interval > 0))
+            {
+                // automatic steps sit on multiples of the interval (counted from the day for dates, for precision)
+                double origin = IsDateTime ? Math.Floor(viewMin) : 0.0;
+                start = origin + Math.Ceiling((viewMin - origin) / interval - 1e-6) * interval + offset;
+            }
+            start -= Math.Floor((start - viewMin) / interval + 1e-6) * interval;
             double tolerance = interval * 1e-6;
             for (int i = 0; i < 1000; i++)
             {

@@ -11,6 +11,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         private Color _backColor = Color.White;
         private bool _isInitializing;
+        private bool _isRepaintPending;
 
         // mouse state: the area being selected in, or the scroll bar being dragged
         private ChartArea _selectionArea;
@@ -87,8 +88,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal void Changed()
         {
-            if (!_isInitializing && IsHandleCreated)
+            // one repaint for a run of changes (AddXY point by point)
+            if (!_isInitializing && !_isRepaintPending && IsHandleCreated)
             {
+                _isRepaintPending = true;
                 Invalidate();
             }
         }
@@ -99,6 +102,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            _isRepaintPending = false;
             ChartRenderer.Draw(this, e.Graphics, ClientSize);
             base.OnPaint(e);
         }
