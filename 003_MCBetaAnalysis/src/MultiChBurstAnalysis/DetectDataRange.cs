@@ -45,4 +45,23 @@ namespace MultiChBurstAnalysis
         /// </summary>
         DataChannelOnly,
     }
+
+    /// <summary>
+    /// The kind of chart, which indexes the chart display parameters.
+    /// </summary>
+    public enum ChartDisplayType
+    {
+        /// <summary>
+        /// Raster plot.
+        /// </summary>
+        RasterPlot,
+        /// <summary>
+        /// Array-wide spike detection rate (ASDR) chart.
+        /// </summary>
+        FiringRate,
+        /// <summary>
+        /// The number of chart kinds.
+        /// </summary>
+        Count,
+    }
 }

@@ -340,7 +340,7 @@ namespace MultiChBurstAnalysis
         private void SaveChartImage(MainForm mainForm, string folderPath, string dataFileName)
         {
             ChartMaker chartMaker = new ChartMaker();
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var chartFileName = dataFileName + m_chartImagePostfix + "." + m_imageFormat;
                 var chartFilePath = Path.Combine(folderPath, chartFileName);
@@ -394,7 +394,7 @@ namespace MultiChBurstAnalysis
         /// <param name="dataFileName">Data file name</param>
         private void SaveASDR(MainForm mainForm, string folderPath, string dataFileName)
         {
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var asdrFileName = dataFileName + m_asdrPostfix + ".csv";
                 var asdrFilePath = Path.Combine(folderPath, asdrFileName);
@@ -483,7 +483,7 @@ namespace MultiChBurstAnalysis
         /// <param name="dataFileName">Data file name</param>
         private void SaveBursts(MainForm mainForm, string folderPath, string dataFileName)
         {
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var bursFileName = dataFileName + m_burstTracePostfix + ".csv";
                 var burstFilePath = Path.Combine(folderPath, bursFileName);
@@ -529,7 +529,7 @@ namespace MultiChBurstAnalysis
                 dataTable.Columns.Add("Column" + i.ToString());
             }
 
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var asdrFileName = dataFileName + m_summaryResultsPostfix + ".csv";
                 var asdrFilePath = Path.Combine(folderPath, asdrFileName);
@@ -575,7 +575,7 @@ namespace MultiChBurstAnalysis
             SummaryData summaryData = new SummaryData();
             System.Data.DataTable dataTable = new System.Data.DataTable();
 
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var asdrFileName = dataFileName + m_individualResultsPostfix + ".csv";
                 var asdrFilePath = Path.Combine(folderPath, asdrFileName);
@@ -590,7 +590,7 @@ namespace MultiChBurstAnalysis
                     var asdrFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_individualResultsPostfix + ".csv";
                     var asdrFilePath = Path.Combine(folderPath, asdrFileName);
 
-                    dataTable.Clear();
+                    dataTable = new System.Data.DataTable();
                     summaryData.CreateIndividualResultsTable(dataTable, new int[] { i }, false);
                     SaveResultsAsCSV(asdrFilePath, dataTable);
                 }
@@ -618,7 +618,7 @@ namespace MultiChBurstAnalysis
         /// <param name="dataFileName">Data file name</param>
         private void SaveDetails(MainForm mainForm, string folderPath, string dataFileName)
         {
-            if (m_exportTraceMode == ExportTraceMode.SelectedTraceOnly)
+            if (m_exportTraceMode == ExportTraceMode.Single)
             {
                 var detailFileName = dataFileName + m_detailPostfix + ".csv";
                 var detailFilePath = Path.Combine(folderPath, detailFileName);

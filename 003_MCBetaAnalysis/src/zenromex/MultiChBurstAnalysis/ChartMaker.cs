@@ -76,7 +76,7 @@ namespace MultiChBurstAnalysis
             DrawThresholdLine(chart, traceNum, "thresholdLine", highThreshold, ChartDashStyle.Solid);
 
             // if not SchmittTrigger: remove lowThreshold and lowThresholdLine
-            if (detectionMethod == DetectionMethod.Threshold)
+            if (detectionMethod == DetectionMethod.Normal)
             {
                 chart.Series.Remove(chart.Series.FindByName("lowThresholdLine"));
             }
@@ -288,7 +288,7 @@ namespace MultiChBurstAnalysis
                 var channelNum = rasterChannelList[index - 1];
                 // rasterNum: On a specific trace, a raster in another channel becomes vacant. mod-ed in order to give it no vacant rasterNum. 
                 // On the other hand, in "DataChannelOnly" mode, rasterNum is channelNum. mod-ed in order not to move it
-                var rasterNum = chartParams.RasterChannelDisplayMode == RasterChannelDisplayMode.AllChannel ? channelNum : index;  // (false: mod-ed / true: channelNum)
+                var rasterNum = chartParams.RasterChannelDisplayMode == RasterChannelDisplayMode.All ? channelNum : index;  // (false: mod-ed / true: channelNum)
 
                 DrawSingleChRasterPlot(chart, rasterNum, channelNum, traceData[channelNum - 1].EventTimeBySession);
             }
@@ -590,7 +590,7 @@ namespace MultiChBurstAnalysis
             var chartParams = DataManager.Instance.ChartDisplayParamsList[(int) ChartDisplayType.RasterPlot];
             SetRasterPlotXAxis(rasterPlotChartArea, traceNum, chartParams);
 
-            if (chartParams.RasterChannelDisplayMode == RasterChannelDisplayMode.AllChannel)
+            if (chartParams.RasterChannelDisplayMode == RasterChannelDisplayMode.All)
             {
                 SetRasterPlotYAxis(rasterPlotChartArea, chartParams);
             }

@@ -361,7 +361,7 @@ namespace MultiChBurstAnalysis
             _exportRangeBox.Text = m_halfDuration.ToString("d4");
 
             // Raster channel display mode
-            _rasterCahnnelCheckBox.Checked = m_params[0].RasterChannelDisplayMode == RasterChannelDisplayMode.AllChannels
+            _rasterCahnnelCheckBox.Checked = m_params[0].RasterChannelDisplayMode == RasterChannelDisplayMode.All
                                                  ? false
                                                  : true;
 
@@ -1067,7 +1067,7 @@ namespace MultiChBurstAnalysis
             m_burstEventExtractor.HalfDuration = int.Parse(_exportRangeBox.Text);
 
             // Raster channel display mode
-            var mode = _rasterCahnnelCheckBox.Checked ? RasterChannelDisplayMode.ChannelWithData : RasterChannelDisplayMode.AllChannels;
+            var mode = _rasterCahnnelCheckBox.Checked ? RasterChannelDisplayMode.DataChannelOnly : RasterChannelDisplayMode.All;
             if (m_params[0].RasterChannelDisplayMode != mode)
             {
                 m_isRasterPlotRedrawn = true;
