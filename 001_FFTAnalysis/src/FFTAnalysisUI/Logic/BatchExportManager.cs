@@ -130,6 +130,7 @@ namespace FFTAnalysis
             }
             else
             {
+                SpectrogramData displayedSpectrogramData = DataManager.Instance.SpectrogramData; // 表示しているスペクトログラムを退避
                 int maxTraceNum = DataManager.Instance.HeaderInfo.TraceCount;
                 for (int traceNum = 1; traceNum <= maxTraceNum; traceNum++)
                 {
@@ -144,6 +145,7 @@ namespace FFTAnalysis
                     string filePath = System.IO.Path.Combine(folderPath, fileName);
                     chartMaker.SaveSpectrogramAsImage(spectrogramForm, filePath);
                 }
+                DataManager.Instance.SpectrogramData = displayedSpectrogramData;
             }
         }
 
