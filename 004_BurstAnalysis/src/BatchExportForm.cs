@@ -19,7 +19,7 @@ namespace Burst_Analysis
 
         private void BatchExportForm_Load(object sender, EventArgs e)
         {
-            this.m_mainForm.BatchExportManager.SaveFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            this.m_strSaveFolderPath = this.m_mainForm.BatchExportManager.SaveFolderPath;
 
             this.InitializeAllFormControls();
         }

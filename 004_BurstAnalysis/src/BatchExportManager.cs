@@ -626,14 +626,6 @@ namespace Burst_Analysis
                     this.GetTraceData(inputX, inputY, data.TraceStartTime, data.TraceEndTime, out x, out y);
                     break;
 
-                case ChartType.NumberOfBurstsInATraceForm:
-                    {
-                        double traceStartMin = Math.Round(data.TraceStartTime / 1000 / 60);
-                        double traceEndMin = Math.Round(data.TraceEndTime / 1000 / 60);
-                        this.GetTraceData(inputX, inputY, traceStartMin, traceEndMin, out x, out y);
-                        break;
-                    }
-
                 default:
                     x = inputX;
                     y = inputY;

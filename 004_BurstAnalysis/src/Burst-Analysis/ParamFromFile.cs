@@ -100,7 +100,7 @@ namespace Burst_Analysis
         public void WriteParamToXmlFile(int traceCount)
         {
             _saveParam = new xlmSaveParam();
-            _saveParam.SetSaveParamInxlm(_traceCount);
+            _saveParam.SetSaveParamInxlm(traceCount);
             _saveParam.Param = _mainForm.DetectionParam;
 
             SetChartParam(traceCount);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
-using Burst_Analysis.Properties;
 
 //**************************************************
 //Chartオブジェクトへパラメータを設定するためのクラス

@@ -137,6 +137,7 @@ namespace Burst_Analysis.data
             this._interSpikeInterval.Clear();
             this._interSpikeIntervalTime.Clear();
             this._spikeCountInABurst.Clear();
+            this._chartItemData = new ChartItemData();
         }
 
         private void ListClone(List<double> srcList, ref List<double> outputList) {

@@ -287,6 +287,7 @@ namespace Burst_Analysis
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingForAllChartToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem batchExportToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem singleChannelBurstAnalysisToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem multiChannelBurstAnalysisToolStripMenuItem;
@@ -746,6 +747,7 @@ namespace Burst_Analysis
                     m_batchExportManager.SaveFolderPath = inputFileFolderPath;
 
                     this._paraForm._exportButton.Visible = false;
+                    this.batchExportToolStripMenuItem.Enabled = false;
                 }
                 catch (Exception ex)
                 {
@@ -956,6 +958,7 @@ namespace Burst_Analysis
                     this._infoForm.WriteResultsToTable(this._traceDataList, this._infomation);
 
                     this._paraForm._exportButton.Visible = true;
+                    this.batchExportToolStripMenuItem.Enabled = true;
                 }
                 else
                 {
@@ -965,6 +968,7 @@ namespace Burst_Analysis
                     this._infomation = null;
                     this._paraForm.SelectedChannel(0, this._selectedTraceNo);
                     this._paraForm._exportButton.Visible = false;
+                    this.batchExportToolStripMenuItem.Enabled = false;
                 }
             }
             catch (Exception ex)
@@ -1065,7 +1069,7 @@ namespace Burst_Analysis
         {
             try
             {
-                var dlg = new AllGraphPropertiesDialog(_chartDisplayParams, this, m_chartPropertiesDialogSelectedTab);
+                var dlg = new AllGraphPropertiesDialog(_chartDisplayParams, this, tabNumber);
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     m_chartPropertiesDialogSelectedTab = dlg.SelectedTabIndex;
@@ -1078,6 +1082,39 @@ namespace Burst_Analysis
             catch (Exception ex)
             {
                 this.ShowErrorMessage(ex.Message);
+            }
+        }
+
+        private void batchExportToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new BatchExportForm(this).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Batch export of the selected channel (OK of the BatchExport form).
+        /// </summary>
+        public void SaveResultsInBatch(string folderPath, string imageFormat)
+        {
+            if (!Directory.Exists(folderPath))
+            {
+                string message1 = "The specified folder for the batch export does not exists. Press the [...] button, and set a proper folder.";
+                MessageBox.Show(this, message1, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            if (this.m_batchExportManager.IsNoSelection)
+            {
+                string message2 = "There is no selection for the reults data to be exported. Please check appropriate boxes, and try the batch export again.";
+                MessageBox.Show(this, message2, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            this._paraForm._batchExportFolderPath.Text = folderPath;
+            string fileName = Path.GetFileNameWithoutExtension(this._input.FileName);
+
+            if (this.m_batchExportManager.CheckIfFileExists(this, folderPath, fileName))
+            {
+                this.m_batchExportManager.SaveResults(this, folderPath, fileName);
             }
         }
 
@@ -1125,6 +1162,7 @@ namespace Burst_Analysis
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.settingForAllChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.batchExportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.singleChannelBurstAnalysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.multiChannelBurstAnalysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1179,7 +1217,8 @@ namespace Burst_Analysis
             // helpToolStripMenuItem
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.settingForAllChartToolStripMenuItem});
+            this.settingForAllChartToolStripMenuItem,
+            this.batchExportToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
             this.helpToolStripMenuItem.Text = "&Edit";
@@ -1190,6 +1229,14 @@ namespace Burst_Analysis
             this.settingForAllChartToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
             this.settingForAllChartToolStripMenuItem.Text = "&Preferences...";
             this.settingForAllChartToolStripMenuItem.Click += new System.EventHandler(this.settingForAllChartToolStripMenuItem_Click);
+            // 
+            // batchExportToolStripMenuItem
+            // 
+            this.batchExportToolStripMenuItem.Enabled = false;
+            this.batchExportToolStripMenuItem.Name = "batchExportToolStripMenuItem";
+            this.batchExportToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
+            this.batchExportToolStripMenuItem.Text = "&Batch Export...";
+            this.batchExportToolStripMenuItem.Click += new System.EventHandler(this.batchExportToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem1
             // 
