@@ -44,7 +44,9 @@ namespace MobiusToolkit.Tests {
             Assembly launcher = typeof(Launcher).Assembly;
             Assert.Equal("Mobius Offline Toolkit Launcher", launcher.GetCustomAttribute<AssemblyProductAttribute>().Product);
             string company = launcher.GetCustomAttribute<AssemblyCompanyAttribute>().Company;
-            Assert.Equal(company, typeof(FFTAnalysis.MainForm).Assembly.GetCustomAttribute<AssemblyCompanyAttribute>().Company);
+            foreach (var program in new[] { typeof(FFTAnalysis.MainForm), typeof(MultiChBurstAnalysis.MainForm), typeof(Burst_Analysis.MainForm) }) {
+                Assert.Equal(company, program.Assembly.GetCustomAttribute<AssemblyCompanyAttribute>().Company);
+            }
         }
     }
 }
