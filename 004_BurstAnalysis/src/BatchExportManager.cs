@@ -626,6 +626,10 @@ namespace Burst_Analysis
                     this.GetTraceData(inputX, inputY, data.TraceStartTime, data.TraceEndTime, out x, out y);
                     break;
 
+                case ChartType.NumberOfBurstsInATraceForm:
+                    this.GetTraceData(inputX, inputY, 1, this.m_mainForm.MaxTraceNumber, out x, out y);
+                    break;
+
                 default:
                     x = inputX;
                     y = inputY;
