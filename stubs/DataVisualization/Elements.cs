@@ -179,7 +179,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             CursorY = new Cursor(AxisY);
             Position = new ElementPosition();
             InnerPlotPosition = new ElementPosition();
-            BackImageWrapMode = ChartImageWrapMode.Tile;
         }
 
         public string Name { get; set; }

@@ -27,7 +27,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal float TitleHeight;
         internal float TickSize;
         internal float ScrollBarSize;
-        internal bool Staggered;
 
         internal AxisPaint(Axis axis, Graphics graphics, Size chartSize)
         {
@@ -77,28 +76,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
         }
 
-        // Labels of a horizontal axis that would overlap go on two rows, every other one lower.
-        internal bool CheckStagger(Graphics graphics, RectangleF plot)
-        {
-            Staggered = false;
-            if (!Visible || !Axis.IsHorizontal)
-            {
-                return false;
-            }
-            float previousRight = float.MinValue;
-            foreach (KeyValuePair<double, string> label in Labels)
-            {
-                float width = graphics.MeasureString(label.Value, Axis.LabelStyle.Font).Width;
-                float centre = (float)Axis.ToPixel(label.Key, plot, Min, Max);
-                if (centre - width / 2 < previousRight)
-                {
-                    Staggered = true;
-                }
-                previousRight = centre + width / 2;
-            }
-            return Staggered;
-        }
-
         // Room the axis takes beside the plot.
         internal float Depth
         {
@@ -108,7 +85,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 {
                     return 0f;
                 }
-                float labelDepth = Axis.IsHorizontal ? LabelSize.Height * (Staggered ? 2 : 1) : LabelSize.Width;
+                float labelDepth = Axis.IsHorizontal ? LabelSize.Height : LabelSize.Width;
                 return TickSize + labelDepth + TitleHeight + ScrollBarSize + 4f;
             }
         }
@@ -249,12 +226,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 }
                 layout.Axes[area] = new AxisPaint[] { x, y, y2 };
 
-                RectangleF plot = MakePlot(area, areaRect, x, y, y2);
-                if ((swapped ? y : x).CheckStagger(graphics, plot) && area.InnerPlotPosition.Auto)
-                {
-                    plot = MakePlot(area, areaRect, x, y, y2);
-                }
-                layout.Plots[area] = plot;
+                layout.Plots[area] = MakePlot(area, areaRect, x, y, y2);
             }
             return layout;
         }
@@ -318,18 +290,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 NamedImage named = chart.Images.FindByName(area.BackImage);
                 if (named != null && named.Image != null)
                 {
-                    if (area.BackImageWrapMode == ChartImageWrapMode.Scaled)
-                    {
-                        graphics.DrawImage(named.Image, plot);
-                    }
-                    else
-                    {
-                        using (TextureBrush brush = new TextureBrush(named.Image))
-                        {
-                            brush.TranslateTransform(plot.Left, plot.Top);
-                            graphics.FillRectangle(brush, plot);
-                        }
-                    }
+                    graphics.DrawImage(named.Image, plot);
                 }
             }
 
@@ -485,15 +446,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 {
                     KeyValuePair<double, string> label = paint.Labels[i];
                     float pixel = (float)axis.ToPixel(label.Key, plot, paint.Min, paint.Max);
-                    float row = paint.Staggered && i % 2 == 1 ? outward * paint.LabelSize.Height : 0f;
-                    PointF at = horizontal ? new PointF(pixel, labelStart + row) : new PointF(labelStart, pixel);
+                    PointF at = horizontal ? new PointF(pixel, labelStart) : new PointF(labelStart, pixel);
                     graphics.DrawString(label.Value, axis.LabelStyle.Font, Brushes.Black, at, format);
                 }
             }
 
             if (!string.IsNullOrEmpty(axis.Title))
             {
-                float labelDepth = horizontal ? paint.LabelSize.Height * (paint.Staggered ? 2 : 1) : paint.LabelSize.Width;
+                float labelDepth = horizontal ? paint.LabelSize.Height : paint.LabelSize.Width;
                 float titleCentre = labelStart + outward * (labelDepth + 2 + paint.TitleHeight / 2);
                 GraphicsState state = graphics.Save();
                 using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })

@@ -58,10 +58,6 @@ namespace Burst_Analysis
         public string m_durationPostfix = "Duration of a burst";
         public string m_informationPostfix = "All";
 
-        public xlmSaveParam()
-        {
-        }
-
         /// <summary>
         /// 64ch x 5グラフ x トレース数の領域を確保します
         /// </summary>
@@ -100,10 +96,6 @@ namespace Burst_Analysis
         public string FontName;
         public int FontSize;
         public System.Drawing.FontStyle FontStyle;
-
-        public FontData()
-        {
-        }
     }
 
     /// <summary>
@@ -115,9 +107,5 @@ namespace Burst_Analysis
         public int R;
         public int G;
         public int B;
-
-        public ColorData()
-        {
-        }
     }
 }
