@@ -1,8 +1,9 @@
-namespace MobiusToolkit.Tests {
-
+namespace MobiusToolkit.Tests
+{
     using System;
     using System.Collections.Generic;
     using System.Data;
+    using System.Drawing;
     using System.Globalization;
     using System.IO;
     using System.Linq;
@@ -10,19 +11,22 @@ namespace MobiusToolkit.Tests {
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
+    using System.Windows.Forms.DataVisualization.Charting;
     using MultiChBurstAnalysis;
     using Xunit;
 
     // One class: the program keeps its state in the DataManager singleton, so these tests run one after another.
-    public class MultiChBurstAnalysisTests : IDisposable {
-
+    public class MultiChBurstAnalysisTests : IDisposable
+    {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mcba-tests-" + Guid.NewGuid().ToString("N"));
 
-        public MultiChBurstAnalysisTests() {
+        public MultiChBurstAnalysisTests()
+        {
             Directory.CreateDirectory(m_dir);
         }
 
-        public void Dispose() {
+        public void Dispose()
+        {
             Directory.Delete(m_dir, true);
         }
 
@@ -30,18 +34,21 @@ namespace MobiusToolkit.Tests {
 
         // A spike-event CSV as InputData reads it: 3 "key,value" lines (the third one the trace duration),
         // a blank line, a column header, then [0] channel, [3] session ms, [4] trace ms, [6] trace number.
-        private string WriteCsv(string name, double traceMs, IEnumerable<(int trace, double start, int ch, double t)> spikes, params string[] extraLines) {
+        private string WriteCsv(string name, double traceMs, IEnumerable<(int trace, double start, int ch, double t)> spikes, params string[] extraLines)
+        {
             var sb = new StringBuilder();
             sb.AppendLine("Experiment,generated");
             sb.AppendLine("Sampling Rate (Hz),20000");
             sb.AppendLine("Trace Duration (ms)," + traceMs.ToString(CultureInfo.InvariantCulture));
             sb.AppendLine();
             sb.AppendLine("Channel,Session,Trace,Within Session (ms),Within Trace (ms),Ticks,Trace #");
-            foreach (var s in spikes.OrderBy(s => s.trace).ThenBy(s => s.t)) {
+            foreach (var s in spikes.OrderBy(s => s.trace).ThenBy(s => s.t))
+            {
                 sb.AppendLine(string.Join(",", s.ch, 1, s.trace, (s.start + s.t).ToString(CultureInfo.InvariantCulture),
                     s.t.ToString(CultureInfo.InvariantCulture), 0, s.trace));
             }
-            foreach (string line in extraLines) {
+            foreach (string line in extraLines)
+            {
                 sb.AppendLine(line);
             }
             string path = Path.Combine(m_dir, name);
@@ -50,9 +57,12 @@ namespace MobiusToolkit.Tests {
         }
 
         // counts[k] spikes in bin k (binMs wide), spread over channels 1, 2, ... inside the bin.
-        private static IEnumerable<(int, double, int, double)> Bins(int trace, double start, int binMs, params int[] counts) {
-            for (int k = 0; k < counts.Length; k++) {
-                for (int j = 0; j < counts[k]; j++) {
+        private static IEnumerable<(int, double, int, double)> Bins(int trace, double start, int binMs, params int[] counts)
+        {
+            for (int k = 0; k < counts.Length; k++)
+            {
+                for (int j = 0; j < counts[k]; j++)
+                {
                     yield return (trace, start, j % 56 + 1, k * binMs + binMs * (j + 1.0) / (counts[k] + 1));
                 }
             }
@@ -60,7 +70,8 @@ namespace MobiusToolkit.Tests {
 
         // 30 bins of 100 ms: background 1 spike/bin, a burst at bins 10-12 (20 spikes each) with shoulders of 8
         // at bins 9 and 13, and a burst at bins 20-21 (15 spikes each).
-        private static int[] BurstProfile() {
+        private static int[] BurstProfile()
+        {
             int[] counts = Enumerable.Repeat(1, 30).ToArray();
             counts[9] = counts[13] = 8;
             counts[10] = counts[11] = counts[12] = 20;
@@ -69,19 +80,25 @@ namespace MobiusToolkit.Tests {
         }
 
         // Trace 1 and 3 hold the burst profile, trace 2 has no spikes.
-        private string WriteThreeTraces() {
+        private string WriteThreeTraces()
+        {
             return WriteCsv("rec.csv", 3000, Bins(1, 1000, 100, BurstProfile()).Concat(Bins(3, 20000, 100, BurstProfile())));
         }
 
-        private static object Call(object target, string name, params object[] args) {
-            try {
+        private static object Call(object target, string name, params object[] args)
+        {
+            try
+            {
                 return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-            } catch (TargetInvocationException ex) {
+            }
+            catch (TargetInvocationException ex)
+            {
                 throw ex.InnerException;
             }
         }
 
-        private static void ResetDataManager() {
+        private static void ResetDataManager()
+        {
             DataManager dm = DataManager.Instance;
             dm.InputData = null;
             dm.FiringRateData = null;
@@ -94,12 +111,14 @@ namespace MobiusToolkit.Tests {
 
         // Loads the file and computes the ASDR of every trace (what opening and detection do).
         // Opening checks the trace duration against the bin width: a remainder shows a message box.
-        private static InputData Load(string path, int binWidth, int numBinsForSmoothing, bool traceDurationCheck = true) {
+        private static InputData Load(string path, int binWidth, int numBinsForSmoothing, bool traceDurationCheck = true)
+        {
             ResetDataManager();
             var inputData = new InputData();
             inputData.LoadSpikeEventData(path);
             DataManager.Instance.InputData = inputData;
-            for (int traceNum = 1; traceNum <= inputData.DataParameters.NumTraces; traceNum++) {
+            for (int traceNum = 1; traceNum <= inputData.DataParameters.NumTraces; traceNum++)
+            {
                 FiringRateCalculator.GetFiringRate(traceNum, binWidth, traceDurationCheck && traceNum == 1, numBinsForSmoothing);
             }
             return inputData;
@@ -107,7 +126,8 @@ namespace MobiusToolkit.Tests {
 
         // The program's start: MainForm_Load reads the settings and opens the settings form. (Never closed here:
         // closing saves the settings and starts the launcher.)
-        private static MainForm StartMainForm() {
+        private static MainForm StartMainForm()
+        {
             ResetDataManager();
             var mainForm = new MainForm();
             mainForm.Show();
@@ -115,7 +135,8 @@ namespace MobiusToolkit.Tests {
         }
 
         // File > Open File after the dialog: the steps of openFileMenu_Click up to the chart.
-        private static void OpenFile(MainForm mainForm, string path) {
+        private static void OpenFile(MainForm mainForm, string path)
+        {
             var inputData = new InputData();
             inputData.LoadSpikeEventData(path);
             Call(mainForm, "InitializeDataManager");
@@ -127,7 +148,8 @@ namespace MobiusToolkit.Tests {
         }
 
         // Detect Bursts: the settings form's detection loop over all traces, then the result tables.
-        private static bool DetectBursts(MainForm mainForm) {
+        private static bool DetectBursts(MainForm mainForm)
+        {
             SettingsForm settings = mainForm.SettingsForm;
             bool done = (bool)Call(settings, "DetectBurst", DataManager.Instance.InputData.DataParameters.NumTraces,
                 settings.BinWidth, settings.NumBinsForSmoothing, settings.HighThreshold,
@@ -137,8 +159,45 @@ namespace MobiusToolkit.Tests {
             return done;
         }
 
-        private static string[][] ReadCsv(string path) {
+        private static string[][] ReadCsv(string path)
+        {
             return File.ReadAllLines(path).Select(line => line.Split(',')).ToArray();
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        // 003's ChartMaker is internal: the handlers create one and call one of its drawing methods.
+        private static void ChartMaker(string method, params object[] args)
+        {
+            Type type = typeof(MainForm).Assembly.GetType("MultiChBurstAnalysis.ChartMaker");
+            try
+            {
+                type.GetMethod(method).Invoke(Activator.CreateInstance(type), args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        // Edit > Preferences: OK on the dialog, then the rest of MainForm.SetPreferences (the next drawing of the chart).
+        private static void PreferencesOk(MainForm mainForm, ChartPropertiesDialog dialog)
+        {
+            Call(dialog, "_okButton_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Call(mainForm, "UpdateXAxisParams");
+            SettingsForm s = mainForm.SettingsForm;
+            if (dialog.IsRasterPlotRedrawn)
+            {
+                ChartMaker("DrawRasterPlotAndFiringRateChart", mainForm.RasterAndFiringRateForm, s.TraceNumber, s.BinWidth, s.DetectionMethod, s.HighThreshold, s.LowThreshold);
+            }
+            else
+            {
+                ChartMaker("ModifyRasterPlotAndFiringRateChart", mainForm.RasterAndFiringRateForm, s.TraceNumber);
+            }
         }
 
         #endregion
@@ -146,9 +205,12 @@ namespace MobiusToolkit.Tests {
         #region Open File (InputData)
 
         [Fact]
-        public void OpenFile_SortsSpikesByTraceAndChannelAndFindsTraceStarts() {
-            var spikes = new List<(int, double, int, double)> {
-                (1, 5000, 3, 250), (1, 5000, 3, 100), (1, 5000, 64, 900), (3, 60000, 5, 10) };
+        public void OpenFileSortsSpikesByTraceAndChannelAndFindsTraceStarts()
+        {
+            var spikes = new List<(int, double, int, double)>
+            {
+                (1, 5000, 3, 250), (1, 5000, 3, 100), (1, 5000, 64, 900), (3, 60000, 5, 10)
+            };
             InputData inputData = Load(WriteCsv("open.csv", 1000, spikes), 100, 0);
             InputDataParameter p = inputData.DataParameters;
 
@@ -164,7 +226,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void OpenFile_SkipsRowsWithAnEmptyFieldAndRefusesTooLongTraces() {
+        public void OpenFileSkipsRowsWithAnEmptyFieldAndRefusesTooLongTraces()
+        {
             InputData inputData = Load(WriteCsv("gaps.csv", 1000, Bins(1, 0, 100, 2), ",1,1,10,10,0,1", "7,1,1,,20,0,1", "8,1,1,30,30,0,"), 100, 0);
             Assert.Equal(new[] { 1, 2 }, inputData.DataParameters.RasterChannelList);
 
@@ -179,7 +242,8 @@ namespace MobiusToolkit.Tests {
         #region ASDR and moving average
 
         [Fact]
-        public void Asdr_IsSpikesPerSecondPerBinAndSmoothedByAMovingAverage() {
+        public void AsdrIsSpikesPerSecondPerBinAndSmoothedByAMovingAverage()
+        {
             Load(WriteCsv("asdr.csv", 1000, Bins(1, 2000, 100, 0, 3, 0, 6, 0, 9, 0, 3, 0, 3)), 100, 0);
             Assert.True(FiringRateCalculator.GetFiringRate(1, 100, false, 1));
 
@@ -195,7 +259,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Asdr_SmoothingWiderThanTheTraceIsDroppedAndSpikesAfterTheLastWholeBinAreLeftOut() {
+        public void AsdrSmoothingWiderThanTheTraceIsDroppedAndSpikesAfterTheLastWholeBinAreLeftOut()
+        {
             Load(WriteCsv("wide.csv", 1050, Bins(1, 0, 100, 1, 1, 1), "1,1,1,1020,1020,0,1"), 100, 0, false);
 
             Assert.False(FiringRateCalculator.GetFiringRate(1, 100, false, 5));
@@ -214,7 +279,8 @@ namespace MobiusToolkit.Tests {
         #region Burst detection
 
         [Fact]
-        public void DetectBursts_NormalEndsBelowTheThresholdAndSchmittBelowTheLowOne() {
+        public void DetectBurstsNormalEndsBelowTheThresholdAndSchmittBelowTheLowOne()
+        {
             Load(WriteCsv("bursts.csv", 3000, Bins(1, 1000, 100, BurstProfile())), 100, 0);
 
             BurstDetector.GetBurstData(1, DetectionMethod.Normal, 100, 100);
@@ -237,7 +303,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void DetectBursts_IgnoresABurstAtTheTraceStartOrOneThatDoesNotEnd() {
+        public void DetectBurstsIgnoresABurstAtTheTraceStartOrOneThatDoesNotEnd()
+        {
             int[] counts = Enumerable.Repeat(1, 30).ToArray();
             counts[0] = counts[1] = 20;                  // already bursting at the first bin
             counts[15] = counts[16] = 20;                // a whole burst
@@ -258,7 +325,8 @@ namespace MobiusToolkit.Tests {
         #region Settings form
 
         [Fact]
-        public void SettingsForm_KeepsValuesInRangeAndSetsTheThresholdFromTheMedianOfTheShownTrace() {
+        public void SettingsFormKeepsValuesInRangeAndSetsTheThresholdFromTheMedianOfTheShownTrace()
+        {
             MainForm mainForm = StartMainForm();
             OpenFile(mainForm, WriteThreeTraces());        // default bin of 1000 ms: 3 bins per trace
             SettingsForm settings = mainForm.SettingsForm;
@@ -283,13 +351,16 @@ namespace MobiusToolkit.Tests {
         #region Summary statistics
 
         [Fact]
-        public void Summary_GivesTotalsPerTraceAndMeanSdSemMedianOfEachBurstValue() {
+        public void SummaryGivesTotalsPerTraceAndMeanSdSemMedianOfEachBurstValue()
+        {
             Load(WriteThreeTraces(), 100, 0);
-            for (int traceNum = 1; traceNum <= 3; traceNum++) {
+            for (int traceNum = 1; traceNum <= 3; traceNum++)
+            {
                 BurstDetector.GetBurstData(traceNum, DetectionMethod.Normal, 100, 100);
             }
             var table = new DataTable();
-            for (int i = 0; i < 5; i++) {
+            for (int i = 0; i < 5; i++)
+            {
                 table.Columns.Add();
             }
             new SummaryData().CreateSummaryResultsTable(table, new[] { 1, 2, 3 }, false);
@@ -309,7 +380,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void DetectBursts_FillsBothResultTablesAndRefillsThemOnTheNextRun() {
+        public void DetectBurstsFillsBothResultTablesAndRefillsThemOnTheNextRun()
+        {
             MainForm mainForm = StartMainForm();
             OpenFile(mainForm, WriteThreeTraces());
             mainForm.SettingsForm.CheckAndFormatWindowSize(100);
@@ -340,7 +412,8 @@ namespace MobiusToolkit.Tests {
         #region Batch export
 
         [Fact]
-        public void BatchExport_NamesAndShapesTheFilesOfEachTraceMode() {
+        public void BatchExportNamesAndShapesTheFilesOfEachTraceMode()
+        {
             MainForm mainForm = StartMainForm();
             OpenFile(mainForm, WriteThreeTraces());
             mainForm.SettingsForm.CheckAndFormatWindowSize(100);
@@ -355,7 +428,8 @@ namespace MobiusToolkit.Tests {
             DataManager.Instance.BurstEventExtractor.HalfDuration = 300;
             string[] postfixes = { "Chart", "Burst", "Summary values", "Individual values", "Details" };
 
-            foreach (ExportTraceMode mode in new[] { ExportTraceMode.Single, ExportTraceMode.AllInEach, ExportTraceMode.AllInOne }) {
+            foreach (ExportTraceMode mode in new[] { ExportTraceMode.Single, ExportTraceMode.AllInEach, ExportTraceMode.AllInOne })
+            {
                 string folder = Directory.CreateDirectory(Path.Combine(m_dir, mode.ToString())).FullName;
                 bem.ExportTraceMode = mode;
                 Assert.True(bem.CheckIfFileExists(mainForm, folder, "rec"));
@@ -376,7 +450,8 @@ namespace MobiusToolkit.Tests {
                 Assert.Equal(mode == ExportTraceMode.AllInOne ? 29 : 19, summary.Length);
                 Assert.All(summary, row => Assert.Equal(5, row.Length));
 
-                foreach (string file in Directory.GetFiles(folder, "*Individual values.csv")) {
+                foreach (string file in Directory.GetFiles(folder, "*Individual values.csv"))
+                {
                     Assert.All(ReadCsv(file), row => Assert.Equal(7 + 2 * 64, row.Length));
                 }
 
@@ -392,12 +467,110 @@ namespace MobiusToolkit.Tests {
 
         #endregion
 
+        #region Chart context menu and Edit > Preferences
+
+        [Fact]
+        public void SaveChartAsCsvWritesTheSmoothedAsdrOfTheShownTrace()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatSmoothingBins(1);
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+            mainForm.SettingsForm.TraceNumber = 3;          // the trace box: computes the ASDR of trace 3 and draws it
+
+            // saveChartAsCSVMenu_Click after its check and the dialog
+            int traceNum = mainForm.SettingsForm.TraceNumber;
+            Assert.True(DataManager.Instance.InputData.DataParameters.AnalyzedTraces[traceNum - 1]);
+            string path = Path.Combine(m_dir, "chart.csv");
+            mainForm.RasterAndFiringRateForm.saveASDRAsCSV(path, traceNum);
+
+            string[][] rows = ReadCsv(path);
+            Assert.Equal(new[] { "time (ms)", "ASDR (spikes/s)" }, rows[0]);
+            Assert.Equal(1 + 30, rows.Length);
+            Assert.Equal(new[] { "20050", "" }, rows[1]);              // trace 3 starts at 20 s; no average at the edge bins
+            Assert.Equal(new[] { "21050", "160" }, rows[11]);          // (80 + 200 + 200) / 3, not the raw 200
+            Assert.Equal(new[] { "22950", "" }, rows[30]);
+            double[] smoothed = DataManager.Instance.FiringRateData.SmoothedTotalChFiringRateList[2];
+            Assert.Equal(smoothed.Select(v => double.IsNaN(v) ? "" : v.ToString()), rows.Skip(1).Select(row => row[1]));
+        }
+
+        [Fact]
+        public void SaveBurstAsCsvWritesTheAsdrAroundEachBurstStartOfTheShownTrace()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+            mainForm.SettingsForm.CheckAndFormatThreshold(100);
+            DetectBursts(mainForm);
+            mainForm.SettingsForm.TraceNumber = 3;
+
+            // saveBurstAsCSVMenu_Click after its check and the dialog (by default 1000 ms either side of the burst start)
+            Assert.NotNull(DataManager.Instance.BurstData);
+            string path = Path.Combine(m_dir, "burst.csv");
+            DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(path, new[] { mainForm.SettingsForm.TraceNumber }, mainForm.SettingsForm.BinWidth);
+
+            string[][] rows = ReadCsv(path);
+            string[] asdr = BurstProfile().Select(n => (n * 10).ToString()).ToArray();     // spikes/s of each 100 ms bin
+            Assert.Equal(new[] { "trace #", "burst #" }.Concat(Enumerable.Range(-10, 21).Select(k => (k * 100).ToString())), rows[0]);
+            Assert.Equal(new[] { "3", "1" }.Concat(asdr.Take(21)), rows[1]);                          // burst at 1000 ms: bins 0-20
+            Assert.Equal(new[] { "3", "2" }.Concat(asdr.Skip(10)).Concat(new[] { "" }), rows[2]);     // at 2000 ms: bin 30 is past the end
+            Assert.Equal(Enumerable.Repeat("", 2 + 21), rows[3]);                                      // a blank row closes the trace
+            Assert.Equal(4, rows.Length);
+        }
+
+        [Fact]
+        public void PreferencesOkWritesTheAsdrAndRasterSettingsThatTheNextDrawingUses()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+            mainForm.SettingsForm.TraceNumber = 3;
+            Chart chart = mainForm.RasterAndFiringRateForm._rasterAndFiringRateChart;
+
+            var dialog = new ChartPropertiesDialog(mainForm, 0);
+            Field<RadioButton>(dialog, "_grayscaleRadioButton").Checked = true;
+            var levelBox = Field<TextBox>(dialog, "_rasterLevelMaxBox");
+            levelBox.Text = "50";
+            Call(dialog, "_rasterLevelMaxBox_PreviewKeyDown", levelBox, new PreviewKeyDownEventArgs(Keys.Return));
+            Field<ComboBox>(dialog, "_bgColorBox").SelectedItem = "Yellow";
+            Field<RadioButton>(dialog, "_lineCheckBox").Checked = true;
+            Field<ComboBox>(dialog, "_lineColorBox2").SelectedItem = "Red";
+            Field<ComboBox>(dialog, "_lineWidthBox2").SelectedItem = "3";
+            Field<CheckBox>(dialog, "_yAxisAutoCheckBox2").Checked = false;
+            Field<TextBox>(dialog, "_yAxisMinBox2").Text = "0";
+            Field<TextBox>(dialog, "_yAxisMaxBox2").Text = "500";
+            PreferencesOk(mainForm, dialog);
+
+            Series asdr = chart.Series["firingRateChart"];
+            Assert.Equal(SeriesChartType.Line, asdr.ChartType);
+            Assert.Equal(Color.Red.ToArgb(), asdr.Color.ToArgb());
+            Assert.Equal(3, asdr.BorderWidth);
+            Assert.Equal(0, chart.ChartAreas["firingRateChart"].AxisY.Minimum);
+            Assert.Equal(500, chart.ChartAreas["firingRateChart"].AxisY.Maximum);
+            Assert.Equal(Color.Yellow.ToArgb(), chart.ChartAreas["rasterPlot"].BackColor.ToArgb());
+            // grey levels 0-4 up to 50 spikes/s: channel 1 fires once in every bin, 10 spikes/s is level 1, 200 is above the top
+            Assert.Equal(Color.FromArgb(150, 150, 150).ToArgb(), chart.Series["1"].Points[0].Color.ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), chart.Series["1"].Points[10].Color.ToArgb());
+            Assert.Equal("50", mainForm.RasterAndFiringRateForm._levelMaxLabel.Text);
+
+            dialog = new ChartPropertiesDialog(mainForm, 0);
+            Field<CheckBox>(dialog, "_rasterCahnnelCheckBox").Checked = true;     // data channels only: the raster is drawn anew
+            PreferencesOk(mainForm, dialog);
+            Assert.True(dialog.IsRasterPlotRedrawn);
+            Assert.Equal(20 + 1, chart.ChartAreas["rasterPlot"].AxisY.Maximum);    // channels 1-20 hold spikes (all: 64 + 1)
+            Assert.Equal(SeriesChartType.Line, chart.Series["firingRateChart"].ChartType);
+        }
+
+        #endregion
+
         #region Settings
 
         [Fact]
-        public void Settings_AreSavedOnClosingAndReadBackOnTheNextStart() {
+        public void SettingsAreSavedOnClosingAndReadBackOnTheNextStart()
+        {
             string settingsPath = Path.Combine(Application.UserAppDataPath, "MultiChBurstAnalysis.xml");
-            try {
+            try
+            {
                 MainForm first = StartMainForm();
                 SettingsForm settings = first.SettingsForm;
                 settings.CheckAndFormatWindowSize(250);
@@ -427,7 +600,9 @@ namespace MobiusToolkit.Tests {
                 Assert.Equal(ExportTraceMode.AllInOne, DataManager.Instance.BatchExportManager.ExportTraceMode);
                 Assert.Equal("_spikes", DataManager.Instance.BatchExportManager.DetailPostfix);
                 Assert.Equal(BurstEventExtractionMode.PeakTime, DataManager.Instance.BurstEventExtractor.BurstEventExtractionMode);
-            } finally {
+            }
+            finally
+            {
                 File.Delete(settingsPath);
             }
         }
