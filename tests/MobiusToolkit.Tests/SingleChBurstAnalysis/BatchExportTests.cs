@@ -1,4 +1,5 @@
-namespace MobiusToolkit.Tests {
+namespace MobiusToolkit.Tests
+{
 
     using System;
     using System.IO;
@@ -10,9 +11,10 @@ namespace MobiusToolkit.Tests {
     using Xunit;
 
     // Batch export of 004 (SingleChBurstAnalysis): the settings form's Batch Export button in each trace
-    // mode and the BatchExportForm dialog, after Execute on a generated spike file.
+    // mode and the BatchExportForm dialog, after Execute on a generated spike file; a burst chart's Save As CSV.
     [Collection("SingleChBurstAnalysis")]
-    public class BatchExportTests : IDisposable {
+    public class BatchExportTests : IDisposable
+    {
 
         // Ch1: trace 1 has bursts at 1000 (4 spikes, 300 ms), 3000 (3, 100 ms), 8000 (4, 600 ms) with the
         // default rules; trace 2 has bursts at 11000 (3 spikes, 200 ms) and 14000 (4, 300 ms).
@@ -24,21 +26,24 @@ namespace MobiusToolkit.Tests {
         readonly string _outDir;
         MainForm _form;
 
-        public BatchExportTests() {
+        public BatchExportTests()
+        {
             _outDir = Path.Combine(_dir, "out");
             Directory.CreateDirectory(_outDir);
         }
 
-        public void Dispose() {
+        public void Dispose()
+        {
             _form?.Dispose();
             Directory.Delete(_dir, true);
         }
 
         // File > Open File (its steps without the file dialog), then the Execute button.
-        MainForm OpenAndExecute() {
+        MainForm OpenAndExecute((int, int, double)[] spikes = null)
+        {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             _form = new MainForm();
-            var input = new InputFile(SpikeCsv.Write(Path.Combine(_dir, "spikes.csv"), 10000, Spikes));
+            var input = new InputFile(SpikeCsv.Write(Path.Combine(_dir, "spikes.csv"), 10000, spikes ?? Spikes));
             var list = _form.TraceDataList;
             input.ReadCsv(ref list);
             typeof(MainForm).GetField("_input", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_form, input);
@@ -48,7 +53,8 @@ namespace MobiusToolkit.Tests {
             _form.FileReaded = true;
             _form.ParaForm.SelectedChannel(0, 1);
             _form.Execute();
-            for (int i = 0; i < 600 && _form.Infomation == null; i++) {
+            for (int i = 0; i < 600 && _form.Infomation == null; i++)
+            {
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
@@ -56,18 +62,21 @@ namespace MobiusToolkit.Tests {
             return _form;
         }
 
-        static void Click(Control control) {
+        static void Click(Control control)
+        {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        static void SelectAll(BatchExportManager m, ExportTraceMode mode) {
+        static void SelectAll(BatchExportManager m, ExportTraceMode mode)
+        {
             m.ExportTraceMode = mode;
             m.ImageFormat = "png";
             m.IsSpikesImageSaved = m.IsNumBurstsImageSaved = m.IsNumSpikesImageSaved = m.IsIBIImageSaved = m.IsDurationImageSaved = true;
             m.IsNumBurstsSaved = m.IsNumSpikesSaved = m.IsIBISaved = m.IsDurationSaved = m.IsInformationSaved = true;
         }
 
-        void ExportWithButton(ExportTraceMode mode) {
+        void ExportWithButton(ExportTraceMode mode)
+        {
             OpenAndExecute();
             SelectAll(_form.BatchExportManager, mode);
             _form.ParaForm._batchExportFolderPath.Text = _outDir;
@@ -81,7 +90,8 @@ namespace MobiusToolkit.Tests {
         static readonly string[] Charts = { "Number of bursts in a trace", "Number of spikes in a burst", "Inter-burst interval", "Duration of a burst" };
 
         [Fact]
-        public void SingleTraceExportsTheShownTraceWithTheValuesItsChartsShow() {
+        public void SingleTraceExportsTheShownTraceWithTheValuesItsChartsShow()
+        {
             ExportWithButton(ExportTraceMode.SingleTrace);
 
             var expected = new[] { "spikesSpike events.png", "spikesAll.csv" }
@@ -98,7 +108,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void AllInEachExportsOneFilePerTraceAndItem() {
+        public void AllInEachExportsOneFilePerTraceAndItem()
+        {
             ExportWithButton(ExportTraceMode.AllInEach);
 
             var expected = new[] { 1, 2 }.SelectMany(t => new[] { "Spike events.png", "All.csv" }
@@ -112,7 +123,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void AllInOnePutsEveryTraceInOneCsvAndImagesPerTrace() {
+        public void AllInOnePutsEveryTraceInOneCsvAndImagesPerTrace()
+        {
             ExportWithButton(ExportTraceMode.AllInOne);
 
             var expected = new[] { "spikesAll.csv" }.Concat(Charts.Select(c => "spikes" + c + ".csv"))
@@ -126,8 +138,47 @@ namespace MobiusToolkit.Tests {
             Assert.Equal(new[] { "1", "1", "1", ",,,,,", "2", "2" }, info.Skip(1).Select(r => r == ",,,,," ? r : r.Split(',')[0]));
         }
 
+        // Ch1: bursts in traces 1 (3) and 3 (2), a lone spike in trace 2; ch2: a lone spike in each trace.
         [Fact]
-        public void DialogShowsTheSettingsOKStoresThemAndExportsCancelLeavesThem() {
+        public void NumberOfBurstsCsvHoldsOnlyTheTracesWithBursts()
+        {
+            OpenAndExecute(new[] { 1000.0, 1100, 1200, 1300, 3000, 3050, 3100, 8000, 8200, 8400, 8600 }.Select(ms => (1, 1, ms))
+                .Concat(new[] { 1000.0, 1100, 1200, 4000, 4100, 4200, 4300 }.Select(ms => (3, 1, ms)))
+                .Concat(new[] { 1, 2, 3 }.Select(t => (t, 2, 5000.0))).Append((2, 1, 5000.0)).ToArray());
+            _form.BatchExportManager.IsNumBurstsSaved = true;
+            string[] Export(ExportTraceMode mode, int ch, int trace)
+            {
+                string folder = Path.Combine(_dir, mode + "_" + ch + "_" + trace);
+                Directory.CreateDirectory(folder);
+                _form.BatchExportManager.ExportTraceMode = mode;
+                _form.ParaForm.SetTraceNumber(trace);
+                _form.ParaForm.SelectedChannel(ch, trace);   // as a click on the channel map does
+                _form.UpdateCharts();
+                _form.ParaForm._batchExportFolderPath.Text = folder;
+                Click(_form.ParaForm._exportButton);
+                return File.ReadAllLines(Path.Combine(folder, "spikesNumber of bursts in a trace.csv")).Skip(2).ToArray();
+            }
+
+            Assert.Empty(Export(ExportTraceMode.SingleTrace, 0, 2));   // a trace without bursts (not "2,0")
+            Assert.Empty(Export(ExportTraceMode.SingleTrace, 1, 1));   // a channel without bursts (not "0,0")
+            Assert.Equal(new[] { "1,3", "3,2" }, Export(ExportTraceMode.AllInOne, 0, 1));
+            Assert.Empty(Export(ExportTraceMode.AllInOne, 1, 1));
+        }
+
+        // A burst chart's context menu > Save As CSV, past its file dialog (WriteCsv of the chosen path).
+        [Fact]
+        public void SaveAsCsvOfABurstChartWritesTheBurstsOfTheShownTrace()
+        {
+            OpenAndExecute();
+            _form.ParaForm.SetTraceNumber(2);
+            string path = Path.Combine(_outDir, "duration.csv");
+            typeof(ChartForm).GetMethod("WriteCsv", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_form.DurationOfABurstForm, new object[] { path });
+            Assert.Equal(new[] { "Ch1 Chart of duration of a burst", "Time(ms),Duration of a burst", "11000,200", "14000,300" }, File.ReadAllLines(path));
+        }
+
+        [Fact]
+        public void DialogShowsTheSettingsOKStoresThemAndExportsCancelLeavesThem()
+        {
             OpenAndExecute();
             BatchExportManager m = _form.BatchExportManager;
             m.SaveFolderPath = _outDir;
@@ -159,15 +210,6 @@ namespace MobiusToolkit.Tests {
             Assert.Equal(ExportTraceMode.SingleTrace, m.ExportTraceMode);
             Assert.True(m.IsDurationSaved);
             Assert.Equal(new[] { "spikesdur.csv" }, Files());
-        }
-
-        [Fact]
-        public void AFreshInstallExportsTheSingleTraceAndNothingUntilAnItemIsChecked() {
-            var m = new BatchExportManager(null);
-            Assert.Equal(ExportTraceMode.SingleTrace, m.ExportTraceMode);
-            Assert.True(m.IsNoSelection);
-            m.IsInformationSaved = true;
-            Assert.False(m.IsNoSelection);
         }
     }
 }

@@ -1,4 +1,5 @@
-namespace MobiusToolkit.Tests {
+namespace MobiusToolkit.Tests
+{
 
     using System;
     using System.Collections.Generic;
@@ -13,38 +14,52 @@ namespace MobiusToolkit.Tests {
 
     // 004: reading a spike CSV (InputFile), burst detection by the five per-channel rules
     // (SpikeData/BurstData), the spike-event chart and the Information table of every burst.
-    public class BurstDetectionTests : IDisposable {
+    public class BurstDetectionTests : IDisposable
+    {
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "scba-detect-" + Guid.NewGuid().ToString("N"));
 
-        public BurstDetectionTests() { Directory.CreateDirectory(dir); }
-
-        public void Dispose() { Directory.Delete(dir, true); }
-
-        static BurstDetectionParameters[] Defaults() {
-            return Enumerable.Range(0, 64).Select(_ => new BurstDetectionParameters {
-                MaxIntervalToStartBurst = 300, MaxIntervalToEndBurst = 350, MinNumberOfSpikesInABurst = 3,
-                MinDurationOfABurst = 50, MinIntervalBetweenBurst = 100 }).ToArray();
+        public BurstDetectionTests()
+        {
+            Directory.CreateDirectory(dir);
         }
 
-        List<TraceData> Read(double traceMs, params (int trace, int channel, double traceMs)[] spikes) {
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        static BurstDetectionParameters[] Defaults()
+        {
+            return Enumerable.Range(0, 64).Select(_ => new BurstDetectionParameters
+            {
+                MaxIntervalToStartBurst = 300, MaxIntervalToEndBurst = 350, MinNumberOfSpikesInABurst = 3,
+                MinDurationOfABurst = 50, MinIntervalBetweenBurst = 100
+            }).ToArray();
+        }
+
+        List<TraceData> Read(double traceMs, params (int trace, int channel, double traceMs)[] spikes)
+        {
             var list = new List<TraceData>();
             new InputFile(SpikeCsv.Write(Path.Combine(dir, "spikes.csv"), traceMs, spikes)).ReadCsv(ref list);
             return list;
         }
 
-        static void Detect(List<TraceData> list, BurstDetectionParameters[] param) {
+        static void Detect(List<TraceData> list, BurstDetectionParameters[] param)
+        {
             Assert.True(new SpikeData().GetBurstDataOfAllChannels(param, list, new Progress<int>(), new CancellationTokenSource()));
         }
 
-        static (int trace, int channel, double traceMs)[] OnChannel(int trace, int channel, params double[] ms) {
+        static (int trace, int channel, double traceMs)[] OnChannel(int trace, int channel, params double[] ms)
+        {
             return ms.Select(t => (trace, channel, t)).ToArray();
         }
 
         static readonly double[] IssueExample = { 1000, 1100, 1200, 1300, 3000, 3050, 3100, 6000, 8000, 8200, 8400, 8600 };
 
         [Fact]
-        public void InputFileFillsOneTracePerTraceNumberWithSessionTimesAndTraceWindow() {
+        public void InputFileFillsOneTracePerTraceNumberWithSessionTimesAndTraceWindow()
+        {
             var list = Read(10000, OnChannel(1, 1, 100, 250).Concat(OnChannel(1, 64, 40)).Concat(OnChannel(3, 2, 5000)).ToArray());
 
             Assert.Equal(3, list.Count);
@@ -58,7 +73,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void InputFileSortsTheSpikesOfAChannel() {
+        public void InputFileSortsTheSpikesOfAChannel()
+        {
             string path = Path.Combine(dir, "unsorted.csv");
             File.WriteAllText(path, "a,1\nb,2\nTrace Duration (ms),1000\nc,3\nd,4\n"
                 + "5,1,1,700,700,0,1\n5,1,1,200,200,0,1\n5,1,1,450,450,0,1\n");
@@ -71,7 +87,8 @@ namespace MobiusToolkit.Tests {
         [InlineData("a,1\nb,2\nTrace Duration (ms),1000\nc,3\nd,4\nx,1,1,abc,5,0,1\n", "Can't read an input file bad.csv.")]
         [InlineData("a,1\nb,2\nTrace Duration (ms),20000000\nc,3\nd,4\n",
             "Data loading failed because the trace duration exceeds the limit of 10800000 msec.")]
-        public void InputFileRefusesAFileItCannotRead(string content, string message) {
+        public void InputFileRefusesAFileItCannotRead(string content, string message)
+        {
             string path = Path.Combine(dir, "bad.csv");
             File.WriteAllText(path, content);
             var list = new List<TraceData>();
@@ -81,7 +98,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void DetectionFindsTheBurstsOfTheIssueExample() {
+        public void DetectionFindsTheBurstsOfTheIssueExample()
+        {
             var list = Read(10000, OnChannel(1, 1, IssueExample));
             Detect(list, Defaults());
 
@@ -94,7 +112,8 @@ namespace MobiusToolkit.Tests {
         }
 
         // Each rule on its own: spikes, the rule's parameter changed from the defaults, burst starts expected.
-        public static IEnumerable<object[]> Rules() {
+        public static IEnumerable<object[]> Rules()
+        {
             // max interval to start: intervals of 400 start nothing; at 450 they do
             yield return new object[] { new double[] { 0, 400, 800, 1200 }, (Action<BurstDetectionParameters>)(p => { }), new double[0] };
             yield return new object[] { new double[] { 0, 400, 800, 1200 },
@@ -116,7 +135,8 @@ namespace MobiusToolkit.Tests {
 
         [Theory]
         [MemberData(nameof(Rules))]
-        public void EachDetectionRuleKeepsOnlyItsBursts(double[] spikes, Action<BurstDetectionParameters> change, double[] starts) {
+        public void EachDetectionRuleKeepsOnlyItsBursts(double[] spikes, Action<BurstDetectionParameters> change, double[] starts)
+        {
             var param = Defaults();
             change(param[0]);
             var list = Read(10000, OnChannel(1, 1, spikes));
@@ -125,7 +145,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void DetectionUsesTheParametersOfEachChannel() {
+        public void DetectionUsesTheParametersOfEachChannel()
+        {
             var param = Defaults();
             param[1].MinNumberOfSpikesInABurst = 5;
             var list = Read(10000, OnChannel(1, 1, IssueExample).Concat(OnChannel(1, 2, IssueExample)).ToArray());
@@ -135,7 +156,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void AChannelWithoutSpikesGetsNoChartDataOfThePreviousChannel() {
+        public void AChannelWithoutSpikesGetsNoChartDataOfThePreviousChannel()
+        {
             var list = Read(10000, OnChannel(1, 1, IssueExample));
             Detect(list, Defaults());
 
@@ -148,8 +170,10 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void SpikeEventChartShowsTheChannelsBurstsAndAZoomedViewFollowsTheTrace() {
-            using (var form = new MainForm()) {
+        public void SpikeEventChartShowsTheChannelsBurstsAndAZoomedViewFollowsTheTrace()
+        {
+            using (var form = new MainForm())
+            {
                 form.TraceDataList.AddRange(Read(10000, OnChannel(1, 1, IssueExample).Concat(OnChannel(2, 1, 500, 600, 700, 800)).ToArray()));
                 Detect(form.TraceDataList, Defaults());
                 SpikeEventForm spikes = form.SpikeEventFrom;
@@ -177,7 +201,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void InformationHasAHeaderThenOneRowPerBurstSortedByTraceChannelAndStart() {
+        public void InformationHasAHeaderThenOneRowPerBurstSortedByTraceChannelAndStart()
+        {
             var list = Read(10000, OnChannel(2, 3, IssueExample).Concat(OnChannel(1, 5, 100, 200, 300))
                 .Concat(OnChannel(1, 2, 7000, 7100, 7200)).ToArray());
             Detect(list, Defaults());
@@ -186,13 +211,15 @@ namespace MobiusToolkit.Tests {
             info.SetResults(list);
 
             var rows = info.ResultsTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray)).ToArray();
-            Assert.Equal(new[] {
+            Assert.Equal(new[]
+            {
                 "trace #,channel,start time (ms),interburst interval (ms),spikes in a burst,duration (ms)",
                 "1,2,7000,,3,200",
                 "1,5,100,,3,200",
                 "2,3,11000,,4,300",
                 "2,3,13000,2000,3,100",
-                "2,3,18000,5000,4,600" }, rows);
+                "2,3,18000,5000,4,600"
+            }, rows);
         }
     }
 }

@@ -1,4 +1,5 @@
-namespace MobiusToolkit.Tests {
+namespace MobiusToolkit.Tests
+{
 
     using System;
     using System.Drawing;
@@ -12,9 +13,11 @@ namespace MobiusToolkit.Tests {
     // 004's chart settings dialogs, driven through their controls and OK handler (never shown):
     // a burst chart's "Setting..." (GraphPropertiesDialog) and Edit > Preferences (AllGraphPropertiesDialog).
     [Collection("SingleChBurstAnalysis")]
-    public class DialogTests {
+    public class DialogTests
+    {
 
-        static ChartDisplayParam[,,] NewParams() {
+        static ChartDisplayParam[,,] NewParams()
+        {
             var param = new ChartDisplayParam[64, 5, 2];
             for (int ch = 0; ch < 64; ch++)
                 for (int chart = 0; chart < 5; chart++)
@@ -23,24 +26,29 @@ namespace MobiusToolkit.Tests {
             return param;
         }
 
-        static T Field<T>(object o, string name) {
+        static T Field<T>(object o, string name)
+        {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        static object Call(object o, string name, params object[] args) {
+        static object Call(object o, string name, params object[] args)
+        {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(o, args);
         }
 
-        static void ClickOk(Form dialog) {
+        static void ClickOk(Form dialog)
+        {
             Call(dialog, "_okButton_Click", dialog, EventArgs.Empty);
         }
 
         [Fact]
-        public void Setting_OK_writes_the_chart_settings_and_the_chart_is_redrawn_with_them() {
+        public void SettingOkWritesTheChartSettingsAndTheChartIsRedrawnWithThem()
+        {
             var param = NewParams();
             var trace = new TraceData { TraceStartTime = 0, TraceEndTime = 10000 };
             double[] x = { 1000, 3000, 8000 }, y = { 300, 100, 600 };
-            using (var form = new ChartForm(false, null, 1, 1)) {
+            using (var form = new ChartForm(false, null, 1, 1))
+            {
                 form.Drawchart(0, 1, x, y, param, trace, 0);
                 var dialog = new GraphPropertiesDialog(form._chart, param, 0, 1, 0);
                 var panel = Field<ChartSettingsPanel>(dialog, "_settingsPanel");
@@ -72,10 +80,12 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Setting_cancel_leaves_the_settings_as_they_were() {
+        public void SettingCancelLeavesTheSettingsAsTheyWere()
+        {
             var param = NewParams();
             ChartDisplayParam before = param[3, 0, 1];
-            using (var form = new ChartForm(false, null, 0, 2)) {
+            using (var form = new ChartForm(false, null, 0, 2))
+            {
                 var dialog = new GraphPropertiesDialog(form._chart, param, 3, 0, 1);
                 var panel = Field<ChartSettingsPanel>(dialog, "_settingsPanel");
                 Field<RadioButton>(panel, "_columnRadioButton").Checked = true;
@@ -92,7 +102,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Setting_checks_axis_ranges_widths_and_colors() {
+        public void SettingChecksAxisRangesWidthsAndColors()
+        {
             var dialog = new GraphPropertiesDialog(null, NewParams(), 0, 4, 0);
             var panel = Field<ChartSettingsPanel>(dialog, "_settingsPanel");
             Assert.Null(panel.CheckParam());
@@ -116,7 +127,8 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Time_axis_range_is_entered_as_the_chart_labels_show_it() {
+        public void TimeAxisRangeIsEnteredAsTheChartLabelsShowIt()
+        {
             // charts 0-2 plot burst times as TimeDateLabelMaker OADates; the range is typed as "0d:HH:mm:ss:fff"
             var param = NewParams();
             var maker = new TimeDateLabelMaker();
@@ -137,10 +149,12 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Preferences_OK_applies_a_chart_setting_to_every_channel_and_trace_and_the_batch_export_settings() {
+        public void PreferencesOkAppliesAChartSettingToEveryChannelAndTraceAndTheBatchExportSettings()
+        {
             var param = NewParams();
             ChartDisplayParam untouched = param[7, 0, 1];
-            using (var form = new MainForm()) {
+            using (var form = new MainForm())
+            {
                 var dialog = new AllGraphPropertiesDialog(param, form, 0);
                 Field<ComboBox>(dialog, "_chartComboBox").SelectedIndex = 2;   // Inter-burst interval
                 var panel = Field<ChartSettingsPanel>(dialog, "_settingsPanel");
@@ -157,8 +171,10 @@ namespace MobiusToolkit.Tests {
                 ClickOk(dialog);
 
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
-                for (int ch = 0; ch < 64; ch++) {
-                    for (int trace = 0; trace < 2; trace++) {
+                for (int ch = 0; ch < 64; ch++)
+                {
+                    for (int trace = 0; trace < 2; trace++)
+                    {
                         Assert.Equal(Color.Blue.ToArgb(), param[ch, 2, trace].LineColor.ToArgb());
                         Assert.Equal(3, param[ch, 2, trace].LineWidth);
                     }
@@ -175,10 +191,12 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Preferences_keeps_each_charts_edits_when_switching_charts() {
+        public void PreferencesKeepsEachChartsEditsWhenSwitchingCharts()
+        {
             var param = NewParams();
             ChartDisplayParam untouched = param[0, 1, 0];
-            using (var form = new MainForm()) {
+            using (var form = new MainForm())
+            {
                 var dialog = new AllGraphPropertiesDialog(param, form, 0);
                 var charts = Field<ComboBox>(dialog, "_chartComboBox");
                 var panel = Field<ChartSettingsPanel>(dialog, "_settingsPanel");
@@ -197,8 +215,10 @@ namespace MobiusToolkit.Tests {
         }
 
         [Fact]
-        public void Preferences_for_batch_export_opens_on_its_tab_with_the_current_settings_and_checks_postfixes() {
-            using (var form = new MainForm()) {
+        public void PreferencesForBatchExportOpensOnItsTabWithTheCurrentSettingsAndChecksPostfixes()
+        {
+            using (var form = new MainForm())
+            {
                 form.BatchExportManager.ExportTraceMode = ExportTraceMode.AllInEach;
                 form.BatchExportManager.IsDurationSaved = true;
                 form.BatchExportManager.DurationPostfix = "dur";

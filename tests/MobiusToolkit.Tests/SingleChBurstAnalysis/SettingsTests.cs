@@ -1,24 +1,88 @@
-namespace MobiusToolkit.Tests {
+namespace MobiusToolkit.Tests
+{
 
+    using System;
     using System.Drawing;
     using System.IO;
+    using System.Reflection;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
     using Burst_Analysis;
     using Xunit;
 
-    // 004's settings files BurstIni.xml / BurstTraceIni.xml (ParamFromFile, in the user's app data folder):
+    // 004's settings: the parameter form's "Apply to All" and "All Reset" of the detection rules, and the
+    // settings files BurstIni.xml / BurstTraceIni.xml (ParamFromFile, in the user's app data folder):
     // what closing the window writes comes back when the program starts again.
     [Collection("SingleChBurstAnalysis")]
-    public class SettingsTests {
+    public class SettingsTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "scba_settings_" + Guid.NewGuid().ToString("N"));
+
+        public SettingsTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static void Click(object form, string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
+        }
+
+        static double[] Rules(BurstDetectionParameters p)
+        {
+            return new[] { p.MaxIntervalToStartBurst, p.MaxIntervalToEndBurst, p.MinNumberOfSpikesInABurst, p.MinDurationOfABurst, p.MinIntervalBetweenBurst };
+        }
 
         [Fact]
-        public void DetectionChartAndBatchExportSettingsComeBackAfterARestart() {
+        public void ApplyToAllGivesEveryChannelTheRulesTypedInTheBoxes()
+        {
+            using (var form = new MainForm())
+            {
+                ParameterForm para = form.ParaForm;
+                Field<TextBox>(para, "_maxIntervalToStartBurstTextBox").Text = "0400";
+                Field<TextBox>(para, "_maxIntervalToEndBurstTextBox").Text = "0450";
+                Field<TextBox>(para, "_minNumberOfSpikesInABurstTextBox").Text = "0004";
+                Field<TextBox>(para, "_minDurationOfABurstTextBox").Text = "0060";
+                Field<TextBox>(para, "_minIntervalBetweenBurstsTextBox").Text = "0200";
+                Click(para, "_applyToAllButton");
+                Assert.Equal(64, form.DetectionParam.Length);
+                Assert.All(form.DetectionParam, p => Assert.Equal(new[] { 400.0, 450, 4, 60, 200 }, Rules(p)));
+            }
+        }
+
+        [Fact]
+        public void AllResetPutsEveryChannelBackToTheDefaultRulesAndShowsThem()
+        {
+            using (var form = new MainForm())
+            {
+                form.DetectionParam[0].MinNumberOfSpikesInABurst = 7;
+                form.DetectionParam[63].MaxIntervalToStartBurst = 123;
+                form.ParaForm.SetParam(form.DetectionParam[0]);
+                Click(form.ParaForm, "_allParamResetButton");
+                Assert.All(form.DetectionParam, p => Assert.Equal(new[] { 300.0, 350, 3, 50, 100 }, Rules(p)));
+                Assert.Equal("0003", Field<TextBox>(form.ParaForm, "_minNumberOfSpikesInABurstTextBox").Text);
+            }
+        }
+
+        [Fact]
+        public void DetectionChartAndBatchExportSettingsComeBackAfterARestart()
+        {
             string ini = Path.Combine(Application.UserAppDataPath, "BurstIni.xml");
             string traceIni = Path.Combine(Application.UserAppDataPath, "BurstTraceIni.xml");
             File.Delete(ini);
             File.Delete(traceIni);
-            try {
+            try
+            {
                 var form = new MainForm();
                 Assert.Equal(300, form.DetectionParam[0].MaxIntervalToStartBurst);   // first run: default rules
                 form.DetectionParam[5].MaxIntervalToStartBurst = 123;
@@ -31,7 +95,7 @@ namespace MobiusToolkit.Tests {
                 m.ExportTraceMode = ExportTraceMode.AllInOne;
                 m.IsIBISaved = true;
                 m.IbiPostfix = "ibi";
-                m.SaveFolderPath = "/data/exports";
+                m.SaveFolderPath = _dir;
 
                 // what closing the window does after reading a file of two traces
                 var file = new ParamFromFile(form);
@@ -39,7 +103,8 @@ namespace MobiusToolkit.Tests {
                 file.WriteParamToXmlFile(2);
                 form.Dispose();
 
-                using (var again = new MainForm()) {
+                using (var again = new MainForm())
+                {
                     Assert.Equal(123, again.DetectionParam[5].MaxIntervalToStartBurst);
                     Assert.Equal(350, again.DetectionParam[5].MaxIntervalToEndBurst);
                     ChartDisplayParam q = again.ChartDisplayParams[5, 1, 1];
@@ -58,11 +123,12 @@ namespace MobiusToolkit.Tests {
                     Assert.False(n.IsDurationSaved);
                     Assert.Equal("ibi", n.IbiPostfix);
                     Assert.Equal("Duration of a burst", n.DurationPostfix);
-                    Assert.Equal("/data/exports", n.SaveFolderPath);
-                    Assert.Equal("/data/exports", again.ParaForm._batchExportFolderPath.Text);
+                    Assert.Equal(_dir, n.SaveFolderPath);
+                    Assert.Equal(_dir, again.ParaForm._batchExportFolderPath.Text);
                 }
             }
-            finally {
+            finally
+            {
                 File.Delete(ini);
                 File.Delete(traceIni);
             }
