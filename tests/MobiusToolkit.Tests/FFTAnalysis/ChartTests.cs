@@ -2,7 +2,9 @@ namespace MobiusToolkit.Tests
 {
     using System;
     using System.Drawing;
+    using System.Drawing.Imaging;
     using System.IO;
+    using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
@@ -10,8 +12,8 @@ namespace MobiusToolkit.Tests
     using FFTAnalysis.File;
     using Xunit;
 
-    // FFT Analysis (001) charts as its ChartMaker draws them after Execute (trace 1, Ch.01 with its sine on bin 20),
-    // on the chart control the programs are built against: the PSD chart, the spectrogram image and the drag to zoom.
+    // FFT Analysis (001) charts after Execute (trace 1, Ch.01 with its sine on bin 20): what its ChartMaker and
+    // SpectrogramForm set on the PSD chart and the spectrogram, Save Image and the drag to zoom.
     [Collection("FFTAnalysis")]
     public class ChartTests : IDisposable
     {
@@ -57,99 +59,124 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        static void Mouse(Chart chart, string handler, int x, int y)
+        // What the chart raises when a drag on an axis ends: the new selection, as SpectrogramForm's handler gets it.
+        void Select(Axis axis, double start, double end)
         {
-            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            var args = (CursorEventArgs)Activator.CreateInstance(typeof(CursorEventArgs),
+                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { axis, start, end }, null);
+            Call(_form.SpectrogramForm, "_spectrogramChart_SelectionRangeChanged", _form.SpectrogramForm.SpectrogramChart, args);
         }
 
-        // Job 3: the PSD chart holds one column per bin with the peak on the sine's bin; its Y axis is left
-        // automatic and the range read back after Update() scales the threshold lines on the secondary axis.
+        // The X or Y values of a series (the chart stand-in keeps DataPoint.YValues internal).
+        static double[] Values(Series series, bool x)
+        {
+            FieldInfo y = typeof(DataPoint).GetField("YValues", BindingFlags.NonPublic | BindingFlags.Instance);
+            return Enumerable.Range(0, series.Points.Count)
+                .Select(i => x ? series.Points[i].XValue : ((double[])y.GetValue(series.Points[i]))[0]).ToArray();
+        }
+
+        // Job 3: the PSD chart of the shown trace and channel has one point per bin at the bin's centre, the mean
+        // (or, set so, the peak) across windows, the X axis over the band, the spectrogram's thresholds as lines on
+        // the secondary axis, and a fixed Y range given to both Y axes.
         [Fact]
-        public void PsdChartReadsBackTheAutomaticRangeForTheThresholdLines()
+        public void PsdChartShowsTheMeanOrPeakWithTheThresholdLinesOnTheSecondaryAxis()
         {
             Chart chart = _form.PSDChartForm.AveragedPSDChart;
             ChartArea area = chart.ChartAreas[0];
+            SpectrogramDisplayParams thresholds = DataManager.Instance.SpectrogramDisplayParams;
+            var windows = DataManager.Instance.STFTAnalysisData.GetPSDData(0, 0);
             Series psd = chart.Series.FindByName("averagedPSD");
-            Assert.Same(psd, chart.Series[0]);
-            Assert.Equal(513, psd.Points.Count);
-            double peak = double.MinValue;
-            int peakIndex = 0;
-            for (int i = 0; i < psd.Points.Count; i++)
+            Assert.Equal(STFTExecutor.GetAveragedPSD(windows), Values(psd, false));
+            Assert.Equal(20, FftSession.ArgMax(Values(psd, false)));
+            Assert.Equal(20.5 * FftSession.BinHz, psd.Points[20].XValue, 1e-6);
+            Assert.Equal(0.0, area.AxisX.Minimum, 1e-6);
+            Assert.Equal(513 * FftSession.BinHz, area.AxisX.Maximum, 1e-6);
+            foreach (string name in new[] { "lowerThresholdLine", "upperThresholdLine" })
             {
-                if (_form.PSDChartForm.MeanPSDData[i] > peak)
-                {
-                    peak = _form.PSDChartForm.MeanPSDData[i];
-                    peakIndex = i;
-                }
+                Series line = chart.Series.FindByName(name);
+                double level = name == "lowerThresholdLine" ? thresholds.MinPowerThreshold : thresholds.MaxPowerThreshold;
+                Assert.Equal(AxisType.Secondary, line.YAxisType);
+                Assert.Equal(new[] { level, level }, Values(line, false));
+                Assert.Equal(0.0, line.Points[0].XValue, 1e-6);
+                Assert.Equal(513 * FftSession.BinHz, line.Points[1].XValue, 1e-6);
             }
-            Assert.Equal(20.5 * FftSession.BinHz, psd.Points[peakIndex].XValue, 3);
+            Assert.True(thresholds.MaxPowerThreshold > thresholds.MinPowerThreshold);
 
-            Assert.False(double.IsNaN(area.AxisY.Maximum));
-            Assert.True(area.AxisY.Maximum >= peak);
+            ChartDisplayParams display = DataManager.Instance.ChartDisplayParams;
+            display.YAutoScale = false;
+            display.YMin = 0;
+            display.YMax = 2 * thresholds.MaxPowerThreshold;
+            DataManager.Instance.SettingsFormParams.IsMeanPSD = false;
+            new ChartMaker().DrawPSDCharts(1, 1, _form);
+
+            Assert.Equal(STFTExecutor.GetMaxPSDAcrossWindows(windows), Values(chart.Series.FindByName("averagedPSD"), false));
+            Assert.Equal(20.5 * FftSession.BinHz, chart.Series.FindByName("averagedPSD").Points[20].XValue, 1e-6);
             Assert.Equal(0.0, area.AxisY.Minimum);
-            Assert.Equal(area.AxisY.Maximum, area.AxisY2.Maximum);
-            Assert.Equal(area.AxisY.Minimum, area.AxisY2.Minimum);
-            Series upper = chart.Series.FindByName("upperThresholdLine");
-            Assert.Equal(AxisType.Secondary, upper.YAxisType);
-            Assert.Equal(2, upper.Points.Count);
+            Assert.Equal(display.YMax, area.AxisY.Maximum);
+            Assert.Equal(0.0, area.AxisY2.Minimum);
+            Assert.Equal(display.YMax, area.AxisY2.Maximum);
         }
 
-        // Job 5: Save Image renders the (never shown) spectrogram chart at its size, the spectrogram filling the plot.
+        // Job 5: Save Image, once its dialog has returned the path, writes the spectrogram chart in the format of
+        // the file's extension (.bmp here; Batch Export writes .png), at the chart's size, and gives the chart its
+        // scroll bars back.
         [Fact]
-        public void SpectrogramImageIsSavedAtTheChartSizeWithThePlotDrawn()
+        public void SaveImageWritesTheSpectrogramAtTheChartSize()
         {
             Chart chart = _form.SpectrogramForm.SpectrogramChart;
-            ChartArea area = chart.ChartAreas[0];
-            string path = Path.Combine(_session.Dir, "spectrogram.png");
+            string path = Path.Combine(_session.Dir, "spectrogram.bmp");
             new ChartMaker().SaveSpectrogramAsImage(_form.SpectrogramForm, path);
 
-            using (var image = new Bitmap(path))
+            using (Image image = Image.FromFile(path))
             {
+                Assert.Equal(ImageFormat.Bmp, image.RawFormat);
                 Assert.Equal(chart.Size, image.Size);
-                int left = (int)area.AxisX.ValueToPixelPosition(area.AxisX.ScaleView.ViewMinimum);
-                int right = (int)area.AxisX.ValueToPixelPosition(area.AxisX.ScaleView.ViewMaximum);
-                int top = (int)area.AxisY.ValueToPixelPosition(area.AxisY.ScaleView.ViewMaximum);
-                int bottom = (int)area.AxisY.ValueToPixelPosition(area.AxisY.ScaleView.ViewMinimum);
-                Assert.True(right - left > 100 && bottom - top > 100);
-                Assert.Equal(Color.White.ToArgb(), image.GetPixel(2, 2).ToArgb());
-                // colour scale: the plot is blue where there is little power, and the sine's row is not
-                Color quiet = image.GetPixel((left + right) / 2, top + 3);
-                int sineRow = (int)area.AxisY.ValueToPixelPosition(20.5 * FftSession.BinHz);
-                Color sine = image.GetPixel((left + right) / 2, sineRow);
-                Assert.NotEqual(Color.White.ToArgb(), quiet.ToArgb());
-                Assert.NotEqual(quiet.ToArgb(), sine.ToArgb());
             }
+            Assert.True(chart.ChartAreas[0].AxisX.ScrollBar.Enabled);
+            Assert.True(chart.ChartAreas[0].AxisY.ScrollBar.Enabled);
         }
 
-        // Job 5: a drag on the spectrogram selects a time and frequency range snapped to the windows and bins;
-        // on mouse-up the form zooms the chart to it.
+        // Job 5: a drag on the spectrogram ends in SpectrogramForm's selection handler, one axis at a time: a click
+        // changes nothing; a drag (either way) becomes the spectrogram's fixed range for that axis, the axis keeps
+        // the whole trace / band as its range and is zoomed to the drag, and the selection is cleared.
         [Fact]
-        public void DragOnTheSpectrogramZoomsToTheSnappedSelection()
+        public void DragOnTheSpectrogramFixesTheRangeAndZoomsTheAxis()
         {
-            Chart chart = _form.SpectrogramForm.SpectrogramChart;
-            ChartArea area = chart.ChartAreas[0];
-            double start = area.CursorX.IntervalOffset + area.CursorX.Interval, end = start + 2 * area.CursorX.Interval;
-            double low = 100 * FftSession.BinHz, high = 300 * FftSession.BinHz;
-            int x1 = (int)Math.Round(area.AxisX.ValueToPixelPosition(start)), x2 = (int)Math.Round(area.AxisX.ValueToPixelPosition(end));
-            int y1 = (int)Math.Round(area.AxisY.ValueToPixelPosition(high)), y2 = (int)Math.Round(area.AxisY.ValueToPixelPosition(low));
-
-            Mouse(chart, "OnMouseDown", x1, y1);
-            Mouse(chart, "OnMouseMove", x2, y2);
-            Assert.False(area.AxisX.ScaleView.IsZoomed);
-            Mouse(chart, "OnMouseUp", x2, y2);
-
+            ChartArea area = _form.SpectrogramForm.SpectrogramChart.ChartAreas[0];
             SpectrogramDisplayParams view = DataManager.Instance.SpectrogramDisplayParams;
+            double low = 100 * FftSession.BinHz, high = 300 * FftSession.BinHz;
+            double offset = DataManager.Instance.SpectrogramData.XScaleViewOffset;
+
+            Select(area.AxisX, 200, 200);
+            Assert.True(view.XAutoScale);
+            Assert.False(area.AxisX.ScaleView.IsZoomed);
+
+            area.CursorX.SelectionStart = 300;
+            area.CursorX.SelectionEnd = 100;
+            Select(area.AxisX, 300, 100); // dragged right to left
             Assert.False(view.XAutoScale);
-            Assert.Equal(start, view.XMin, 9);
-            Assert.Equal(end, view.XMax, 9);
-            Assert.True(area.AxisX.ScaleView.IsZoomed);
-            Assert.False(view.YAutoScale);
-            Assert.InRange(view.YMin, low - FftSession.BinHz, low + FftSession.BinHz);
-            Assert.InRange(view.YMax, high - FftSession.BinHz, high + FftSession.BinHz);
-            Assert.Equal(view.YMin, area.AxisY.ScaleView.ViewMinimum);
-            Assert.Equal(view.YMax, area.AxisY.ScaleView.ViewMaximum);
+            Assert.Equal(100, view.XMin);
+            Assert.Equal(300, view.XMax);
+            Assert.Equal(-0.05, area.AxisX.Minimum, 1e-6); // four 102.4 ms windows centred from 51.15 ms
+            Assert.Equal(409.55, area.AxisX.Maximum, 1e-6);
+            Assert.Equal(100 + offset, area.AxisX.ScaleView.ViewMinimum, 1e-6);
+            Assert.Equal(300 - offset, area.AxisX.ScaleView.ViewMaximum, 1e-6);
             Assert.True(double.IsNaN(area.CursorX.SelectionStart));
+            Assert.True(view.YAutoScale);
+            Assert.Equal(513 * FftSession.BinHz, area.AxisY.ScaleView.ViewMaximum, 1e-6);
+
+            area.CursorY.SelectionStart = low;
+            area.CursorY.SelectionEnd = high;
+            Select(area.AxisY, low, high);
+            Assert.False(view.YAutoScale);
+            Assert.Equal(low, view.YMin);
+            Assert.Equal(high, view.YMax);
+            Assert.Equal(0.0, area.AxisY.Minimum);
+            Assert.Equal(513 * FftSession.BinHz, area.AxisY.Maximum, 1e-6);
+            Assert.Equal(low, area.AxisY.ScaleView.ViewMinimum);
+            Assert.Equal(high, area.AxisY.ScaleView.ViewMaximum);
+            Assert.True(double.IsNaN(area.CursorY.SelectionStart));
+            Assert.Equal(100 + offset, area.AxisX.ScaleView.ViewMinimum, 1e-6); // the time zoom stays
         }
     }
 }

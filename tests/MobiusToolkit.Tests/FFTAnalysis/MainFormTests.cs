@@ -128,6 +128,40 @@ namespace MobiusToolkit.Tests
             Assert.All(names, name => Assert.Contains(Path.Combine(folder, name), listed));
         }
 
+        // Job 3: the PSD chart's Save As CSV, once its dialog has returned the path, writes GetDataStrList's rows
+        // joined by commas: for the shown trace and channel, the frequency, mean, peak and one column per window.
+        [Fact]
+        public void SaveAsCsvOfThePsdChartWritesTheShownTracesMeanPeakAndWindows()
+        {
+            _form = Start();
+            Open();
+            _form.SettingsForm.TraceNumber = 2;
+            _form.SettingsForm.SetChannel(10);
+            STFTData data = FftSession.Execute(FftSession.Params());
+            new ChartMaker().DrawPSDCharts(2, 10, _form);
+            PSDChartForm chart = _form.PSDChartForm;
+
+            string[] lines = chart.GetDataStrList().Select(line => string.Join(",", line)).ToArray();
+
+            var windows = data.GetPSDData(1, 9);
+            Assert.Equal(4, windows.Count);
+            Assert.Equal(3 + 513, lines.Length);
+            Assert.Equal("Frequency,Power Spectrum Density,,,,,", lines[0]);
+            Assert.Equal("(Hz),(uV^2/Hz),,,,,", lines[1]);
+            Assert.Equal(",mean,peak,1,2,3,4", lines[2]);
+            double[] mean = new double[513];
+            for (int bin = 0; bin < 513; bin++)
+            {
+                string[] row = lines[3 + bin].Split(',');
+                Assert.Equal(bin * FftSession.BinHz, double.Parse(row[0]), 6);
+                Assert.Equal(chart.MeanPSDData[bin].ToString(), row[1]);
+                Assert.Equal(chart.PeakPSDData[bin].ToString(), row[2]);
+                Assert.Equal(windows.Select(window => window[bin].ToString()), row.Skip(3));
+                mean[bin] = double.Parse(row[1]);
+            }
+            Assert.Equal(40, FftSession.ArgMax(mean));
+        }
+
         // Job 7: in "All (in each)" each trace's spectrogram goes to its own image, and the spectrogram on
         // show (what a drag to zoom redraws) stays the one of the shown trace.
         [Fact]
