@@ -1,6 +1,5 @@
 namespace MobiusToolkit.Tests
 {
-
     using System;
     using System.IO;
     using System.Linq;
@@ -15,7 +14,6 @@ namespace MobiusToolkit.Tests
     [Collection("SingleChBurstAnalysis")]
     public class BatchExportTests : IDisposable
     {
-
         // Ch1: trace 1 has bursts at 1000 (4 spikes, 300 ms), 3000 (3, 100 ms), 8000 (4, 600 ms) with the
         // default rules; trace 2 has bursts at 11000 (3 spikes, 200 ms) and 14000 (4, 300 ms).
         static readonly (int, int, double)[] Spikes = new[] { 1000.0, 1100, 1200, 1300, 3000, 3050, 3100, 6000, 8000, 8200, 8400, 8600 }

@@ -1,6 +1,5 @@
 namespace MobiusToolkit.Tests
 {
-
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -16,7 +15,6 @@ namespace MobiusToolkit.Tests
     // (SpikeData/BurstData), the spike-event chart and the Information table of every burst.
     public class BurstDetectionTests : IDisposable
     {
-
         readonly string dir = Path.Combine(Path.GetTempPath(), "scba-detect-" + Guid.NewGuid().ToString("N"));
 
         public BurstDetectionTests()

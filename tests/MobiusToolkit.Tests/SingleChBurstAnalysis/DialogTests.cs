@@ -1,6 +1,5 @@
 namespace MobiusToolkit.Tests
 {
-
     using System;
     using System.Drawing;
     using System.Reflection;
@@ -15,7 +14,6 @@ namespace MobiusToolkit.Tests
     [Collection("SingleChBurstAnalysis")]
     public class DialogTests
     {
-
         static ChartDisplayParam[,,] NewParams()
         {
             var param = new ChartDisplayParam[64, 5, 2];

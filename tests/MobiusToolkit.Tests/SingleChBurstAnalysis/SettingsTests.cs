@@ -1,6 +1,5 @@
 namespace MobiusToolkit.Tests
 {
-
     using System;
     using System.Drawing;
     using System.IO;

@@ -1,6 +1,5 @@
 namespace MobiusToolkit.Tests
 {
-
     using System.Globalization;
     using System.IO;
     using System.Linq;
@@ -11,7 +10,6 @@ namespace MobiusToolkit.Tests
     // [4] time within trace (ms), [6] trace number from 1. Traces follow one another in the session.
     public static class SpikeCsv
     {
-
         public static string Write(string path, double traceDurationMs, params (int trace, int channel, double traceMs)[] spikes)
         {
             var sb = new StringBuilder();
