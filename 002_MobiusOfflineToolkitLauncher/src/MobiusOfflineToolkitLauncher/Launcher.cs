@@ -67,10 +67,10 @@ namespace MobiusOfflineToolkitLauncher {
 
         private CommonAppSettings ReadAppSettings(string appSettingsFilePath) {
             XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
-            FileStream fileStream = new FileStream(appSettingsFilePath, FileMode.Open);
-            CommonAppSettings appSettings = (CommonAppSettings)(serializer.Deserialize(fileStream));
-            fileStream.Close();
-            return appSettings;
+            using (FileStream fileStream = new FileStream(appSettingsFilePath, FileMode.Open)) {
+                CommonAppSettings appSettings = (CommonAppSettings)(serializer.Deserialize(fileStream));
+                return appSettings;
+            }
         } // method ReadAppSettings
 
         private void _okButton_Click(object sender, EventArgs e) {
