@@ -34,7 +34,7 @@ namespace MultiChBurstAnalysis
         public static double oaDateToMsec(double oaDate)
         {
             DateTime myDate = DateTime.FromOADate(oaDate);
-            DateTime zeroDate = DateTime.ParseExact("00:00:00:00000", "HH':'mm':'ss':'fffff", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            DateTime zeroDate = DateTime.FromOADate(0);
             return (myDate - zeroDate).TotalMilliseconds;
         }
 
@@ -61,7 +61,7 @@ namespace MultiChBurstAnalysis
             int ms = (int)((time - (days * 24 * 60 * 60 * 1000) - (hours * 60 * 60 * 1000) - (minutes * 60 * 1000) - (seconds * 1000)) * 100);
 
             string dateStr = hours.ToString("D2") + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2") + ":" + ms.ToString("D5");
-            DateTime myDate = DateTime.ParseExact(dateStr, "HH':'mm':'ss':'fffff", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            DateTime myDate = DateTime.ParseExact(dateStr, "HH':'mm':'ss':'fffff", System.Globalization.DateTimeFormatInfo.InvariantInfo, DateTimeStyles.NoCurrentDateDefault);
             return myDate;
         }
     }

@@ -87,7 +87,7 @@ namespace MultiChBurstAnalysis
 
             int traceNum = ((MainForm)this.MdiParent).SettingsForm.TraceNumber;
             double traceStartTime = DataManager.Instance.InputData.DataParameters.TraceStartTimeList[traceNum - 1];
-            int binWidth = DataManager.Instance.FiringRateData.BinWidth;
+            int binWidth = ((MainForm)this.MdiParent).SettingsForm.BinWidth;
 
             if (selectionEnd > selectionStart)
             {
@@ -208,10 +208,17 @@ namespace MultiChBurstAnalysis
 
             if (this._saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                // create chart
-                ChartMaker chartMaker = new ChartMaker();
-                chartMaker.SaveChartAsImage(this, this._saveFileDialog.FileName);
-                mainForm.SaveChartImageFilterIndex = this._saveFileDialog.FilterIndex;
+                try
+                {
+                    // create chart
+                    ChartMaker chartMaker = new ChartMaker();
+                    chartMaker.SaveChartAsImage(this, this._saveFileDialog.FileName);
+                    mainForm.SaveChartImageFilterIndex = this._saveFileDialog.FilterIndex;
+                }
+                catch (Exception ex)
+                {
+                    Utilities.ShowErrorMessage(ex);
+                }
             }
         }
 
@@ -274,7 +281,14 @@ namespace MultiChBurstAnalysis
             saveFileDialog.Filter = "CSV (*.csv)|*.csv";
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.saveASDRAsCSV(saveFileDialog.FileName, traceNum);
+                try
+                {
+                    this.saveASDRAsCSV(saveFileDialog.FileName, traceNum);
+                }
+                catch (Exception ex)
+                {
+                    Utilities.ShowErrorMessage(ex);
+                }
             }
         }
 
@@ -295,8 +309,15 @@ namespace MultiChBurstAnalysis
             saveFileDialog.Filter = "CSV (*.csv)|*.csv";
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                MainForm mainForm = (MainForm)this.MdiParent;
-                DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(saveFileDialog.FileName, new int[] { mainForm.SettingsForm.TraceNumber }, mainForm.SettingsForm.BinWidth);
+                try
+                {
+                    MainForm mainForm = (MainForm)this.MdiParent;
+                    DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(saveFileDialog.FileName, new int[] { mainForm.SettingsForm.TraceNumber }, mainForm.SettingsForm.BinWidth);
+                }
+                catch (Exception ex)
+                {
+                    Utilities.ShowErrorMessage(ex);
+                }
             }
         }
 
@@ -367,8 +388,8 @@ namespace MultiChBurstAnalysis
             for (int i = 0; i < firingRateList.Length; i++)
             {
                 string[] dataStr = new string[2];
-                dataStr[0] = elapsedTimeList[i].ToString();
-                dataStr[1] = double.IsNaN(firingRateList[i]) ? string.Empty : firingRateList[i].ToString();
+                dataStr[0] = elapsedTimeList[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
+                dataStr[1] = double.IsNaN(firingRateList[i]) ? string.Empty : firingRateList[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
                 dataStrList.Add(dataStr);
             }
 

@@ -144,13 +144,13 @@ namespace MultiChBurstAnalysis
                 dataStrings[0] = (traceNumMinusOne + 1).ToString();
                 dataStrings[1] = (burstIndex + 1).ToString();
 
-                int startIndex = (int)((time - m_halfDuration - startTime) / binWidth);
+                int startIndex = (int)Math.Floor((time - m_halfDuration - startTime) / binWidth);
                 for (int i = 0; i < numDataPoints; i++)
                 {
                     int dataIndex = startIndex + i;
                     if (dataIndex >= 0 && dataIndex <= maxDataIndex)
                     {
-                        dataStrings[numLabelColumns + i] = double.IsNaN(smoothRateList[dataIndex]) ? string.Empty : smoothRateList[dataIndex].ToString();
+                        dataStrings[numLabelColumns + i] = double.IsNaN(smoothRateList[dataIndex]) ? string.Empty : smoothRateList[dataIndex].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else
                     {

@@ -285,7 +285,7 @@ namespace MultiChBurstAnalysis
             }
             else
             {
-                return value.ToString();
+                return double.IsNaN(value) ? value.ToString() : value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         #endregion

@@ -346,6 +346,20 @@ namespace MobiusToolkit.Tests
             Assert.Equal(settings.HighThreshold, settings.LowThreshold);              // low never above high
         }
 
+        [Fact]
+        public void MedianThresholdApplyAfterACancelledDetectionTakesTheMedianOfTheShownTrace()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            SettingsForm settings = mainForm.SettingsForm;
+            settings.CheckAndFormatWindowSize(100);
+            settings.TraceNumber = 3;
+            DataManager.Instance.FiringRateData = null;     // what Cancel on the detection's progress form leaves
+
+            Call(settings, "_medianThresholdApplyButton_Click", null, EventArgs.Empty);
+            Assert.Equal(10 / 0.6745 * 500 * 0.01, settings.HighThreshold);        // median 10 spikes/s of trace 3
+        }
+
         #endregion
 
         #region Summary statistics
@@ -559,6 +573,98 @@ namespace MobiusToolkit.Tests
             Assert.True(dialog.IsRasterPlotRedrawn);
             Assert.Equal(20 + 1, chart.ChartAreas["rasterPlot"].AxisY.Maximum);    // channels 1-20 hold spikes (all: 64 + 1)
             Assert.Equal(SeriesChartType.Line, chart.Series["firingRateChart"].ChartType);
+        }
+
+        [Fact]
+        public void PreferencesSetDefaultThenCancelKeepsTheRasterYRangeAndThenOkKeepsTheExtractionMode()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            ChartDisplayParams raster = DataManager.Instance.ChartDisplayParamsList[0];
+            raster.YAutoScale = true;
+
+            var dialog = new ChartPropertiesDialog(mainForm, 0);
+            Call(dialog, "_setDefaultButton_Click", null, EventArgs.Empty);
+            dialog.Dispose();                                                  // Cancel
+            Assert.True(raster.YAutoScale);
+            Assert.True(double.IsNaN(raster.YMax));
+
+            dialog = new ChartPropertiesDialog(mainForm, 0);
+            Call(dialog, "_setDefaultButton_Click", null, EventArgs.Empty);
+            Field<ComboBox>(dialog, "_centerModeBox").SelectedIndex = (int)BurstEventExtractionMode.PeakTime;
+            Call(dialog, "_okButton_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.Equal(BurstEventExtractionMode.PeakTime, DataManager.Instance.BurstEventExtractor.BurstEventExtractionMode);
+            Assert.False(raster.YAutoScale);
+            Assert.Equal(64 + 1, raster.YMax);
+        }
+
+        [Fact]
+        public void PreferencesOkTakesATypedExportRangeAsEnterWould()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+
+            var dialog = new ChartPropertiesDialog(mainForm, 0);
+            Field<TextBox>(dialog, "_exportRangeBox").Text = "1550";           // typed, then OK without Enter
+            Call(dialog, "_okButton_Click", null, EventArgs.Empty);
+            Assert.Equal(1500, DataManager.Instance.BurstEventExtractor.HalfDuration);   // whole bins, at most half the 3 s trace
+        }
+
+        [Fact]
+        public void SaveBurstAsCsvPutsABurstNearTheTraceStartInTheBinsOfTheHeaderTimes()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+            mainForm.SettingsForm.CheckAndFormatThreshold(100);
+            DetectBursts(mainForm);
+            DataManager.Instance.BurstEventExtractor.HalfDuration = 1050;     // set at a bin of 50 ms
+
+            string path = Path.Combine(m_dir, "burst.csv");
+            DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(path, new[] { 3 }, 100);
+
+            string[][] rows = ReadCsv(path);
+            string[] asdr = BurstProfile().Select(n => (n * 10).ToString()).ToArray();
+            Assert.Equal("-1050", rows[0][2]);
+            Assert.Equal(new[] { "3", "1", "" }.Concat(asdr.Take(21)), rows[1]);         // burst at 1000 ms: -50 ms lies before bin 0
+            Assert.Equal(new[] { "3", "2" }.Concat(asdr.Skip(9).Take(21)).Concat(new[] { "" }), rows[2]);
+        }
+
+        [Fact]
+        public void SaveChartAsCsvWritesPointDecimalsInACommaDecimalCulture()
+        {
+            MainForm mainForm = StartMainForm();
+            OpenFile(mainForm, WriteThreeTraces());
+            mainForm.SettingsForm.CheckAndFormatSmoothingBins(1);
+            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+            mainForm.SettingsForm.TraceNumber = 3;
+
+            string path = Path.Combine(m_dir, "chart.csv");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                mainForm.RasterAndFiringRateForm.saveASDRAsCSV(path, 3);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            string[][] rows = ReadCsv(path);
+            Assert.All(rows, row => Assert.Equal(2, row.Length));
+            Assert.Equal(new[] { "20850", (100 / 3.0).ToString(CultureInfo.InvariantCulture) }, rows[9]);   // (10 + 10 + 80) / 3
+        }
+
+        [Fact]
+        public void ChartTimesAreTheTimeAloneWhateverTheDayTheyAreMadeOn()
+        {
+            Type converter = typeof(MainForm).Assembly.GetType("MultiChBurstAnalysis.DateTimeConverter");
+            double oaDate = (double)converter.GetMethod("msecToOADate", new[] { typeof(double) }).Invoke(null, new object[] { 3723004.0 });
+            Assert.Equal(3723004 / 86400000.0, oaDate, 12);                    // 1:02:03.004 as a share of a day, not today's date
+            Assert.Equal(3723004, (double)converter.GetMethod("oaDateToMsec").Invoke(null, new object[] { oaDate }), 6);
         }
 
         #endregion

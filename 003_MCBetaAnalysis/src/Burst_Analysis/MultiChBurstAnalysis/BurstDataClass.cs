@@ -204,7 +204,7 @@ namespace MultiChBurstAnalysis
                 strData[0] = data.traceNumber.ToString();
                 strData[1] = data.burstNumber.ToString();
                 strData[2] = data.channelNumber.ToString();
-                strData[3] = data.spikeTime.ToString();
+                strData[3] = data.spikeTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 strDataList.Add(strData);
             }
         }

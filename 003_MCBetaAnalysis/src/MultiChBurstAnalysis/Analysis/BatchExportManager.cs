@@ -465,8 +465,8 @@ namespace MultiChBurstAnalysis
                 for (int i = 0; i < smoothedFiringRateData.Length; i++)
                 {
                     items = new string[2];
-                    items[0] = timeData[i].ToString();
-                    items[1] = double.IsNaN(smoothedFiringRateData[i]) ? string.Empty : smoothedFiringRateData[i].ToString();
+                    items[0] = timeData[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    items[1] = double.IsNaN(smoothedFiringRateData[i]) ? string.Empty : smoothedFiringRateData[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     asdrStrList.Add(items);
                 }
                 asdrStrList.Add(new string[2]);

@@ -765,6 +765,10 @@ namespace MultiChBurstAnalysis
             if (DataManager.Instance.InputData != null)
             {
                 MainForm mainForm = (MainForm)this.MdiParent;
+                if (DataManager.Instance.FiringRateData == null)   // a cancelled detection clears it
+                {
+                    FiringRateCalculator.GetFiringRate(this.m_traceNum, this.m_binWidth, false, this.m_numBinsForSmoothing);
+                }
                 double[] firingRateList =
                     DataManager.Instance.FiringRateData.SmoothedTotalChFiringRateList[mainForm.SettingsForm.TraceNumber - 1];
 

@@ -524,8 +524,6 @@ namespace MultiChBurstAnalysis
             // Get the Y axis maximum value of raster channel display mode.
             if (DataManager.Instance.InputData != null)
             {
-                m_params = DataManager.Instance.ChartDisplayParamsList;
-
                 var recordedCh = DataManager.Instance.InputData.DataParameters.NumChannels;
                 m_params[0].YMin = 0;
                 _yAxisMinBox.Text = m_params[0].YMin.ToString();
@@ -1060,11 +1058,14 @@ namespace MultiChBurstAnalysis
 
             #region Burst Extraction
 
+            m_burstEventExtractor = DataManager.Instance.BurstEventExtractor;
+
             // Burst event extraction mode
             m_burstEventExtractor.BurstEventExtractionMode = (BurstEventExtractionMode)_centerModeBox.SelectedIndex;
 
-            // X centering duration
-            m_burstEventExtractor.HalfDuration = int.Parse(_exportRangeBox.Text);
+            // X centering duration (checked as the Enter key does)
+            _exportRangeBox_PreviewKeyDown(_exportRangeBox, new PreviewKeyDownEventArgs(Keys.Return));
+            m_burstEventExtractor.HalfDuration = m_halfDuration;
 
             // Raster channel display mode
             var mode = _rasterCahnnelCheckBox.Checked ? RasterChannelDisplayMode.DataChannelOnly : RasterChannelDisplayMode.All;
@@ -1325,7 +1326,7 @@ namespace MultiChBurstAnalysis
             if ((!_xAxisAutoCheckBox.Checked && xMin >= xMax)
                 || !_xAxisAutoCheckBox.Checked && xMin < m_xMinLimit
                 || !_xAxisAutoCheckBox.Checked && xMax > m_xMaxLimit
-                || !_yAxisAutoCheckBox.Checked && yMin > yMax
+                || !_yAxisAutoCheckBox.Checked && yMin >= yMax
                 || !_yAxisAutoCheckBox2.Checked && yMin2 >= yMax2)
             {
                 // Inform the errors to the users.
