@@ -235,11 +235,16 @@ namespace MultiChBurstAnalysis
             {
                 if (DataManager.Instance.InputData == null)
                 {
+                    chartPropertiesDialog.Dispose();
                     return;
                 }
 
                 try
                 {
+                    if (DataManager.Instance.FiringRateData == null)   // a cancelled detection clears it
+                    {
+                        FiringRateCalculator.GetFiringRate(mainForm.SettingsForm.TraceNumber, mainForm.SettingsForm.BinWidth, false, mainForm.SettingsForm.NumBinsForSmoothing);
+                    }
                     ChartMaker chartMaker = new ChartMaker();
 
                     if (chartPropertiesDialog.IsRasterPlotRedrawn)
@@ -259,6 +264,7 @@ namespace MultiChBurstAnalysis
                 // set the selected tab index
                 mainForm.ChartPropertiesDialogSelectedTab = chartPropertiesDialog.SelectedTabIndex;
             }
+            chartPropertiesDialog.Dispose();
         }
 
         /// <summary>

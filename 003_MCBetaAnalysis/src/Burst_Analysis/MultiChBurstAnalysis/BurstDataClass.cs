@@ -169,7 +169,7 @@ namespace MultiChBurstAnalysis
                 if (analyzedTraces[traceNum - 1])
                 {
                     TraceBurstData traceBurstData = DataManager.Instance.BurstData.TraceBurstDataList[traceNum - 1];
-                    if ((traceBurstData.BurstEventDataList.Count > 0) && (strDataList.Count > 2))
+                    if ((traceBurstData.BurstEventDataList.Count > 0) && (strDataList.Count > 1))
                     {
                         strDataList.Add(new string[] { "", "", "", "" });
                     }

@@ -243,9 +243,12 @@ namespace MultiChBurstAnalysis
             borderRect.Height -= 1;
 
             e.Graphics.SetClip(this.m_eventRect);
-            e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), borderRect);
+            e.Graphics.FillRectangle(Brushes.LightGray, borderRect);
 
-            e.Graphics.DrawRectangle(new Pen(paintedDataView.GridColor), borderRect);
+            using (Pen gridPen = new Pen(paintedDataView.GridColor))
+            {
+                e.Graphics.DrawRectangle(gridPen, borderRect);
+            }
 
             TextRenderer.DrawText(e.Graphics, e.FormattedValue.ToString(), e.CellStyle.Font,
                                      borderRect, e.CellStyle.ForeColor, horizontalTextAlignment | TextFormatFlags.VerticalCenter);
@@ -267,7 +270,7 @@ namespace MultiChBurstAnalysis
             borderRect.Height -= 2;
             borderRect.Y += 1;
 
-            e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), borderRect);
+            e.Graphics.FillRectangle(Brushes.LightGray, borderRect);
 
             TextRenderer.DrawText(e.Graphics, e.FormattedValue.ToString(), e.CellStyle.Font,
                                      borderRect, e.CellStyle.ForeColor, horizontalTextAlignment | TextFormatFlags.VerticalCenter);
@@ -291,8 +294,11 @@ namespace MultiChBurstAnalysis
             borderRect.Height -= 1;
             borderRect.X -= 1;
 
-            e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), borderRect);
-            e.Graphics.DrawRectangle(new Pen(paintedDataView.GridColor), borderRect);
+            e.Graphics.FillRectangle(Brushes.LightGray, borderRect);
+            using (Pen gridPen = new Pen(paintedDataView.GridColor))
+            {
+                e.Graphics.DrawRectangle(gridPen, borderRect);
+            }
 
             TextRenderer.DrawText(e.Graphics, e.FormattedValue.ToString(), e.CellStyle.Font,
                                      borderRect, e.CellStyle.ForeColor, horizontalTextAlignment | TextFormatFlags.VerticalCenter);

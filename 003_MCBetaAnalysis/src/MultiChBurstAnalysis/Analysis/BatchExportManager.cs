@@ -295,7 +295,7 @@ namespace MultiChBurstAnalysis
             if (DataManager.Instance.BurstData == null || DataManager.Instance.FiringRateData == null)
             {
                 Utilities.ShowWariningMessage("There is no results data.");
-                return 0;
+                return 1;
             }
 
             if (m_isChartImageSaved)

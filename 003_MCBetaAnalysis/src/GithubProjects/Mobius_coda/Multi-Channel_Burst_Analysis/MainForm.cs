@@ -449,6 +449,10 @@ namespace MultiChBurstAnalysis
                     if ( DataManager.Instance.InputData != null )
                     {
                         UpdateXAxisParams();
+                        if ( DataManager.Instance.FiringRateData == null )   // a cancelled detection clears it
+                        {
+                            FiringRateCalculator.GetFiringRate(m_settingsForm.TraceNumber, m_settingsForm.BinWidth, false, m_settingsForm.NumBinsForSmoothing);
+                        }
                         ChartMaker chartMaker = new ChartMaker();
                         if ( chartPropertiesDialog.IsRasterPlotRedrawn == true )
                         {
@@ -468,6 +472,7 @@ namespace MultiChBurstAnalysis
 
                     m_chartPropertiesDialogSelectedTab = chartPropertiesDialog.SelectedTabIndex;
                 }
+                chartPropertiesDialog.Dispose();
             }
             catch ( Exception ex )
             {
@@ -525,9 +530,11 @@ namespace MultiChBurstAnalysis
         private CommonAppSettings ReadCommonAppSettings(string appSettingsFilePath)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
-            FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open);
-            CommonAppSettings appSettings = (CommonAppSettings)serializer.Deserialize(fs);
-            fs.Close();
+            CommonAppSettings appSettings;
+            using (FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open))
+            {
+                appSettings = (CommonAppSettings)serializer.Deserialize(fs);
+            }
 
             return appSettings;
         }
@@ -541,9 +548,10 @@ namespace MultiChBurstAnalysis
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                    FileStream fs = new FileStream(settingsFilePath, FileMode.Open);
-                    m_appSettings = (AppSettings)serializer.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(settingsFilePath, FileMode.Open))
+                    {
+                        m_appSettings = (AppSettings)serializer.Deserialize(fs);
+                    }
                     LoadChartSettings(m_appSettings);
                     LoadBatchExportSettings(m_appSettings);
                 }

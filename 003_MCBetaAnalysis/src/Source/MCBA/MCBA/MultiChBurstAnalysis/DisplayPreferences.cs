@@ -805,8 +805,13 @@ namespace MultiChBurstAnalysis
 
             // Get the control font and the corresponding label.
             var font = new Font("MS UI Gothic", 9, FontStyle.Regular);
+            var placeholderFont = font;
             var label = new Label();
             GetFontAndLabel(button, ref font, ref label);
+            if (font != placeholderFont)
+            {
+                placeholderFont.Dispose();
+            }
 
             // Set the font.
             var fd = new FontDialog();
@@ -818,6 +823,7 @@ namespace MultiChBurstAnalysis
             {
                 SetFontAndLabel(button, fd.Font, label);
             }
+            fd.Dispose();
         }
 
         /// <summary>
