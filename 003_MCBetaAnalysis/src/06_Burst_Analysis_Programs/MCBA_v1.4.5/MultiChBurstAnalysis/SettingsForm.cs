@@ -356,7 +356,14 @@ namespace MultiChBurstAnalysis
             // If an output file with the same name exists, check if it can be overwritten
             if (batchExport.CheckIfFileExists(mainForm, batchExportFolderPath, fileName))
             {
-                batchExport.SaveResults(mainForm, batchExportFolderPath, fileName);
+                try
+                {
+                    batchExport.SaveResults(mainForm, batchExportFolderPath, fileName);
+                }
+                catch (Exception ex)
+                {
+                    Utilities.ShowErrorMessage(ex);
+                }
             }
         }
 
