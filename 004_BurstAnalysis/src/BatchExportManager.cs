@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Data;
@@ -483,7 +484,7 @@ namespace Burst_Analysis
                     }
                     if (!y[i].Equals(double.NaN))
                     {
-                        strOut = x[i].ToString() + "," + y[i].ToString();
+                        strOut = x[i].ToString(CultureInfo.InvariantCulture) + "," + y[i].ToString(CultureInfo.InvariantCulture);
                         sw.WriteLine(strOut);
                     }
                 }

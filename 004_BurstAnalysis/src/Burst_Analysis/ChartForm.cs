@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -122,7 +123,7 @@ namespace Burst_Analysis
                     }
                     else
                     {
-                        ItemLine = _inputX[i].ToString() + "," + _inputY[i].ToString();
+                        ItemLine = _inputX[i].ToString(CultureInfo.InvariantCulture) + "," + _inputY[i].ToString(CultureInfo.InvariantCulture);
                         writer.WriteLine(ItemLine);
                     }
                 }           

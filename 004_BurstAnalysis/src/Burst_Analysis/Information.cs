@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Burst_Analysis.data;
 
@@ -50,9 +51,9 @@ namespace Burst_Analysis
 
             foreach (InfoSortData2 data in GetSortData(traceDataList))
             {
-                _resultsTable.Rows.Add(data.trace.ToString(), data.channel.ToString(), data.burstStartTime.ToString(),
-                    double.IsNaN(data.interBurstInterval) ? "" : data.interBurstInterval.ToString(),
-                    data.NumberOfSpikeInABurst.ToString(), data.DurationOfABurst.ToString());
+                _resultsTable.Rows.Add(data.trace.ToString(), data.channel.ToString(), data.burstStartTime.ToString(CultureInfo.InvariantCulture),
+                    double.IsNaN(data.interBurstInterval) ? "" : data.interBurstInterval.ToString(CultureInfo.InvariantCulture),
+                    data.NumberOfSpikeInABurst.ToString(), data.DurationOfABurst.ToString(CultureInfo.InvariantCulture));
             }
         }
 

@@ -578,6 +578,12 @@ namespace Burst_Analysis
         /// </summary>
         private void _applyToAllButton_Click(object sender, EventArgs e)
         {
+            double value;
+            if (!double.TryParse(this._maxIntervalToStartBurstTextBox.Text, out value) || !double.TryParse(this._maxIntervalToEndBurstTextBox.Text, out value) ||
+                !double.TryParse(this._minNumberOfSpikesInABurstTextBox.Text, out value) || !double.TryParse(this._minDurationOfABurstTextBox.Text, out value) ||
+                !double.TryParse(this._minIntervalBetweenBurstsTextBox.Text, out value))
+                return;
+
             int count = _mainForm.DetectionParam.Length;
             for (int j = 0; j < count; j++)
             {

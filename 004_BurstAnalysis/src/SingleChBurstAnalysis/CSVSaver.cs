@@ -16,14 +16,14 @@ namespace Burst_Analysis
                 progressBar.Style = ProgressBarStyle.Marquee;
                 progressBar.Visible = true;
                 int n = x.Length >= y.Length ? y.Length : x.Length;
-                StreamWriter sw = new StreamWriter(fileName);
-                sw.WriteLine(label);
-                for (int i = 0; i < n; i++)
+                using (StreamWriter sw = new StreamWriter(fileName))
                 {
-                    sw.WriteLine(x[i].ToString() + "," + y[i].ToString());
+                    sw.WriteLine(label);
+                    for (int i = 0; i < n; i++)
+                    {
+                        sw.WriteLine(x[i].ToString() + "," + y[i].ToString());
+                    }
                 }
-                sw.Close();
-                sw.Dispose();
                 progressBar.Style = ProgressBarStyle.Continuous;
                 progressBar.Visible = false;
                 return;
@@ -42,14 +42,14 @@ namespace Burst_Analysis
                 progressBar.Style = ProgressBarStyle.Marquee;
                 progressBar.Visible = true;
                 int n = x.Length;
-                StreamWriter sw = new StreamWriter(fileName);
-                sw.WriteLine(label);
-                for (int i = 0; i < n; i++)
+                using (StreamWriter sw = new StreamWriter(fileName))
                 {
-                    sw.WriteLine(x[i].ToString());
+                    sw.WriteLine(label);
+                    for (int i = 0; i < n; i++)
+                    {
+                        sw.WriteLine(x[i].ToString());
+                    }
                 }
-                sw.Close();
-                sw.Dispose();
                 progressBar.Style = ProgressBarStyle.Continuous;
                 progressBar.Visible = false;
                 return;
@@ -67,42 +67,45 @@ namespace Burst_Analysis
             {
                 progressBar.Style = ProgressBarStyle.Marquee;
                 progressBar.Visible = true;
-                StreamWriter sw = new StreamWriter(fileName);
-                sw.WriteLine(label);
-                int noChannels = x.Length;
-                int countNulls = 0;
-                int count = 0;
-                string lineToWrite = null;
-                while (countNulls < noChannels)
+                using (StreamWriter sw = new StreamWriter(fileName))
                 {
-                    countNulls = 0;
-                    lineToWrite = null;
-                    if (x[0].Count > count || y[0].Count > count)
+                    sw.WriteLine(label);
+                    int noChannels = x.Length;
+                    int countNulls = 0;
+                    int count = 0;
+                    string lineToWrite = null;
+                    while (countNulls < noChannels)
                     {
-                        lineToWrite = x[0][count].ToString() + "," + y[0][count].ToString();
-                    }
-                    else
-                    {
-                        lineToWrite = ",";
-                        countNulls++;
-                    }
-                    for (int i = 1; i < noChannels; i++)
-                    {
-                        if (x[i].Count > count || y[i].Count > count)
+                        countNulls = 0;
+                        lineToWrite = null;
+                        if (x[0].Count > count || y[0].Count > count)
                         {
-                            lineToWrite += ("," + x[i][count].ToString() + "," + y[i][count].ToString());
+                            lineToWrite = (x[0].Count > count ? x[0][count].ToString() : "") + "," + (y[0].Count > count ? y[0][count].ToString() : "");
                         }
                         else
                         {
-                            lineToWrite += ",,";
+                            lineToWrite = ",";
                             countNulls++;
                         }
+                        for (int i = 1; i < noChannels; i++)
+                        {
+                            if (x[i].Count > count || y[i].Count > count)
+                            {
+                                lineToWrite += ("," + (x[i].Count > count ? x[i][count].ToString() : "") + "," + (y[i].Count > count ? y[i][count].ToString() : ""));
+                            }
+                            else
+                            {
+                                lineToWrite += ",,";
+                                countNulls++;
+                            }
+                        }
+                        if (countNulls < noChannels)
+                        {
+                            sw.WriteLine(lineToWrite);
+                        }
+                        count++;
                     }
-                    sw.WriteLine(lineToWrite);
-                    count++;
                 }
-                sw.Close();
-                sw.Dispose();
                 progressBar.Style = ProgressBarStyle.Continuous;
                 progressBar.Visible = false;
                 return;
@@ -120,42 +123,45 @@ namespace Burst_Analysis
             {
                 progressBar.Style = ProgressBarStyle.Marquee;
                 progressBar.Visible = true;
-                StreamWriter sw = new StreamWriter(fileName);
-                sw.WriteLine(label);
-                int noChannels = x.Length;
-                int countNulls = 0;
-                int count = 0;
-                string lineToWrite = null;
-                while (countNulls < noChannels)
+                using (StreamWriter sw = new StreamWriter(fileName))
                 {
-                    countNulls = 0;
-                    lineToWrite = null;
-                    if (x[0].Count > count)
+                    sw.WriteLine(label);
+                    int noChannels = x.Length;
+                    int countNulls = 0;
+                    int count = 0;
+                    string lineToWrite = null;
+                    while (countNulls < noChannels)
                     {
-                        lineToWrite = x[0][count].ToString();
-                    }
-                    else
-                    {
-                        lineToWrite = "";
-                        countNulls++;
-                    }
-                    for (int i = 1; i < noChannels; i++)
-                    {
-                        if (x[i].Count > count)
+                        countNulls = 0;
+                        lineToWrite = null;
+                        if (x[0].Count > count)
                         {
-                            lineToWrite = lineToWrite + "," + x[i][count].ToString();
+                            lineToWrite = x[0][count].ToString();
                         }
                         else
                         {
-                            lineToWrite += ",";
+                            lineToWrite = "";
                             countNulls++;
                         }
+                        for (int i = 1; i < noChannels; i++)
+                        {
+                            if (x[i].Count > count)
+                            {
+                                lineToWrite = lineToWrite + "," + x[i][count].ToString();
+                            }
+                            else
+                            {
+                                lineToWrite += ",";
+                                countNulls++;
+                            }
+                        }
+                        if (countNulls < noChannels)
+                        {
+                            sw.WriteLine(lineToWrite);
+                        }
+                        count++;
                     }
-                    sw.WriteLine(lineToWrite);
-                    count++;
                 }
-                sw.Close();
-                sw.Dispose();
                 progressBar.Style = ProgressBarStyle.Continuous;
                 progressBar.Visible = false;
                 return;

@@ -1,6 +1,7 @@
 namespace MobiusToolkit.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Linq;
     using System.Reflection;
@@ -172,6 +173,17 @@ namespace MobiusToolkit.Tests
             string path = Path.Combine(_outDir, "duration.csv");
             typeof(ChartForm).GetMethod("WriteCsv", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_form.DurationOfABurstForm, new object[] { path });
             Assert.Equal(new[] { "Ch1 Chart of duration of a burst", "Time(ms),Duration of a burst", "11000,200", "14000,300" }, File.ReadAllLines(path));
+        }
+
+        // CSVSaver: x and y of every channel side by side, down to the longest list.
+        [Fact]
+        public void SaveAllChannelsWritesChannelsWhoseXAndYListsDifferInLength()
+        {
+            string path = Path.Combine(_outDir, "all.csv");
+            var x = new[] { new List<double> { 1, 2 }, new List<double> { 5 } };
+            var y = new[] { new List<double> { 10 }, new List<double> { 50, 60 } };
+            new CSVSaver().SaveAllChannels(path, x, y, "label", new ToolStripProgressBar());
+            Assert.Equal(new[] { "label", "1,10,5,50", "2,,,60" }, File.ReadAllLines(path));
         }
 
         [Fact]

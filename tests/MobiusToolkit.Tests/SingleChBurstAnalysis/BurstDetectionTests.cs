@@ -3,6 +3,7 @@ namespace MobiusToolkit.Tests
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Threading;
@@ -218,6 +219,26 @@ namespace MobiusToolkit.Tests
                 "2,3,13000,2000,3,100",
                 "2,3,18000,5000,4,600"
             }, rows);
+        }
+
+        [Fact]
+        public void InformationWritesFractionalTimesWithAPointInACommaDecimalCulture()
+        {
+            var list = Read(10000, OnChannel(1, 2, 7000.5, 7100, 7200.25));
+            Detect(list, Defaults());
+            var info = new Information(new InformationForm(false, null));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                info.SetResults(list);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new object[] { "1", "2", "7000.5", "", "3", "199.75" }, info.ResultsTable.Rows[1].ItemArray);
         }
     }
 }

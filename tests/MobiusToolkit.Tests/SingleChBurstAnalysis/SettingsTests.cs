@@ -60,6 +60,19 @@ namespace MobiusToolkit.Tests
         }
 
         [Fact]
+        public void ApplyToAllWithTextThatIsNoNumberLeavesEveryChannelsRules()
+        {
+            using (var form = new MainForm())
+            {
+                ParameterForm para = form.ParaForm;
+                Field<TextBox>(para, "_maxIntervalToStartBurstTextBox").Text = "0400";
+                Field<TextBox>(para, "_minNumberOfSpikesInABurstTextBox").Text = "abc";
+                Click(para, "_applyToAllButton");
+                Assert.All(form.DetectionParam, p => Assert.Equal(new[] { 300.0, 350, 3, 50, 100 }, Rules(p)));
+            }
+        }
+
+        [Fact]
         public void AllResetPutsEveryChannelBackToTheDefaultRulesAndShowsThem()
         {
             using (var form = new MainForm())
