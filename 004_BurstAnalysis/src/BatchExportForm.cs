@@ -176,14 +176,16 @@ namespace Burst_Analysis
 
         private void BtnFolder_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog fileDlg = new FolderBrowserDialog();
-            fileDlg.Description = "Select Folder";
-            fileDlg.SelectedPath = this.textBoxFolderName.Text;
-
-            if (fileDlg.ShowDialog() == DialogResult.OK)
+            using (FolderBrowserDialog fileDlg = new FolderBrowserDialog())
             {
-                this.textBoxFolderName.Text = fileDlg.SelectedPath;
-                this.m_strSaveFolderPath = fileDlg.SelectedPath;
+                fileDlg.Description = "Select Folder";
+                fileDlg.SelectedPath = this.textBoxFolderName.Text;
+
+                if (fileDlg.ShowDialog() == DialogResult.OK)
+                {
+                    this.textBoxFolderName.Text = fileDlg.SelectedPath;
+                    this.m_strSaveFolderPath = fileDlg.SelectedPath;
+                }
             }
         }
 
@@ -289,7 +291,10 @@ namespace Burst_Analysis
 
         private void numericTextBox_informationPostfix_TextChanged(object sender, EventArgs e)
         {
-            this.checkBoxInformationSave.Checked = true;
+            if (this.numericTextBox_informationPostfix.ReadOnly == false)
+            {
+                this.checkBoxInformationSave.Checked = true;
+            }
         }
     }
 }

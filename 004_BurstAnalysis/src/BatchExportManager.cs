@@ -174,6 +174,7 @@ namespace Burst_Analysis
                     string filePath = Path.Combine(folderPath, imagePostfix);
 
                     this.SaveChartImage(spikeEventForm._spikeEventChart, filePath);
+                    spikeEventForm.Dispose();
                 }
             }
         }
@@ -203,6 +204,7 @@ namespace Burst_Analysis
                     string filePath = Path.Combine(folderPath, imagePostfix);
 
                     this.SaveChartImage(tempChartForm._chart, filePath);
+                    tempChartForm.Dispose();
                 }
             }
         }
@@ -937,6 +939,15 @@ namespace Burst_Analysis
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_ibiPostfix + ".csv"));
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_durationPostfix + ".csv"));
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_informationPostfix + ".csv"));
+
+                for (int traceNum = 1; this.m_exportTraceMode == ExportTraceMode.AllInOne && traceNum <= numTraces; traceNum++)
+                {
+                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_spikesImagePostfix + "." + this.m_imageFormat));
+                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numBurstsImagePostfix + "." + this.m_imageFormat));
+                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numSpikesImagePostfix + "." + this.m_imageFormat));
+                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_ibiImagePostfix + "." + this.m_imageFormat));
+                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_durationImagePostfix + "." + this.m_imageFormat));
+                }
             }
 
             //get out source file name

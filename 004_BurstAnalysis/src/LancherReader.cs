@@ -22,9 +22,10 @@ namespace Burst_Analysis
             path = Path.Combine(path, APP_SETTINGS_FOLDER_NAME, APP_SETTINGS_FILE_NAME);
             if (!File.Exists(path)) { return; }
             XmlSerializer xmlNamespaceSerial = new XmlSerializer(typeof(CommonAppSettings));
-            FileStream xmlFile = new FileStream(path, FileMode.Open);
-            this._commonAppSetting = (CommonAppSettings)xmlNamespaceSerial.Deserialize(xmlFile);
-            xmlFile.Close();
+            using (FileStream xmlFile = new FileStream(path, FileMode.Open))
+            {
+                this._commonAppSetting = (CommonAppSettings)xmlNamespaceSerial.Deserialize(xmlFile);
+            }
         }
 
         private string GetParentDirectory(string path, int level)

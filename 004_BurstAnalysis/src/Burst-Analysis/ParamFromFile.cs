@@ -47,9 +47,10 @@ namespace Burst_Analysis
                 return;
 
             XmlSerializer s1 = new XmlSerializer(typeof(int));
-            FileStream fs1 = new FileStream(iniTracePath, FileMode.Open);
-            _traceCount = (int)s1.Deserialize(fs1);
-            fs1.Close();
+            using (FileStream fs1 = new FileStream(iniTracePath, FileMode.Open))
+            {
+                _traceCount = (int)s1.Deserialize(fs1);
+            }
         }
 
         /// <summary>
@@ -74,10 +75,10 @@ namespace Burst_Analysis
                     return;
 
                 XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(xlmSaveParam));
-                FileStream fs = new System.IO.FileStream(xlmPath, System.IO.FileMode.Open);
-
-                _saveParam = (xlmSaveParam)s.Deserialize(fs);
-                fs.Close();
+                using (FileStream fs = new System.IO.FileStream(xlmPath, System.IO.FileMode.Open))
+                {
+                    _saveParam = (xlmSaveParam)s.Deserialize(fs);
+                }
 
                 _param = _saveParam.Param;
                 GetChartParam();
@@ -238,7 +239,7 @@ namespace Burst_Analysis
 
         FontData GetFontData(System.Drawing.Font font)
         {
-            return new FontData() { FontName = font.Name, FontSize = (int)font.Size, FontStyle = font.Style }; 
+            return new FontData() { FontName = font.Name, FontSize = font.Size, FontStyle = font.Style }; 
         }
 
         System.Drawing.Font SetFont(FontData fontData)

@@ -69,7 +69,7 @@ namespace Burst_Analysis
             int milliseconds = (int)((time - day * 24 * 60 * 60 * 1000 - hour * 60 * 60 * 1000 - minutes * 60 * 1000 - seconds * 1000) * 100.0);
             sTime = hour.ToString("D2") + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2") + ":" + milliseconds.ToString("D5");
             DateTime dateAndTime = DateTime.ParseExact(sTime, "HH':'mm':'ss':'fffff", DateTimeFormatInfo.InvariantInfo);
-            return dateAndTime;
+            return dateAndTime.AddDays(day);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace Burst_Analysis
     public class FontData
     {
         public string FontName;
-        public int FontSize;
+        public float FontSize;
         public System.Drawing.FontStyle FontStyle;
     }
 

@@ -68,6 +68,12 @@ namespace Burst_Analysis
             new_.YAutoScale = this.YAutoScale;
             new_.XTitle  = (string)this.XTitle.Clone();
             new_.YTitle  = (string)this.YTitle.Clone();
+            new_.Title = this.Title;
+            new_.XTitleFont.Dispose();
+            new_.YTitleFont.Dispose();
+            new_.XLabelFont.Dispose();
+            new_.YLabelFont.Dispose();
+            new_.TitleFont.Dispose();
             new_.XTitleFont = (Font)this.XTitleFont.Clone();
             new_.YTitleFont = (Font)this.YTitleFont.Clone();
             new_.XLabelFont = (Font)this.XLabelFont.Clone();

@@ -296,7 +296,7 @@ namespace Burst_Analysis
             saveFileDialog1.Title = "Save Graphics";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                switch (Path.GetExtension(saveFileDialog1.FileName))
+                switch (Path.GetExtension(saveFileDialog1.FileName).ToLowerInvariant())
                 {
                     case ".emf":
                         _chart.SaveImage(saveFileDialog1.FileName, ChartImageFormat.Emf);

@@ -318,11 +318,13 @@ namespace Burst_Analysis
         private void _fontButton_Click(object sender, EventArgs e)
         {
             int index = (int)((Button)sender).Tag;
-            FontDialog fontDialog = new FontDialog();
-            fontDialog.Font = m_fonts[index];
-            if (fontDialog.ShowDialog() == DialogResult.OK)
+            using (FontDialog fontDialog = new FontDialog())
             {
-                SetFont(index, fontDialog.Font);
+                fontDialog.Font = m_fonts[index];
+                if (fontDialog.ShowDialog() == DialogResult.OK)
+                {
+                    SetFont(index, fontDialog.Font);
+                }
             }
         }
 

@@ -130,7 +130,7 @@ namespace Burst_Analysis
             chart.ChartAreas[0].AxisX.Minimum = Double.NaN;
             chart.ChartAreas[0].AxisX.Maximum = Double.NaN;
 
-            for (int i = 0; i < inputX_OADate.Count - 1; i++)
+            for (int i = 0; i < inputX_OADate.Count; i++)
             {
                 series.Points.AddXY(inputX_OADate[i], 0d);
                 series.Points.AddXY(inputX_OADate[i], 1d);
@@ -181,7 +181,7 @@ namespace Burst_Analysis
             chart.ChartAreas[0].AxisX.Minimum = Double.NaN;
             chart.ChartAreas[0].AxisX.Maximum = Double.NaN;
 
-            for (int i = 0; i < inputX_OADate.Count - 1; i++)
+            for (int i = 0; i < inputX_OADate.Count; i++)
             {
                 series.Points.AddXY(inputX_OADate[i], 0d);
                 series.Points.AddXY(inputX_OADate[i], 1d);
@@ -206,6 +206,7 @@ namespace Burst_Analysis
 
             if (inpRedData == null)
             {
+                SetAreaSelection(chart, true, false);
                 return;
             }
 
@@ -366,7 +367,7 @@ namespace Burst_Analysis
 
 
                 bool isNaNCheck = false;
-                if (param.YMin == Double.NaN && param.YMax == Double.NaN) isNaNCheck = true;
+                if (double.IsNaN(param.YMin) && double.IsNaN(param.YMax)) isNaNCheck = true;
                 //系列に値をセットする
                 for (int i = 0; i < inputX_OADate.Length; i++)
                 {

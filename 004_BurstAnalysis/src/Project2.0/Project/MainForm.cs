@@ -714,45 +714,46 @@ namespace Burst_Analysis
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-
-            openFileDialog.Title = "Open input file.";
-            openFileDialog.Filter = "CSV (*.csv) | *.csv| All Files (*.*)|*.*";
-
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
-                try
-                {
-                    this._spikeEventFrom.ClearChart();
-                    this.ClearChart();
-                    this._traceDataList.Clear();
-                    this._infomation = null;
+                openFileDialog.Title = "Open input file.";
+                openFileDialog.Filter = "CSV (*.csv) | *.csv| All Files (*.*)|*.*";
 
-                    if (this._input != null)
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    try
                     {
-                        this._input = null;
+                        this._spikeEventFrom.ClearChart();
+                        this.ClearChart();
+                        this._traceDataList.Clear();
+                        this._infomation = null;
+
+                        if (this._input != null)
+                        {
+                            this._input = null;
+                        }
+                        this._input = new InputFile(openFileDialog.FileName);
+                        this._input.ReadCsv(ref this._traceDataList);
+                        this._maxTraceNumber = this._traceDataList.Count;
+                        this._paraForm.SetMinMaxTraceNumber(this._maxTraceNumber);
+                        this._paraForm.SetTraceNumber(1);
+                        this._fileNameLabel.Text = "File: " + System.IO.Path.GetFileName(openFileDialog.FileName);
+                        this._paraForm._traceNumBox.Enabled = true;
+                        this._paraForm.SetParam(this._detectionParam[0]);
+                        this._fileReaded = true;
+
+                        var inputFileFolderPath = Path.GetDirectoryName(openFileDialog.FileName);
+                        this._paraForm._batchExportFolderPath.Text = inputFileFolderPath;
+                        m_batchExportManager.SaveFolderPath = inputFileFolderPath;
+
+                        this._paraForm._exportButton.Visible = false;
+                        this.batchExportToolStripMenuItem.Enabled = false;
                     }
-                    this._input = new InputFile(openFileDialog.FileName);
-                    this._input.ReadCsv(ref this._traceDataList);
-                    this._maxTraceNumber = this._traceDataList.Count;
-                    this._paraForm.SetMinMaxTraceNumber(this._maxTraceNumber);
-                    this._paraForm.SetTraceNumber(1);
-                    this._fileNameLabel.Text = "File: " + System.IO.Path.GetFileName(openFileDialog.FileName);
-                    this._paraForm._traceNumBox.Enabled = true;
-                    this._paraForm.SetParam(this._detectionParam[0]);
-                    this._fileReaded = true;
-
-                    var inputFileFolderPath = Path.GetDirectoryName(openFileDialog.FileName);
-                    this._paraForm._batchExportFolderPath.Text = inputFileFolderPath;
-                    m_batchExportManager.SaveFolderPath = inputFileFolderPath;
-
-                    this._paraForm._exportButton.Visible = false;
-                    this.batchExportToolStripMenuItem.Enabled = false;
-                }
-                catch (Exception ex)
-                {
-                    this.ShowErrorMessage(ex.Message);
-                    return;
+                    catch (Exception ex)
+                    {
+                        this.ShowErrorMessage(ex.Message);
+                        return;
+                    }
                 }
             }
             this._paraForm.SelectedChannel(0, this._selectedTraceNo);
@@ -763,12 +764,12 @@ namespace Burst_Analysis
             int selectedChannel = this._paraForm.GetSelectedChannel();
             int selectTrace = this._selectedTraceNo;
             this._selectedChannel = selectedChannel;
-            ChannelData channelData = this._traceDataList[this.SelectedTraceNo - 1].ChannelData[selectedChannel];
 
             if (selectedChannel < 0)
             {
                 return;
             }
+            ChannelData channelData = this._traceDataList[this.SelectedTraceNo - 1].ChannelData[selectedChannel];
 
             if (channelData.BurstData == null)
             {
@@ -1069,13 +1070,15 @@ namespace Burst_Analysis
         {
             try
             {
-                var dlg = new AllGraphPropertiesDialog(_chartDisplayParams, this, tabNumber);
-                if (dlg.ShowDialog() == DialogResult.OK)
+                using (var dlg = new AllGraphPropertiesDialog(_chartDisplayParams, this, tabNumber))
                 {
-                    m_chartPropertiesDialogSelectedTab = dlg.SelectedTabIndex;
-                    if (this._traceDataList.Count != 0)
+                    if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        this.UpdateCharts();
+                        m_chartPropertiesDialogSelectedTab = dlg.SelectedTabIndex;
+                        if (this._traceDataList.Count != 0)
+                        {
+                            this.UpdateCharts();
+                        }
                     }
                 }
             }
@@ -1087,7 +1090,10 @@ namespace Burst_Analysis
 
         private void batchExportToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new BatchExportForm(this).ShowDialog(this);
+            using (var batchExportForm = new BatchExportForm(this))
+            {
+                batchExportForm.ShowDialog(this);
+            }
         }
 
         /// <summary>
