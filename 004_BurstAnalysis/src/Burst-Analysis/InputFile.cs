@@ -1,6 +1,7 @@
 using Burst_Analysis.data;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -49,7 +50,7 @@ namespace Burst_Analysis
                         {
                             if (count == 2)
                             {
-                                traceDuration = double.Parse(dataStrArray[1]);
+                                traceDuration = double.Parse(dataStrArray[1], CultureInfo.InvariantCulture);
                                 if (traceDuration > MAX_TRACE_DURATION)
                                 {
                                     throw new BAException("Data loading failed because the trace duration exceeds the limit of " + MAX_TRACE_DURATION.ToString() + " msec.");
@@ -62,13 +63,13 @@ namespace Burst_Analysis
                         {
                             int traceNum = Int32.Parse(dataStrArray[6]);
                             int channelNum = Int32.Parse(dataStrArray[0]);
-                            double sessionTime = double.Parse(dataStrArray[3]);
+                            double sessionTime = double.Parse(dataStrArray[3], CultureInfo.InvariantCulture);
 
                             while (traceDataList.Count < traceNum)
                             {
                                 traceDataList.Add(new TraceData());
                             }
-                            traceDataList[traceNum - 1].TraceStartTime = sessionTime - double.Parse(dataStrArray[4]);
+                            traceDataList[traceNum - 1].TraceStartTime = sessionTime - double.Parse(dataStrArray[4], CultureInfo.InvariantCulture);
                             traceDataList[traceNum - 1].ChannelData[channelNum - 1].SpikeData.Spikes.Add(sessionTime);
                         }
                         count++;

@@ -221,17 +221,18 @@ namespace MobiusToolkit.Tests
             }, rows);
         }
 
+        // The spike file and the Information table keep a point as decimal separator whatever the culture.
         [Fact]
-        public void InformationWritesFractionalTimesWithAPointInACommaDecimalCulture()
+        public void FractionalTimesAreReadAndShownWithAPointInACommaDecimalCulture()
         {
-            var list = Read(10000, OnChannel(1, 2, 7000.5, 7100, 7200.25));
-            Detect(list, Defaults());
             var info = new Information(new InformationForm(false, null));
-
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                var list = Read(10000, OnChannel(1, 2, 7000.5, 7100, 7200.25));
+                Assert.Equal(new[] { 7000.5, 7100, 7200.25 }, list[0].ChannelData[1].SpikeData.Spikes);
+                Detect(list, Defaults());
                 info.SetResults(list);
             }
             finally
