@@ -174,31 +174,31 @@ namespace MultiChBurstAnalysis
 
             var width = form._rasterAndFiringRateChart.Width;
             var height = form._rasterAndFiringRateChart.Height;
-            var bitmap = new Bitmap(width, height);
-            form._rasterAndFiringRateChart.DrawToBitmap(bitmap, new Rectangle(new Point(0, 0), new Size(width, height)));
-            if (form._lutPictureBox.Visible || !form.IsMdiChild)
-            {   // "_lut*" is simply draw on chart
-                form._lutPictureBox.DrawToBitmap(bitmap, new Rectangle(form._lutPictureBox.Location, form._lutPictureBox.Size));
-                form._levelMinLabel.DrawToBitmap(bitmap, new Rectangle(form._levelMinLabel.Location, form._levelMinLabel.Size));
-                form._levelMaxLabel.DrawToBitmap(bitmap, new Rectangle(form._levelMaxLabel.Location, form._levelMaxLabel.Size));
-            }
-
-            switch (Path.GetExtension(filePath))
+            using (var bitmap = new Bitmap(width, height))
             {
-                case ".emf":
-                    bitmap.Save(filePath, ImageFormat.Emf);
-                    break;
+                form._rasterAndFiringRateChart.DrawToBitmap(bitmap, new Rectangle(new Point(0, 0), new Size(width, height)));
+                if (form._lutPictureBox.Visible || !form.IsMdiChild)
+                {   // "_lut*" is simply draw on chart
+                    form._lutPictureBox.DrawToBitmap(bitmap, new Rectangle(form._lutPictureBox.Location, form._lutPictureBox.Size));
+                    form._levelMinLabel.DrawToBitmap(bitmap, new Rectangle(form._levelMinLabel.Location, form._levelMinLabel.Size));
+                    form._levelMaxLabel.DrawToBitmap(bitmap, new Rectangle(form._levelMaxLabel.Location, form._levelMaxLabel.Size));
+                }
 
-                case ".bmp":
-                    bitmap.Save(filePath, ImageFormat.Bmp);
-                    break;
+                switch (Path.GetExtension(filePath))
+                {
+                    case ".emf":
+                        bitmap.Save(filePath, ImageFormat.Emf);
+                        break;
 
-                case ".png":
-                    bitmap.Save(filePath, ImageFormat.Png);
-                    break;
+                    case ".bmp":
+                        bitmap.Save(filePath, ImageFormat.Bmp);
+                        break;
+
+                    case ".png":
+                        bitmap.Save(filePath, ImageFormat.Png);
+                        break;
+                }
             }
-
-            bitmap.Dispose();
         }
 
         #endregion
