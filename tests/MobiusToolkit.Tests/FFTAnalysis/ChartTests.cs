@@ -3,9 +3,11 @@ namespace MobiusToolkit.Tests
     using System;
     using System.Drawing;
     using System.Drawing.Imaging;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Reflection;
+    using System.Threading;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
     using FFTAnalysis;
@@ -45,6 +47,11 @@ namespace MobiusToolkit.Tests
             System.IO.File.Delete(_settingsFile);
             _session.Dispose();
             FftSession.ResetDataManager();
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         static object Call(object owner, string name, params object[] args)
@@ -115,6 +122,35 @@ namespace MobiusToolkit.Tests
             Assert.Equal(display.YMax, area.AxisY.Maximum);
             Assert.Equal(0.0, area.AxisY2.Minimum);
             Assert.Equal(display.YMax, area.AxisY2.Maximum);
+        }
+
+        // Jobs 6 and 3 in a comma-decimal locale: the column width picked in Preferences is stored as picked, shown
+        // again when the dialog reopens, and given to the PSD chart's columns in the form the chart reads.
+        [Fact]
+        public void ColumnWidthPickedInACommaLocaleIsStoredShownAndDrawnAsPicked()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var dialog = new ChartPropertiesDialog(_form, 0))
+                {
+                    Field<RadioButton>(dialog, "_columnCheckBox").Checked = true;
+                    Field<ComboBox>(dialog, "_colomnWidthBox").SelectedItem = "0.5";
+                    Call(dialog, "_okButton_Click", dialog, EventArgs.Empty);
+                }
+                Assert.Equal(0.5, DataManager.Instance.ChartDisplayParams.ColomnWidth);
+                using (var dialog = new ChartPropertiesDialog(_form, 0))
+                {
+                    Assert.Equal("0.5", Field<ComboBox>(dialog, "_colomnWidthBox").Text);
+                }
+                new ChartMaker().DrawPSDCharts(1, 1, _form);
+                Assert.Equal("0.5", _form.PSDChartForm.AveragedPSDChart.Series.FindByName("averagedPSD")["PointWidth"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         // Job 5: Save Image, once its dialog has returned the path, writes the spectrogram chart in the format of

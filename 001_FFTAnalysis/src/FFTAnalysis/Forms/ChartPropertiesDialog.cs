@@ -55,7 +55,7 @@ namespace FFTAnalysis
             _lineWidthBox.Text = chartDisplayParams.LineWidth.ToString();
 
             _columnColorBox.Text = GetColorName(chartDisplayParams.ColomnColor);
-            _colomnWidthBox.Text = chartDisplayParams.ColomnWidth.ToString();
+            _colomnWidthBox.Text = chartDisplayParams.ColomnWidth.ToString(CultureInfo.InvariantCulture);
 
             _bgColorBox.Text = GetColorName(chartDisplayParams.BackgroundColor);
 
@@ -572,7 +572,7 @@ namespace FFTAnalysis
             chartDisplayParams.LineColor = SetColorByName(_lineColorBox.Text);
             chartDisplayParams.LineWidth = int.Parse(_lineWidthBox.Text);
             chartDisplayParams.ColomnColor = SetColorByName(_columnColorBox.Text);
-            chartDisplayParams.ColomnWidth = double.Parse(_colomnWidthBox.Text);
+            chartDisplayParams.ColomnWidth = double.Parse(_colomnWidthBox.Text, CultureInfo.InvariantCulture);
 
             chartDisplayParams.BackgroundColor = SetColorByName(_bgColorBox.Text);
 

@@ -130,7 +130,7 @@ namespace FFTAnalysis
             }
             else
             {
-                series.SetCustomProperty("PointWidth", chartParams.ColomnWidth.ToString());
+                series.SetCustomProperty("PointWidth", chartParams.ColomnWidth.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 series.Color = chartParams.ColomnColor;
             }
         }
