@@ -6,9 +6,11 @@ namespace MobiusToolkit.Tests
     using System.Linq;
     using System.Reflection;
     using System.Threading;
+    using System.Threading.Tasks;
     using System.Windows.Forms;
     using FFTAnalysis;
     using FFTAnalysis.File;
+    using FFTCore.FFT;
     using Xunit;
 
     // FFT Analysis (001): reading a .modat recording and Execute (STFTExecutor) with the settings the
@@ -128,6 +130,20 @@ namespace MobiusToolkit.Tests
             }
         }
 
+        // Job 2: a hum frequency that falls in a bin with no neighbour on both sides (here 50 Hz in bin 0 of 625 Hz
+        // bins) leaves the spectrum as it is.
+        [Fact]
+        public void HumRemovalLeavesASpectrumWithoutAnInnerHumBinAsItIs()
+        {
+            _session.Open();
+            SettingsFormParams settings = FftSession.Params();
+            settings.NumPointsWindow = 16;
+            double[] none = FirstWindow(FftSession.Execute(settings), 0);
+            settings.HumNoiseRemovalMode = HumNoiseRemovalMode.FiftyHz;
+
+            Assert.Equal(none, FirstWindow(FftSession.Execute(settings), 0));
+        }
+
         // Job 2: the Log button gives the PSD in dB/Hz, 10 log10 of the linear PSD.
         [Fact]
         public void LogScaleIsTenLog10OfTheLinearPsd()
@@ -194,6 +210,18 @@ namespace MobiusToolkit.Tests
 
             Assert.True(cancellation.IsCancellationRequested);
             Assert.Null(FftSession.Execute(FftSession.Params(), cancellation));
+        }
+
+        // The STFT core ends on input too short for its sizes: a transform of no points takes one point, and data
+        // shorter than one window (by less than a step) gives no window.
+        [Fact]
+        public void StftCoreEndsOnEmptyOrShortInput()
+        {
+            Assert.True(Task.Run(() => new Fft(0).DataCount).Wait(5000));
+
+            var stft = new STFTManager(new FFTConfig { WindowSize = 16, StepSize = 16, UseHannWindow = true });
+            stft.DoSTFT(Enumerable.Range(0, 12).Select(i => i * 0.0001).ToArray(), new double[12]);
+            Assert.Empty(stft.PowerSpectrumList);
         }
 
         // Execute refuses settings it cannot analyse, before anything runs.

@@ -237,7 +237,7 @@ namespace FFTCore.FFT
         {
             IsTwoToTheN = true;
             int num = 0;
-            while (data != 1)
+            while (data > 1)
             {
                 if (data % 2 != 0)//奇数でかつ1ではない場合は2べきではない
                 {

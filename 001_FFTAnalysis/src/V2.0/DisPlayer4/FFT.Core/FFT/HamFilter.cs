@@ -9,7 +9,7 @@ namespace FFTCore.FFT
             int targetIndex = GetTargetIndex(dHz, targetFrq);
             if (targetIndex < 1 || power.Length - 2 < targetIndex)
             {
-                return null;
+                return power;
             }
             else
             {

@@ -127,7 +127,7 @@ namespace FFTCore.FFT
         /// <returns></returns>
         private int GetLoopNumber(int length, int windowSize, int StepSize)
         {
-            return  (length - windowSize) / StepSize + 1;
+            return  length < windowSize ? 0 : (length - windowSize) / StepSize + 1;
         }
 
         /// <summary>
