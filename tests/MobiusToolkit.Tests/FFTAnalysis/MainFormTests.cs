@@ -162,10 +162,12 @@ namespace MobiusToolkit.Tests
             Assert.Equal(40, FftSession.ArgMax(mean));
         }
 
-        // Job 7: in "All (in each)" each trace's spectrogram goes to its own image, and the spectrogram on
-        // show (what a drag to zoom redraws) stays the one of the shown trace.
-        [Fact]
-        public void BatchExportSavesEachTracesSpectrogramAndKeepsTheShownOne()
+        // Job 7: in "All (in each)" and "All (in one)" each trace's spectrogram goes to its own image, which
+        // exporting again finds; the spectrogram on show (what a drag to zoom redraws) stays the one of the shown trace.
+        [Theory]
+        [InlineData(ExportTraceMode.AllInEach)]
+        [InlineData(ExportTraceMode.AllInOne)]
+        public void BatchExportSavesEachTracesSpectrogramAndKeepsTheShownOne(ExportTraceMode mode)
         {
             _form = Start();
             Open();
@@ -176,7 +178,7 @@ namespace MobiusToolkit.Tests
             string folder = Path.Combine(_session.Dir, "export");
             Directory.CreateDirectory(folder);
             BatchExportManager export = DataManager.Instance.BatchExportManager;
-            export.ExportTraceMode = ExportTraceMode.AllInEach;
+            export.ExportTraceMode = mode;
             export.ImageFormat = "png";
             export.IsSpectrogramSaved = true;
             export.SaveResults(_form, folder, "rec");
@@ -191,6 +193,8 @@ namespace MobiusToolkit.Tests
                 }
             }
             Assert.Same(shown, DataManager.Instance.SpectrogramData);
+            var listed = (System.Collections.Generic.List<string>)Call(export, "GetFileNameList", folder, "rec");
+            Assert.All(names, name => Assert.Contains(Path.Combine(folder, name), listed));
         }
 
         // Job 6: Preferences OK stores the three tabs; Set Default refills the boxes only; the tab asked for is shown.

@@ -426,18 +426,18 @@ namespace FFTAnalysis
         private List<string> GetFileNameList(string folderPath, string dataFileName)
         {
             var fileNameList = new List<string>();
-            if (m_exportTraceMode == ExportTraceMode.AllInEach)
+            if (m_exportTraceMode != ExportTraceMode.Single)
             {
                 int maxTraceNum = DataManager.Instance.HeaderInfo.TraceCount;
                 for (int traceNum = 1; traceNum <= maxTraceNum; traceNum++)
                 {
                     fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + m_spectrogramPostfix + "." + m_imageFormat));
-                    fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + m_psdPostfix + ".csv"));
+                    if (m_exportTraceMode == ExportTraceMode.AllInEach) fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + m_psdPostfix + ".csv"));
                 }
             }
-            else
+            if (m_exportTraceMode != ExportTraceMode.AllInEach)
             {
-                fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + m_spectrogramPostfix + "." + m_imageFormat));
+                if (m_exportTraceMode == ExportTraceMode.Single) fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + m_spectrogramPostfix + "." + m_imageFormat));
                 fileNameList.Add(System.IO.Path.Combine(folderPath, dataFileName + m_psdPostfix + ".csv"));
             }
             string inputFilePath = DataManager.Instance.InputFilePath;
