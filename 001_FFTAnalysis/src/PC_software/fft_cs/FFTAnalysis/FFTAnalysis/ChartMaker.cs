@@ -446,6 +446,7 @@ namespace FFTAnalysis
             image_g.DrawImage(spectrogramBitmap, xOffset, yOffset, image.Width * xScale, image.Height * yScale);
             chart.ChartAreas[0].BackImage = "Spectrogram";
             image_g.Dispose();
+            spectrogramBitmap.Dispose();
         }
 
         // clip bitmap and resize to fit the open range
@@ -484,6 +485,7 @@ namespace FFTAnalysis
                 clippedBitmap_g.PixelOffsetMode = PixelOffsetMode.Half;
                 clippedBitmap_g.DrawImage(bitmap, 0, 0, clippedBitmap.Width, clippedBitmap.Height);
                 clippedBitmap_g.Dispose();
+                bitmap.Dispose();
             }
             else
             {
