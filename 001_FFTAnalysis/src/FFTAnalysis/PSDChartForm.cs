@@ -49,6 +49,7 @@ namespace FFTAnalysis {
 
           parentForm.ChartPropertiesDialogSelectedTab = chartPropertiesDialog.SelectedTabIndex;
         }
+        chartPropertiesDialog.Dispose();
       }
       catch(Exception) {
         Utilities.ShowErrorMessage("The chart setting(s) might be improper.");

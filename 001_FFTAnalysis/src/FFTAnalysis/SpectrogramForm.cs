@@ -401,6 +401,7 @@ namespace FFTAnalysis
                     // 現在の選択タブを覚えておく
                     mainFrame.ChartPropertiesDialogSelectedTab = dialog.SelectedTabIndex;
                 }
+                dialog.Dispose();
             }
             catch (Exception) // 指定されたフォントなどがインストールされていない場合に発生
             {

@@ -133,6 +133,7 @@ namespace FFTAnalysis
         public void SetChannel(int channelNum)
         {
             m_activeChannelNum = channelNum;
+            if (_channelPictureBox.Image != null) _channelPictureBox.Image.Dispose();
             _channelPictureBox.Image = CreateChannelBoxImage(m_activeChannelNum);
             _channelLabel.Text = "Ch." + m_activeChannelNum.ToString("D2");
             _channelLabel.Visible = true;

@@ -179,9 +179,10 @@ namespace FFTAnalysis
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 // Load the data file
+                FFTAnalysis.File.Reader reader = null;
                 try
                 {
-                    FFTAnalysis.File.Reader reader = new FFTAnalysis.File.Reader(openFileDialog.FileName);
+                    reader = new FFTAnalysis.File.Reader(openFileDialog.FileName);
 
                     // Initialize PSDChartForm and SpectrogramForm
                     InitializeAnalysis(reader.Header.TraceCount);
@@ -206,6 +207,10 @@ namespace FFTAnalysis
                 catch (Exception ex)
                 {
                     Utilities.ShowExceptionMessage(ex);
+                }
+                finally
+                {
+                    if (reader != null) reader.Dispose();
                 }
             }
         }
@@ -488,6 +493,7 @@ namespace FFTAnalysis
                     }
 
                 }
+                chartPropertiesDialog.Dispose();
             }
             catch (Exception)
             {
@@ -532,10 +538,10 @@ namespace FFTAnalysis
         private CommonAppSettings ReadCommonAppSettings(string appSettingsFilePath)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
-            FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open);
-            CommonAppSettings commonAppSettings = (CommonAppSettings)serializer.Deserialize(fs);
-            fs.Close();
-            return commonAppSettings;
+            using (FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open))
+            {
+                return (CommonAppSettings)serializer.Deserialize(fs);
+            }
         }
 
 
@@ -604,9 +610,10 @@ namespace FFTAnalysis
                 {
                     // Read the saved app settings
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                    FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open);
-                    m_appSettings = (AppSettings)serializer.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(appSettingsFilePath, FileMode.Open))
+                    {
+                        m_appSettings = (AppSettings)serializer.Deserialize(fs);
+                    }
 
                     // Load PSD chart display parameters
                     DataManager.Instance.ChartDisplayParams.LoadSettings(m_appSettings, (int)DataManager.GraphType.PSD);
@@ -659,9 +666,11 @@ namespace FFTAnalysis
                 
                 // Save the app settings, serializing
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(AppSettings));
-                FileStream fs = new FileStream(appSettingsFilePath, FileMode.Create);
-                xmlSerializer.Serialize(fs, CreateAppSettings());
-                fs.Close();
+                AppSettings appSettings = CreateAppSettings();
+                using (FileStream fs = new FileStream(appSettingsFilePath, FileMode.Create))
+                {
+                    xmlSerializer.Serialize(fs, appSettings);
+                }
             }
             catch (Exception)
             {

@@ -115,12 +115,20 @@ namespace FFTAnalysis.File
                 throw new FAException("The file has not been found.");
             }
             m_stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            byte[] headerData = new byte[123];
-            m_stream.Read(headerData, 0, headerData.Length);
-            m_headerInfo = new HeaderInfo(headerData);
+            try
+            {
+                byte[] headerData = new byte[123];
+                m_stream.Read(headerData, 0, headerData.Length);
+                m_headerInfo = new HeaderInfo(headerData);
 
-            var traceInfo = TryReadFirstTrace();
-            m_firstTraceSize = traceInfo.Length / this.Header.ActiveChannelCount;
+                var traceInfo = TryReadFirstTrace();
+                m_firstTraceSize = traceInfo.Length / this.Header.ActiveChannelCount;
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         /// <summary>
@@ -130,7 +138,7 @@ namespace FFTAnalysis.File
         {
             if (m_stream == null) return;
             m_currentTraceNumber = -1;
-            m_isLackEndTrace = true;
+            m_isLackEndTrace = false;
             m_stream.Seek(123, SeekOrigin.Begin);
         }
 

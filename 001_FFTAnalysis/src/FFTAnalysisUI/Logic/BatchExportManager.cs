@@ -132,20 +132,28 @@ namespace FFTAnalysis
             {
                 SpectrogramData displayedSpectrogramData = DataManager.Instance.SpectrogramData; // 表示しているスペクトログラムを退避
                 int maxTraceNum = DataManager.Instance.HeaderInfo.TraceCount;
-                for (int traceNum = 1; traceNum <= maxTraceNum; traceNum++)
+                try
                 {
-                    SpectrogramForm spectrogramForm = new SpectrogramForm();
-                    if (mainForm.SpectrogramForm != null)
+                    for (int traceNum = 1; traceNum <= maxTraceNum; traceNum++)
                     {
-                        spectrogramForm.Location = mainForm.SpectrogramForm.Location;
-                        spectrogramForm.Size = mainForm.SpectrogramForm.Size;
+                        using (SpectrogramForm spectrogramForm = new SpectrogramForm())
+                        {
+                            if (mainForm.SpectrogramForm != null)
+                            {
+                                spectrogramForm.Location = mainForm.SpectrogramForm.Location;
+                                spectrogramForm.Size = mainForm.SpectrogramForm.Size;
+                            }
+                            DrawSpectrogram(spectrogramForm, traceNum, mainForm.SettingsForm.ActiveChannelNum, mainForm);
+                            string fileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + m_spectrogramPostfix + "." + m_imageFormat;
+                            string filePath = System.IO.Path.Combine(folderPath, fileName);
+                            chartMaker.SaveSpectrogramAsImage(spectrogramForm, filePath);
+                        }
                     }
-                    DrawSpectrogram(spectrogramForm, traceNum, mainForm.SettingsForm.ActiveChannelNum, mainForm);
-                    string fileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + m_spectrogramPostfix + "." + m_imageFormat;
-                    string filePath = System.IO.Path.Combine(folderPath, fileName);
-                    chartMaker.SaveSpectrogramAsImage(spectrogramForm, filePath);
                 }
-                DataManager.Instance.SpectrogramData = displayedSpectrogramData;
+                finally
+                {
+                    DataManager.Instance.SpectrogramData = displayedSpectrogramData;
+                }
             }
         }
 

@@ -395,7 +395,7 @@ namespace FFTAnalysis
         {
             string valAsStr = val.ToString("0.0000E+0");
             int startOfE = valAsStr.IndexOf("E");
-            double sigFigs = double.Parse(valAsStr.Substring(0, startOfE - 1));
+            double sigFigs = double.Parse(valAsStr.Substring(0, startOfE));
             sigFigs = Math.Round(sigFigs, 4, MidpointRounding.AwayFromZero);
             int exponent = int.Parse(valAsStr.Substring(startOfE + 1, valAsStr.Length - (startOfE + 1)));
             return (sigFigs * Math.Pow(10, exponent));
@@ -758,6 +758,9 @@ namespace FFTAnalysis
             clippedBitmap_g.InterpolationMode = InterpolationMode.NearestNeighbor;
             clippedBitmap_g.PixelOffsetMode = PixelOffsetMode.Half;
             clippedBitmap_g.DrawImage(tmpBitmap, 0, 0, clippedBitmap.Width, clippedBitmap.Height);
+            clippedBitmap_g.Dispose();
+            tmpBitmap.Dispose();
+            if (lutBarPictureBox.Image != null) lutBarPictureBox.Image.Dispose();
             lutBarPictureBox.Image = clippedBitmap;
         }
 
@@ -785,6 +788,7 @@ namespace FFTAnalysis
             tmpBitmap_g.DrawString(lutLabel, displayParams.YLabelFont, brush, 0, 0, stringDrawer);
             SizeF stringSize = tmpBitmap_g.MeasureString(lutLabel, displayParams.YTitleFont, 1000, stringDrawer);
 
+            if (form.LUTLabelPictureBox.Image != null) form.LUTLabelPictureBox.Image.Dispose();
             form.LUTLabelPictureBox.Image = null;
             form.LUTLabelPictureBox.Size = new Size((int)(stringSize.Width * 1.2), (int)(stringSize.Height));
             Bitmap lutLabelBitmap = new Bitmap(form.LUTLabelPictureBox.Width, form.LUTLabelPictureBox.Height);
@@ -792,7 +796,9 @@ namespace FFTAnalysis
             lutLabelBitmap_g.DrawString(lutLabel, displayParams.YTitleFont, brush, 0, 0, stringDrawer);
             form.LUTLabelPictureBox.Image = lutLabelBitmap;
             brush.Dispose();
+            stringDrawer.Dispose();
             tmpBitmap_g.Dispose();
+            tmpBitmap.Dispose();
             lutLabelBitmap_g.Dispose();
         }
 
@@ -923,7 +929,7 @@ namespace FFTAnalysis
             form.MaxLevelLabel.DrawToBitmap(tmpBitmap, new Rectangle(form.MaxLevelLabel.Location, form.MaxLevelLabel.Size));
             form.LUTLabelPictureBox.DrawToBitmap(tmpBitmap, new Rectangle(form.LUTLabelPictureBox.Location, form.LUTLabelPictureBox.Size));
 
-            switch (System.IO.Path.GetExtension(filePath))
+            switch (System.IO.Path.GetExtension(filePath).ToLowerInvariant())
             {
                 case ".emf":
                     tmpBitmap.Save(filePath, System.Drawing.Imaging.ImageFormat.Emf);
