@@ -233,7 +233,7 @@ namespace MobiusToolkit.Tests
 
             string tooLong = WriteCsv("long.csv", 1.08E+7 + 1, Bins(1, 0, 100, 1));
             var ex = Assert.Throws<MCBAException>(() => new InputData().LoadSpikeEventData(tooLong));
-            Assert.Contains("long.csv", ex.Message);
+            Assert.Contains("exceeds the limit", ex.Message);
             Assert.Throws<MCBAException>(() => new InputData().LoadSpikeEventData(WriteCsv("short.csv", 1000, Bins(1, 0, 100, 1), "9,1,1,5")));
         }
 
@@ -633,19 +633,18 @@ namespace MobiusToolkit.Tests
         }
 
         [Fact]
-        public void SaveChartAsCsvWritesPointDecimalsInACommaDecimalCulture()
+        public void OpenAndSaveChartAsCsvReadAndWritePointDecimalsInACommaDecimalCulture()
         {
             MainForm mainForm = StartMainForm();
-            OpenFile(mainForm, WriteThreeTraces());
-            mainForm.SettingsForm.CheckAndFormatSmoothingBins(1);
-            mainForm.SettingsForm.CheckAndFormatWindowSize(100);
-            mainForm.SettingsForm.TraceNumber = 3;
-
             string path = Path.Combine(m_dir, "chart.csv");
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                OpenFile(mainForm, WriteThreeTraces());                        // spike times such as 1011.111
+                mainForm.SettingsForm.CheckAndFormatSmoothingBins(1);
+                mainForm.SettingsForm.CheckAndFormatWindowSize(100);
+                mainForm.SettingsForm.TraceNumber = 3;
                 mainForm.RasterAndFiringRateForm.saveASDRAsCSV(path, 3);
             }
             finally

@@ -51,13 +51,13 @@ namespace MultiChBurstAnalysis
             // OA) Session, Trace, Channel, Within Session, Ticks
             if (strDataArray.Length >= 4 && !String.IsNullOrEmpty(strDataArray[3]))
             {
-                this.m_within_Session_Time_Ms.Add(double.Parse(strDataArray[3]));
+                this.m_within_Session_Time_Ms.Add(double.Parse(strDataArray[3], System.Globalization.CultureInfo.InvariantCulture));
             }
 
             //(Mobius) 10.1.0.2, OA)
             if (strDataArray.Length >= 5 && !String.IsNullOrEmpty(strDataArray[4]))
             {
-                this.m_within_Trace_Time_Ms.Add(double.Parse(strDataArray[4]));
+                this.m_within_Trace_Time_Ms.Add(double.Parse(strDataArray[4], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
     }

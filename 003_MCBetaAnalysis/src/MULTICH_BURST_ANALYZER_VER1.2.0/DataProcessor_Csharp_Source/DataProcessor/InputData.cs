@@ -44,7 +44,7 @@ namespace MultiChBurstAnalysis
             {
               if (count == 2)
               {
-                if (Double.Parse(dataStrArray[1]) > MAX_TRACE_DURATION)
+                if (Double.Parse(dataStrArray[1], System.Globalization.CultureInfo.InvariantCulture) > MAX_TRACE_DURATION)
                 {
                   throw new MCBAException("Data loading failed because the trace duration exceeds the limit of " + MAX_TRACE_DURATION.ToString() + " msec.");
                 }
@@ -61,6 +61,10 @@ namespace MultiChBurstAnalysis
           }
           m_filePath = filePath;
         }
+      }
+      catch (MCBAException)
+      {
+        throw;
       }
       catch (Exception)
       {
@@ -116,7 +120,7 @@ namespace MultiChBurstAnalysis
     }
     private void SetDataParameters(InputDataParameter dataParameters)
     {
-      m_dataParameters.TraceDuration = Double.Parse(m_dataHeaderInfo["Trace Duration (ms)"]);
+      m_dataParameters.TraceDuration = Double.Parse(m_dataHeaderInfo["Trace Duration (ms)"], System.Globalization.CultureInfo.InvariantCulture);
       m_dataParameters.AnalyzedTraces = GetAnalyzedTraces();
       m_dataParameters.TraceStartTimeList = GetTraceStartTimeList();
       m_dataParameters.RasterChannelList = GetRasterChannelList();
