@@ -396,8 +396,13 @@ namespace FFTAnalysis
             Button button = (Button)sender;
 
             Font font = new Font("Arial", 9);
+            Font placeholderFont = font;
             Label label = new Label();
             GetFontAndLabel(button, ref font, ref label);
+            if (font != placeholderFont)
+            {
+                placeholderFont.Dispose();
+            }
 
             FontDialog fontDialog = new FontDialog();
             fontDialog.Font = new Font(font.Name,(float)Math.Round((double)font.Size), font.Style);
@@ -406,6 +411,7 @@ namespace FFTAnalysis
             {
                 SetFontAndLabel(button, fontDialog.Font, label);
             }
+            fontDialog.Dispose();
         }
 
         void GetFontAndLabel(Button button,ref Font font, ref Label label)
