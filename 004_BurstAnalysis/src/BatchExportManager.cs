@@ -909,7 +909,7 @@ namespace Burst_Analysis
         {
             List<string> fileNameList = new List<string>();
 
-            if (this.m_exportTraceMode == ExportTraceMode.AllInEach)
+            if (this.m_exportTraceMode != ExportTraceMode.SingleTrace)
             {
                 for (int traceNum = 1; traceNum <= numTraces; traceNum++)
                 {
@@ -919,14 +919,17 @@ namespace Burst_Analysis
                     fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_ibiImagePostfix + "." + this.m_imageFormat));
                     fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_durationImagePostfix + "." + this.m_imageFormat));
 
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numBurstsPostfix + ".csv"));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numSpikesPostfix + ".csv"));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_ibiPostfix + ".csv"));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_durationPostfix + ".csv"));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_informationPostfix + ".csv"));
+                    if (this.m_exportTraceMode == ExportTraceMode.AllInEach)
+                    {
+                        fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numBurstsPostfix + ".csv"));
+                        fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numSpikesPostfix + ".csv"));
+                        fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_ibiPostfix + ".csv"));
+                        fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_durationPostfix + ".csv"));
+                        fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_informationPostfix + ".csv"));
+                    }
                 }
             }
-            else
+            if (this.m_exportTraceMode != ExportTraceMode.AllInEach)
             {
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_spikesImagePostfix + "." + this.m_imageFormat));
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_numBurstsImagePostfix + "." + this.m_imageFormat));
@@ -939,15 +942,6 @@ namespace Burst_Analysis
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_ibiPostfix + ".csv"));
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_durationPostfix + ".csv"));
                 fileNameList.Add(Path.Combine(folderPath, dataFileName + this.m_informationPostfix + ".csv"));
-
-                for (int traceNum = 1; this.m_exportTraceMode == ExportTraceMode.AllInOne && traceNum <= numTraces; traceNum++)
-                {
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_spikesImagePostfix + "." + this.m_imageFormat));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numBurstsImagePostfix + "." + this.m_imageFormat));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_numSpikesImagePostfix + "." + this.m_imageFormat));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_ibiImagePostfix + "." + this.m_imageFormat));
-                    fileNameList.Add(Path.Combine(folderPath, dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_durationImagePostfix + "." + this.m_imageFormat));
-                }
             }
 
             //get out source file name
