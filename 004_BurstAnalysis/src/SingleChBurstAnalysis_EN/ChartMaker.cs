@@ -367,7 +367,7 @@ namespace Burst_Analysis
 
 
                 bool isNaNCheck = false;
-                if (double.IsNaN(param.YMin) && double.IsNaN(param.YMax)) isNaNCheck = true;
+                if (double.IsNaN(param.YMin) && double.IsNaN(param.YMax) && 0 < y.Length && 0 < y.Max()) isNaNCheck = true;
                 //系列に値をセットする
                 for (int i = 0; i < inputX_OADate.Length; i++)
                 {

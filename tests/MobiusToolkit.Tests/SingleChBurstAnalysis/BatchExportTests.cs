@@ -160,6 +160,8 @@ namespace MobiusToolkit.Tests
 
             Assert.Empty(Export(ExportTraceMode.SingleTrace, 0, 2));   // a trace without bursts (not "2,0")
             Assert.Empty(Export(ExportTraceMode.SingleTrace, 1, 1));   // a channel without bursts (not "0,0")
+            var y = _form.NumberOfBurstsInATraceForm._chart.ChartAreas[0].AxisY;
+            Assert.True(y.Minimum < y.Maximum, "its chart's Y axis is fixed at " + y.Minimum + ".." + y.Maximum);   // left automatic, not 0..0
             Assert.Equal(new[] { "1,3", "3,2" }, Export(ExportTraceMode.AllInOne, 0, 1));
             Assert.Empty(Export(ExportTraceMode.AllInOne, 1, 1));
         }
