@@ -573,6 +573,18 @@ namespace MobiusToolkit.Tests
             Assert.True(dialog.IsRasterPlotRedrawn);
             Assert.Equal(20 + 1, chart.ChartAreas["rasterPlot"].AxisY.Maximum);    // channels 1-20 hold spikes (all: 64 + 1)
             Assert.Equal(SeriesChartType.Line, chart.Series["firingRateChart"].ChartType);
+
+            dialog = new ChartPropertiesDialog(mainForm, 0);
+            Field<CheckBox>(dialog, "_yAxisAutoCheckBox").Checked = false;
+            Field<TextBox>(dialog, "_yAxisMinBox").Text = "5";                 // one data channel, in data channels only
+            Field<TextBox>(dialog, "_yAxisMaxBox").Text = "5";
+            using (var closeRefusal = new System.Windows.Forms.Timer { Interval = 1000, Enabled = true })   // a refusal's message box fails the test
+            {
+                closeRefusal.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                PreferencesOk(mainForm, dialog);
+            }
+            Assert.Equal(4.5, chart.ChartAreas["rasterPlot"].AxisY.Minimum);    // the row of channel 5, the 5th data channel
+            Assert.Equal(5.5, chart.ChartAreas["rasterPlot"].AxisY.Maximum);
         }
 
         [Fact]

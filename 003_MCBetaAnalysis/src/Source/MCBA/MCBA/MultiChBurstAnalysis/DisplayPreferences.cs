@@ -1332,7 +1332,7 @@ namespace MultiChBurstAnalysis
             if ((!_xAxisAutoCheckBox.Checked && xMin >= xMax)
                 || !_xAxisAutoCheckBox.Checked && xMin < m_xMinLimit
                 || !_xAxisAutoCheckBox.Checked && xMax > m_xMaxLimit
-                || !_yAxisAutoCheckBox.Checked && yMin >= yMax
+                || !_yAxisAutoCheckBox.Checked && (_rasterCahnnelCheckBox.Checked ? yMin > yMax : yMin >= yMax)
                 || !_yAxisAutoCheckBox2.Checked && yMin2 >= yMax2)
             {
                 // Inform the errors to the users.
