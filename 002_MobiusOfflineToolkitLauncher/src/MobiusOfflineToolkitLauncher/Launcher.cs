@@ -68,21 +68,20 @@ namespace MobiusOfflineToolkitLauncher {
         private CommonAppSettings ReadAppSettings(string appSettingsFilePath) {
             XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
             using (FileStream fileStream = new FileStream(appSettingsFilePath, FileMode.Open)) {
-                CommonAppSettings appSettings = (CommonAppSettings)(serializer.Deserialize(fileStream));
-                return appSettings;
+                return (CommonAppSettings)serializer.Deserialize(fileStream);
             }
         } // method ReadAppSettings
 
-        private void _okButton_Click(object sender, EventArgs e) {
+        private void _startButton_Click(object sender, EventArgs e) {
             string appPath = m_appPathList[_applicationComboBox.SelectedIndex];
             if (File.Exists(appPath)) {
                 SaveAppSettings();
-                Process.Start(m_appPathList[_applicationComboBox.SelectedIndex]);
+                Process.Start(appPath);
                 Close();
             } else {
                 MessageBox.Show("This executable file cannot be found." + appPath, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-        } // method _okButton_Click
+        } // method _startButton_Click
 
         private void _cancelButton_Click(object sender, EventArgs e) {
             Close();
@@ -90,10 +89,9 @@ namespace MobiusOfflineToolkitLauncher {
 
         private void SaveAppSettings() {
             try {
-                const string SETTING_FILE_NAME = "AppSettings.xml";
-                string configUserFilePath = Path.GetDirectoryName(Application.UserAppDataPath) + "\\" + SETTING_FILE_NAME;
-                XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(CommonAppSettings));
-                FileStream fileStream = new System.IO.FileStream(configUserFilePath, FileMode.Create);
+                string configUserFilePath = Path.GetDirectoryName(Application.UserAppDataPath) + "\\" + APP_SETTINGS_FILE_NAME;
+                XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
+                FileStream fileStream = new FileStream(configUserFilePath, FileMode.Create);
                 serializer.Serialize(fileStream, GetAppSettings());
                 fileStream.Close();
             } catch (Exception) {
@@ -170,7 +168,7 @@ namespace MobiusOfflineToolkitLauncher {
             this._startButton.TabIndex = 5;
             this._startButton.Text = "&Start";
             this._startButton.UseVisualStyleBackColor = true;
-            this._startButton.Click += new System.EventHandler(this._okButton_Click);
+            this._startButton.Click += new System.EventHandler(this._startButton_Click);
             // 
             // _windowSizeLabel
             // 
