@@ -80,7 +80,7 @@ namespace FFTAnalysis
 
             Chart chart = form.AveragedPSDChart;
             chart.Series.Clear();
-            Series series = new Series("averagedPSD");
+            Series series = new Series(ConstProvider.AVERAGED_PSD_SERIES_NAME);
             chart.Series.Add(series);
             ChartArea chartArea = chart.ChartAreas[0];
             series.ChartArea = chartArea.Name;
@@ -265,11 +265,11 @@ namespace FFTAnalysis
             double endFrequency = frequencyDomain[frequencyDomain.Length - 1] + frequencyResolution * 0.5;
             SpectrogramDisplayParams spectrogramdisplayParams = DataManager.Instance.SpectrogramDisplayParams;
 
-            Series lowerThresholdLineSeries = chart.Series.FindByName("lowerThresholdLine");
-            DrawDashedLine(chart, lowerThresholdLineSeries, "lowerThresholdLine", startFrequency, endFrequency, spectrogramdisplayParams.MinPowerThreshold);
+            Series lowerThresholdLineSeries = chart.Series.FindByName(ConstProvider.LOWER_THRESHOLD_LINE_NAME);
+            DrawDashedLine(chart, lowerThresholdLineSeries, ConstProvider.LOWER_THRESHOLD_LINE_NAME, startFrequency, endFrequency, spectrogramdisplayParams.MinPowerThreshold);
 
-            Series upperThresholdLineSeries = chart.Series.FindByName("upperThresholdLine");
-            DrawDashedLine(chart, upperThresholdLineSeries, "upperThresholdLine", startFrequency, endFrequency, spectrogramdisplayParams.MaxPowerThreshold);
+            Series upperThresholdLineSeries = chart.Series.FindByName(ConstProvider.UPPER_THRESHOLD_LINE_NAME);
+            DrawDashedLine(chart, upperThresholdLineSeries, ConstProvider.UPPER_THRESHOLD_LINE_NAME, startFrequency, endFrequency, spectrogramdisplayParams.MaxPowerThreshold);
         }
 
         private void DrawDashedLine(Chart chart, Series series, string seriesName, double startFrequency, double endFrequency, double threshold)
@@ -342,7 +342,7 @@ namespace FFTAnalysis
             DrawDummyPlot(chart);
             Rectangle plotAreaRect = GetPlotAreaLocAndSize(chart, mainForm);
             Bitmap image = new Bitmap(plotAreaRect.Width, GetPlotAreaLocAndSize(chart, mainForm).Height);
-            NamedImage namedImage = new NamedImage("Spectrogram", image);
+            NamedImage namedImage = new NamedImage(ConstProvider.SPECTROGRAM_IMAGE_NAME, image);
             chart.Images.Clear();
             chart.Images.Add(namedImage);
         }
@@ -355,7 +355,7 @@ namespace FFTAnalysis
                 if (isMinPower)
                 {
                     double minPower = double.MaxValue;
-                    for (int channelNum = 0; channelNum < 64; channelNum++)
+                    for (int channelNum = 0; channelNum < ConstProvider.NUM_CHANNELS; channelNum++)
                     {
                         if (DataManager.Instance.AnalyzedTraceList[traceNum] && DataManager.Instance.HeaderInfo.IsActiveChannel(channelNum) == 1)
                         {
@@ -373,7 +373,7 @@ namespace FFTAnalysis
                 else
                 {
                     double maxPower = double.MinValue;
-                    for(int channelNum = 0; channelNum < 64; channelNum++)
+                    for(int channelNum = 0; channelNum < ConstProvider.NUM_CHANNELS; channelNum++)
                     {
                         if (DataManager.Instance.AnalyzedTraceList[traceNum] && DataManager.Instance.HeaderInfo.IsActiveChannel(channelNum) == 1)
                         {
@@ -444,7 +444,7 @@ namespace FFTAnalysis
             image_g.InterpolationMode = InterpolationMode.NearestNeighbor;
             image_g.PixelOffsetMode = PixelOffsetMode.Half;
             image_g.DrawImage(spectrogramBitmap, xOffset, yOffset, image.Width * xScale, image.Height * yScale);
-            chart.ChartAreas[0].BackImage = "Spectrogram";
+            chart.ChartAreas[0].BackImage = ConstProvider.SPECTROGRAM_IMAGE_NAME;
             image_g.Dispose();
             spectrogramBitmap.Dispose();
         }
@@ -548,7 +548,7 @@ namespace FFTAnalysis
             else
             {
                 double xMin = displayParams.XMin, xMax = displayParams.XMax;
-                double startTimeStamp = spectrogramData.TimeDomain[0] - GetTimeResolution(true) * 0.5 - 0.025;
+                double startTimeStamp = spectrogramData.TimeDomain[0] - GetTimeResolution(true) * 0.5 - ConstProvider.FFT_TIME_OFFSET;
                 offset = (float)((xMin - startTimeStamp - 0.05) * (numPixels / (xMax - xMin)) * -1);
             }
             return offset;
@@ -735,7 +735,7 @@ namespace FFTAnalysis
             CreateLUTLabels(form);
             form.SetLUTBarPositions();
 
-            int barHeight = 256;
+            int barHeight = ConstProvider.NUM_LEVELS_SPECTROGRAM;
             byte[,] original = new byte[1, barHeight];
             for (int height = 0; height < barHeight; height++)
             {
@@ -837,13 +837,13 @@ namespace FFTAnalysis
             }
             else 
             {
-                Series lowerThresholdSeries = psdChartForm.AveragedPSDChart.Series.FindByName("lowerThresholdLine");
+                Series lowerThresholdSeries = psdChartForm.AveragedPSDChart.Series.FindByName(ConstProvider.LOWER_THRESHOLD_LINE_NAME);
                 if (lowerThresholdSeries != null)
                 {
                     lowerThresholdSeries.Points.Clear();
                 }
 
-                Series upperThresholdSeries = psdChartForm.AveragedPSDChart.Series.FindByName("upperThresholdLine");
+                Series upperThresholdSeries = psdChartForm.AveragedPSDChart.Series.FindByName(ConstProvider.UPPER_THRESHOLD_LINE_NAME);
                 if (upperThresholdSeries != null)
                 {
                     upperThresholdSeries.Points.Clear();

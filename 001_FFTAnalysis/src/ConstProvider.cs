@@ -20,7 +20,7 @@ namespace FFTAnalysis
         public const int DEFAULT_TRACE_NUM = 1;
         public const int NUM_CHANNELS = 64;
         public const int DEFAULT_CHANNEL_NUM = 1;
-        public const double FFT_TIME_OFFSET = 0.025; // 0.025 s = 25 ms offset applied to timestamps
+        public const double FFT_TIME_OFFSET = 0.025;
 
         public static readonly double[] STEP_FREQUENCY_LIST = { 625.0, 312.5, 156.25, 78.125, 39.0625, 19.53125, 9.765625, 4.8828125, 2.44140625, 1.220703125, 0.610351563, 0.305175781, 0.152587891, 0.076293945 };
 

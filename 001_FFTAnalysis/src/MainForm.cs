@@ -293,7 +293,7 @@ namespace FFTAnalysis
         {
             // Update parameters on SettingsForm
             m_settingsForm._traceNumBox.Maximum = numTraces;
-            m_settingsForm.TraceNumber = 1;
+            m_settingsForm.TraceNumber = ConstProvider.DEFAULT_TRACE_NUM;
 
             // Close PSDChartForm and SpectrogramForm, if they are already opened.
             if (m_psdChartForm != null)
@@ -511,7 +511,7 @@ namespace FFTAnalysis
             try
             {
                 string commonAppSettingsFilePath = Utilities.GetParentDirectory(Application.UserAppDataPath, 2) 
-                    + @"\Mobius Offline Toolkit Launcher\AppSettings.xml";
+                    + @"\" + ConstProvider.APP_SETTINGS_FOLDER_NAME + @"\" + ConstProvider.APP_SETTINGS_FILE_NAME;
                 if (System.IO.File.Exists(commonAppSettingsFilePath))
                 {
                     // Read the common app settings
@@ -642,7 +642,7 @@ namespace FFTAnalysis
         /// </summary>
         private void CreateDefaultAppSettings()
         {
-            m_appSettings = new AppSettings(2);
+            m_appSettings = new AppSettings(ConstProvider.NUM_CHARTS);
 
             // Load PSD chart display parameters
             DataManager.Instance.ChartDisplayParams.LoadSettings(m_appSettings, (int)DataManager.GraphType.PSD);
@@ -686,7 +686,7 @@ namespace FFTAnalysis
         /// <returns>The application settings</returns>
         private AppSettings CreateAppSettings()
         {
-            AppSettings appSettings = new AppSettings(2);
+            AppSettings appSettings = new AppSettings(ConstProvider.NUM_CHARTS);
 
             // Set SettingsForm settings
             m_settingsForm.WriteSettings(appSettings);

@@ -49,7 +49,7 @@ namespace FFTAnalysis
             var reader = new FFTAnalysis.File.Reader(DataManager.Instance.InputFilePath);
 
             int expectedFrequencyPoints = GetFrequencyPoints(settingsFormParams.MinBandFrequency, settingsFormParams.MaxBandFrequency, settingsFormParams.NumPointsWindow);
-            STFTData stftData = new STFTData(headerInfo.TraceCount, 64, expectedNumWindows, expectedFrequencyPoints);
+            STFTData stftData = new STFTData(headerInfo.TraceCount, ConstProvider.NUM_CHANNELS, expectedNumWindows, expectedFrequencyPoints);
 
             var options = new ParallelOptions();
             options.CancellationToken = cancellationTokenSource.Token;
@@ -63,7 +63,7 @@ namespace FFTAnalysis
                     double[] timeData = GetTimeData(reader.CurrentTraceOffset, settingsFormParams.AnalysisStartTime, numPointsDataAnalyzed, samplingInterval);
                     if (CheckIfTraceAnalyzable(traceNum, numPointsTraceActual / headerInfo.ActiveChannelCount, numPointsDataAnalyzed))
                     {
-                        Parallel.For(0, 64, options, (int i, ParallelLoopState loopState) =>
+                        Parallel.For(0, ConstProvider.NUM_CHANNELS, options, (int i, ParallelLoopState loopState) =>
                         {
                             if (options.CancellationToken.IsCancellationRequested)
                             {

@@ -28,7 +28,7 @@ namespace FFTAnalysis
         private double MIN_OVERLAP_PERCENTAGE = 0.0;
         private double MAX_OVERLAP_PERCENTAGE = 50.0;
         
-        private int m_traceNum = 1;
+        private int m_traceNum = ConstProvider.DEFAULT_TRACE_NUM;
         private int m_activeChannelNum = 0;
 
         private Rectangle[] m_channelBoxPositions;
@@ -342,7 +342,7 @@ namespace FFTAnalysis
             int channelNum = mainForm.SettingsForm.ActiveChannelNum;
             if (channelNum == -1)
             {
-                channelNum = 1;
+                channelNum = ConstProvider.DEFAULT_CHANNEL_NUM;
                 mainForm.SettingsForm.SetChannel(channelNum);
             }
             return channelNum;

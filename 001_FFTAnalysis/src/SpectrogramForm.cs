@@ -347,13 +347,13 @@ namespace FFTAnalysis
             lutBarHeight = (int)(_spectrogramChart.Size.Height * 0.5);
 
             // LUTバー幅は10～50ドットに制限する
-            if (lutBarWidth < 10)
+            if (lutBarWidth < ConstProvider.MIN_LUT_BAR_WIDTH)
             {
-                lutBarWidth = 10;
+                lutBarWidth = ConstProvider.MIN_LUT_BAR_WIDTH;
             }
-            if (lutBarWidth > 50)
+            if (lutBarWidth > ConstProvider.MAX_LUT_BAR_WIDTH)
             {
-                lutBarWidth = 50;
+                lutBarWidth = ConstProvider.MAX_LUT_BAR_WIDTH;
             }
 
             // LUTバーの位置設定
