@@ -261,21 +261,21 @@ namespace FFTAnalysis
             var strStrList = new List<string[]>();
             int channelNum = mainForm.SettingsForm.ActiveChannelNum;
             List<double[]> psdData = DataManager.Instance.STFTAnalysisData.GetPSDData(traceNum - 1, channelNum - 1);
-            int windowNum = psdData.Count;
-            string[] strArray = new string[3 + windowNum];
+            int numWindows = psdData.Count;
+            string[] strArray = new string[3 + numWindows];
             strArray[0] = "Frequency";
             strArray[1] = "Power Spectrum Density";
             strStrList.Add(strArray);
 
-            strArray = new string[3 + windowNum];
+            strArray = new string[3 + numWindows];
             strArray[0] = "(Hz)";
             strArray[1] = DataManager.Instance.SettingsFormParams.IsYAxisLog ? "(dB/Hz)" : "(uV^2/Hz)";
             strStrList.Add(strArray);
 
-            strArray = new string[3 + windowNum];
+            strArray = new string[3 + numWindows];
             strArray[1] = "mean";
             strArray[2] = "peak";
-            for (int i = 0; i < windowNum; i++)
+            for (int i = 0; i < numWindows; i++)
             {
                 strArray[3 + i] = (i + 1).ToString();
             }
@@ -290,13 +290,13 @@ namespace FFTAnalysis
             double[] freq = Utilities.GetSubArray(DataManager.Instance.STFTAnalysisData.Frequency, psdStartIndex, psdEndIndex);
             for (int freqNum = 0; freqNum < freq.Length; freqNum++)
             {
-                strArray = new string[3 + windowNum];
+                strArray = new string[3 + numWindows];
                 strArray[0] = freq[freqNum].ToString();
                 strArray[1] = averagedPSD[freqNum].ToString();
                 strArray[2] = maxPSD[freqNum].ToString();
-                for (int windowNum2 = 0; windowNum2 < windowNum; windowNum2++)
+                for (int windowNum = 0; windowNum < numWindows; windowNum++)
                 {
-                    strArray[3 + windowNum2] = psdData[windowNum2][freqNum].ToString();
+                    strArray[3 + windowNum] = psdData[windowNum][freqNum].ToString();
                 }
                 strStrList.Add(strArray);
             }

@@ -6,7 +6,7 @@ namespace FFTAnalysis
     {
         public enum GraphType { PSD, Spectrogram }
 
-        private static DataManager project;
+        private static DataManager instance;
         private string m_inputFilePath;
         private File.HeaderInfo m_headerInfo;
         private SettingsFormParams m_fftAnalysisParams = new SettingsFormParams();
@@ -24,7 +24,7 @@ namespace FFTAnalysis
         {
         }
 
-        public static DataManager Instance { get { if (project == null) { project = new DataManager(); } return project; } } //singleton
+        public static DataManager Instance { get { if (instance == null) { instance = new DataManager(); } return instance; } } //singleton
 
         public String InputFilePath { get { return m_inputFilePath; } set { m_inputFilePath = value; } }
         public File.HeaderInfo HeaderInfo { get { return m_headerInfo; } set { m_headerInfo = value; } }

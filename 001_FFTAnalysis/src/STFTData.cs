@@ -61,13 +61,13 @@ namespace FFTAnalysis {
     public List<double[]> GetPSDData(int traceNum, int channelNum) {
       List<double[]> psdDataList = new List<double[]>();
       for (int windowNum = 0; windowNum < m_psdDataList.GetLength(2); windowNum++) {
-        double[] popinterList = new double[m_psdDataList.GetLength(3)];
+        double[] psdData = new double[m_psdDataList.GetLength(3)];
         for (int i = 0; i < m_psdDataList.GetLength(3); i++) {
-          popinterList[i] =
+          psdData[i] =
             m_psdDataList[traceNum, channelNum, windowNum, i];
         }
 
-        psdDataList.Add(popinterList);
+        psdDataList.Add(psdData);
       }
 
       return psdDataList;

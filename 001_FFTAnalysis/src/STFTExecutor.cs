@@ -204,11 +204,11 @@ namespace FFTAnalysis
 
         private static double[] GetTimeData(double traceStartTime, double analysisStartTime, int numPointsDataAnalyzed, double samplingInterval)
         {
-            double startTimeMs = (traceStartTime + analysisStartTime) * 0.001; // 秒に変換
+            double startTimeSec = (traceStartTime + analysisStartTime) * 0.001; // 秒に変換
             var timeData = new double[numPointsDataAnalyzed];
             for (int i = 0; i < numPointsDataAnalyzed; i++)
             {
-                timeData[i] = startTimeMs + (samplingInterval * i) * 0.001; // 秒に変換
+                timeData[i] = startTimeSec + (samplingInterval * i) * 0.001; // 秒に変換
             }
             return timeData;
         }
@@ -237,19 +237,19 @@ namespace FFTAnalysis
         /// <returns></returns>
         public static double[] GetAveragedPSD(List<double[]> psdDataList)
         {
-            int traceNum = psdDataList.Count;
+            int numWindows = psdDataList.Count;
             int freqPointNum = psdDataList[0].Length;
             double[] averagedPSD = new double[freqPointNum];
-            for (int traceNum2 = 0; traceNum2 < traceNum; traceNum2++)
+            for (int windowNum = 0; windowNum < numWindows; windowNum++)
             {
                 for (int i = 0; i < freqPointNum; i++)
                 {
-                    averagedPSD[i] += psdDataList[traceNum2][i];
+                    averagedPSD[i] += psdDataList[windowNum][i];
                 }
             }
             for (int i = 0; i < freqPointNum; i++)
             {
-                averagedPSD[i] = averagedPSD[i] / traceNum;
+                averagedPSD[i] = averagedPSD[i] / numWindows;
             }
             return averagedPSD;
         }
@@ -261,17 +261,17 @@ namespace FFTAnalysis
         /// <returns></returns>
         public static double[] GetMaxPSDAcrossWindows(List<double[]> psdDataList)
         {
-            int traceNum = psdDataList.Count;
+            int numWindows = psdDataList.Count;
             int freqPointNum = psdDataList[0].Length;
             double[] maxPSD = new double[freqPointNum];
             for (int i = 0; i < freqPointNum; i++)
             {
                 double maxValue = double.MinValue;
-                for (int traceNum2 = 0; traceNum2 < traceNum; traceNum2++)
+                for (int windowNum = 0; windowNum < numWindows; windowNum++)
                 {
-                    if (psdDataList[traceNum2][i] > maxValue)
+                    if (psdDataList[windowNum][i] > maxValue)
                     {
-                        maxValue = psdDataList[traceNum2][i];
+                        maxValue = psdDataList[windowNum][i];
                     }
                 }
                 maxPSD[i] = maxValue;

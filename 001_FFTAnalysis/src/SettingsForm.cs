@@ -449,7 +449,7 @@ namespace FFTAnalysis
                         if (DataManager.Instance.HeaderInfo != null)
                         {
                             HeaderInfo headerInfo = DataManager.Instance.HeaderInfo;
-                            int chNum = ((MainForm)MdiParent).SettingsForm.TraceNumber;
+                            int traceNum = ((MainForm)MdiParent).SettingsForm.TraceNumber;
                             double endTime = (DataManager.Instance.FirstTraceSize - 1) / headerInfo.SamplingFrequency * 1000; // in millisecond
                             if (val < 0.0)
                             {

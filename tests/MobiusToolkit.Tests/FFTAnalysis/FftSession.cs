@@ -48,7 +48,7 @@ namespace MobiusToolkit.Tests
 
         public static void ResetDataManager()
         {
-            typeof(DataManager).GetField("project", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(DataManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>What openFileMenu_Click and MainForm.SetParams store in the DataManager.</summary>
