@@ -405,7 +405,7 @@ namespace FFTAnalysis
             }
 
             FontDialog fontDialog = new FontDialog();
-            fontDialog.Font = new Font(font.Name,(float)Math.Round((double)font.Size), font.Style);
+            fontDialog.Font = new Font(font.Name,(float)Math.Round(font.Size), font.Style);
 
             if (fontDialog.ShowDialog() == DialogResult.OK)
             {
@@ -653,7 +653,7 @@ namespace FFTAnalysis
             }
             else if (_allInOneBtn.Checked)
             {
-                param.ExportTraceMode = ExportTraceMode.AllInOne; ;
+                param.ExportTraceMode = ExportTraceMode.AllInOne;
             }
 
             // -- Chart Image

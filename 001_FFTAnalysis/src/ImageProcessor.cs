@@ -86,7 +86,7 @@ namespace FFTAnalysis
                     if (dataOfPoint <= 63)
                     {
                         B = 0;
-                        G = (byte)((double)dataOfPoint / 63 * 255);
+                        G = (byte)(dataOfPoint / 63 * 255);
                         R = 255;
                     }
                     // 64 - 127

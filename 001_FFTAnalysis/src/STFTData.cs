@@ -55,7 +55,7 @@ namespace FFTAnalysis {
 
     private void SetTimeData(int traceNum, double[] timeData) {
       for (int windowCount = 0; windowCount < timeData.Length; windowCount++)
-        m_timeData[traceNum, windowCount] = timeData[windowCount] * 1000.0; ;  // convert to msec
+        m_timeData[traceNum, windowCount] = timeData[windowCount] * 1000.0;  // convert to msec
     }
 
     public List<double[]> GetPSDData(int traceNum, int channelNum) {

@@ -171,7 +171,7 @@ namespace FFTAnalysis
         private static int GetNumWindows(int numPointsDataAnalyzed, int numPointsWindow, double windowOverlap)
         {
             int stepSize = numPointsWindow - (int)(numPointsWindow * (windowOverlap * 0.01)); // ウィンドウをずらすステップサイズ
-            return (int)(numPointsDataAnalyzed - numPointsWindow) / stepSize + 1;
+            return (numPointsDataAnalyzed - numPointsWindow) / stepSize + 1;
         }
 
         /// <summary>

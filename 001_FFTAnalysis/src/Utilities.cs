@@ -172,7 +172,7 @@ namespace FFTAnalysis
         /// <returns>Font object</returns>
         public static Font SetFontData(FontData fontData)
         {
-            return new Font(fontData.FontName, (float)fontData.FontSize,
+            return new Font(fontData.FontName, fontData.FontSize,
                 fontData.FontStyle);
         }
 

@@ -154,7 +154,7 @@ namespace FFTAnalysis.File
                 m_isFirstBlock = src[28];
                 m_isLastBlock = src[29];
                 m_loopNumber = BitConverter.ToInt32(src, 30);
-                m_stepNumber = (int)src[34];
+                m_stepNumber = src[34];
                 m_blockDataSize = BitConverter.ToInt32(src, 35);
             }
             catch (Exception e)

@@ -47,7 +47,7 @@ namespace FFTCore.FFT
                 return 0.0;
             }
             double dt = time[1] - time[0];
-            return 1.0/dt / (double)_dataCount;
+            return 1.0/dt / _dataCount;
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace FFTCore.FFT
                 return null;
             }
             double dt = time[1] - time[0];
-            double df = 1.0/dt / (double)_dataCount;
+            double df = 1.0/dt / _dataCount;
             double[] frequencyArray = new double[_dataCount];
 
             frequencyArray[0] = 0.0;

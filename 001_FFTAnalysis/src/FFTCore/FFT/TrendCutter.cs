@@ -27,14 +27,14 @@ namespace FFTCore.FFT
 
             for (int i = 0; i < N; i++)
             {
-                sCivi += (double)i * data[i];
-                sIndex += (double)i;
+                sCivi += i * data[i];
+                sIndex += i;
                 sData += data[i];
                 sIndex2 += i * i;
             }
 
-            a = ((double)N * sCivi - sIndex * sData) / ((double)N * sIndex2 - sIndex * sIndex);
-            b = (sIndex2 * sData - sCivi * sIndex) / ((double)N * sIndex2 - sIndex * sIndex);
+            a = (N * sCivi - sIndex * sData) / (N * sIndex2 - sIndex * sIndex);
+            b = (sIndex2 * sData - sCivi * sIndex) / (N * sIndex2 - sIndex * sIndex);
         }
         /// <summary>
         /// トレンド除去
@@ -48,7 +48,7 @@ namespace FFTCore.FFT
 
             for (int i = 0; i < N; i++)
             {
-                data[i] = data[i] - (a * (double)i + b);
+                data[i] = data[i] - (a * i + b);
             }
         }
     }

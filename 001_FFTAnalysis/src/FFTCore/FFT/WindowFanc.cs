@@ -32,7 +32,7 @@ namespace FFTCore.FFT
             // ハン窓を作成する
             for (int i = 0; i < dataLength; i++)
             {
-                hannValue[i] = 0.5 - (0.5 * Math.Cos((double)i * constD));
+                hannValue[i] = 0.5 - (0.5 * Math.Cos(i * constD));
             }
 
             return hannValue;
@@ -47,7 +47,7 @@ namespace FFTCore.FFT
             // ハミング窓を作成する
             for (int i = 0; i < dataLength; i++)
             {
-                hammingValue[i] = 0.54 - (0.46 * Math.Cos((double)i * constD));
+                hammingValue[i] = 0.54 - (0.46 * Math.Cos(i * constD));
             }
 
             return hammingValue;
