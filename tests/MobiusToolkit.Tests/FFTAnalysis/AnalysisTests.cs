@@ -65,7 +65,7 @@ namespace MobiusToolkit.Tests
             return data.GetPSDData(0, channel)[0];
         }
 
-        // Job 2 (and the data job 3 redraws): each trace and channel gets its own PSD, the sine in the peak bin.
+        // Each trace and channel gets its own PSD (the data the PSD chart redraws), the sine in the peak bin.
         [Fact]
         public void ExecuteFindsEachChannelsSineInThePeakBinOfEachTrace()
         {
@@ -90,7 +90,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(102.4, data.GetTimeData(1)[1] - data.GetTimeData(1)[0], 6);
         }
 
-        // Job 2: the Hann button runs a Hann window (neighbour bins of an on-bin sine at 1/4 of its power), Hamming another one.
+        // The Hann button runs a Hann window (neighbour bins of an on-bin sine at 1/4 of its power), Hamming another one.
         [Fact]
         public void HannAndHammingButtonsRunTheirOwnWindows()
         {
@@ -107,7 +107,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 2: hum removal "50 Hz" / "60 Hz" replaces the 50 Hz (bin 5) or 60 Hz (bin 6) bin by the mean of its neighbours.
+        // Hum removal "50 Hz" / "60 Hz" replaces the 50 Hz (bin 5) or 60 Hz (bin 6) bin by the mean of its neighbours.
         [Fact]
         public void HumRemovalFlattensThe50Or60HzBin()
         {
@@ -130,7 +130,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 2: a hum frequency that falls in a bin with no neighbour on both sides (here 50 Hz in bin 0 of 625 Hz
+        // A hum frequency that falls in a bin with no neighbour on both sides (here 50 Hz in bin 0 of 625 Hz
         // bins) leaves the spectrum as it is.
         [Fact]
         public void HumRemovalLeavesASpectrumWithoutAnInnerHumBinAsItIs()
@@ -144,7 +144,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(none, FirstWindow(FftSession.Execute(settings), 0));
         }
 
-        // Job 2: the Log button gives the PSD in dB/Hz, 10 log10 of the linear PSD.
+        // The Log button gives the PSD in dB/Hz, 10 log10 of the linear PSD.
         [Fact]
         public void LogScaleIsTenLog10OfTheLinearPsd()
         {
@@ -163,7 +163,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 2: the band limits pick the frequency bins; the trace time range and the overlap pick the windows.
+        // The band limits pick the frequency bins; the trace time range and the overlap pick the windows.
         [Fact]
         public void BandTimeRangeAndOverlapSelectBinsAndWindows()
         {
@@ -186,7 +186,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(51.2, overlapped.GetTimeData(0)[1] - overlapped.GetTimeData(0)[0], 6);
         }
 
-        // Job 2: the PSD chart shows the mean or the peak across windows.
+        // The PSD chart shows the mean or the peak across windows.
         [Fact]
         public void MeanAndPeakPsdAcrossWindows()
         {
@@ -196,7 +196,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(new[] { 3.0, 4.0 }, STFTExecutor.GetMaxPSDAcrossWindows(windows));
         }
 
-        // Job 2: Cancel on the progress form cancels the analysis, and Execute gets no result.
+        // Cancel on the progress form cancels the analysis, and Execute gets no result.
         [Fact]
         public void CancelOnTheProgressFormStopsTheAnalysis()
         {
@@ -249,7 +249,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 1 rests on the Reader: blocks of a trace are joined, a start point skips into later blocks, samples come in uV.
+        // The Reader that opening a file rests on: blocks of a trace are joined, a start point skips into later blocks, samples come in uV.
         [Fact]
         public void ReaderJoinsBlocksAndSkipsToTheStartPoint()
         {
@@ -313,7 +313,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 5 rests on the spectrogram image: one column per window, highest frequency at the top, PSD range scaled to 0..255.
+        // The spectrogram image: one column per window, highest frequency at the top, PSD range scaled to 0..255.
         [Fact]
         public void SpectrogramBytesPutTheSineRowBrightest()
         {
@@ -333,7 +333,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 5: the spectrogram's time axis boxes (Preferences) show and read back "0d:HH:mm:ss:fff".
+        // The spectrogram's time axis boxes (Preferences) show and read back "0d:HH:mm:ss:fff".
         [Fact]
         public void SpectrogramTimeBoxesShowAndReadBackMilliseconds()
         {

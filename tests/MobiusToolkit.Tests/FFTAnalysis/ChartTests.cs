@@ -82,7 +82,7 @@ namespace MobiusToolkit.Tests
                 .Select(i => x ? series.Points[i].XValue : ((double[])y.GetValue(series.Points[i]))[0]).ToArray();
         }
 
-        // Job 3: the PSD chart of the shown trace and channel has one point per bin at the bin's centre, the mean
+        // The PSD chart of the shown trace and channel has one point per bin at the bin's centre, the mean
         // (or, set so, the peak) across windows, the X axis over the band, the spectrogram's thresholds as lines on
         // the secondary axis, and a fixed Y range given to both Y axes.
         [Fact]
@@ -124,7 +124,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(display.YMax, area.AxisY2.Maximum);
         }
 
-        // Jobs 6 and 3 in a comma-decimal locale: the column width picked in Preferences is stored as picked, shown
+        // In a comma-decimal locale, the column width picked in Preferences is stored as picked, shown
         // again when the dialog reopens, and given to the PSD chart's columns in the form the chart reads.
         [Fact]
         public void ColumnWidthPickedInACommaLocaleIsStoredShownAndDrawnAsPicked()
@@ -153,7 +153,7 @@ namespace MobiusToolkit.Tests
             }
         }
 
-        // Job 5: Save Image, once its dialog has returned the path, writes the spectrogram chart in the format of
+        // Save Image, once its dialog has returned the path, writes the spectrogram chart in the format of
         // the file's extension (.bmp here; Batch Export writes .png), at the chart's size, and gives the chart its
         // scroll bars back.
         [Fact]
@@ -172,7 +172,7 @@ namespace MobiusToolkit.Tests
             Assert.True(chart.ChartAreas[0].AxisY.ScrollBar.Enabled);
         }
 
-        // Job 5: a drag on the spectrogram ends in SpectrogramForm's selection handler, one axis at a time: a click
+        // A drag on the spectrogram ends in SpectrogramForm's selection handler, one axis at a time: a click
         // changes nothing; a drag (either way) becomes the spectrogram's fixed range for that axis, the axis keeps
         // the whole trace / band as its range and is zoomed to the drag, and the selection is cleared.
         [Fact]

@@ -64,7 +64,7 @@ namespace MobiusToolkit.Tests
             Call(_form, "SetParams", _session.FilePath);
         }
 
-        // Job 1: opening a file fills trace time, band, the points per window and the export folder.
+        // Opening a file fills trace time, band, the points per window and the export folder.
         [Fact]
         public void OpenFileFillsTheSettingsBoxes()
         {
@@ -85,7 +85,7 @@ namespace MobiusToolkit.Tests
             Assert.False(settings._exportButton.Visible);
         }
 
-        // Job 7: Batch Export writes the PSD CSV of the selected channel named as the trace mode names it:
+        // Batch Export writes the PSD CSV of the selected channel named as the trace mode names it:
         // frequency, mean, peak and one column per window, after three header rows, one block per trace.
         [Theory]
         [InlineData(ExportTraceMode.Single, new[] { "recPower spectrum density.csv" }, 1)]
@@ -128,7 +128,7 @@ namespace MobiusToolkit.Tests
             Assert.All(names, name => Assert.Contains(Path.Combine(folder, name), listed));
         }
 
-        // Job 3: the PSD chart's Save As CSV, once its dialog has returned the path, writes GetDataStrList's rows
+        // The PSD chart's Save As CSV, once its dialog has returned the path, writes GetDataStrList's rows
         // joined by commas: for the shown trace and channel, the frequency, mean, peak and one column per window.
         [Fact]
         public void SaveAsCsvOfThePsdChartWritesTheShownTracesMeanPeakAndWindows()
@@ -162,7 +162,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(40, FftSession.ArgMax(mean));
         }
 
-        // Job 7: in "All (in each)" and "All (in one)" each trace's spectrogram goes to its own image, which
+        // In "All (in each)" and "All (in one)" each trace's spectrogram goes to its own image, which
         // exporting again finds; the spectrogram on show (what a drag to zoom redraws) stays the one of the shown trace.
         [Theory]
         [InlineData(ExportTraceMode.AllInEach)]
@@ -197,7 +197,7 @@ namespace MobiusToolkit.Tests
             Assert.All(names, name => Assert.Contains(Path.Combine(folder, name), listed));
         }
 
-        // Job 6: Preferences OK stores the three tabs; Set Default refills the boxes only; the tab asked for is shown.
+        // Preferences OK stores the three tabs; Set Default refills the boxes only; the tab asked for is shown.
         [Fact]
         public void PreferencesOkStoresEachTabAndSetDefaultOnlyRefillsTheBoxes()
         {
@@ -243,7 +243,7 @@ namespace MobiusToolkit.Tests
             Assert.Equal(ExportTraceMode.AllInOne, export.ExportTraceMode);
         }
 
-        // Job 8: closing writes FFTAnalysis.xml; the next start restores the Settings boxes, chart preferences and export mode.
+        // Closing writes FFTAnalysis.xml; the next start restores the Settings boxes, chart preferences and export mode.
         [Fact]
         public void ClosingWritesTheSettingsAndTheNextStartRestoresThem()
         {
