@@ -819,11 +819,11 @@ namespace FFTAnalysis
             }
             else if (Double.IsNaN(formLocAndSizeSettings[0]))
             {
-                left = GeAutoLocation(parentFormMap, margin).X;
+                left = GetAutoLocation(parentFormMap, margin).X;
             }
             else
             {
-                int autoLocX = GeAutoLocation(parentFormMap, margin).X;
+                int autoLocX = GetAutoLocation(parentFormMap, margin).X;
                 left = autoLocX + (int)((effectiveClientSize.Width - autoLocX) * (formLocAndSizeSettings[0] * 0.01));
             }
 
@@ -834,11 +834,11 @@ namespace FFTAnalysis
             }
             else if (Double.IsNaN(formLocAndSizeSettings[1]))
             {
-                top = GeAutoLocation(parentFormMap, margin).Y;
+                top = GetAutoLocation(parentFormMap, margin).Y;
             }
             else
             {
-                int autoLocY = GeAutoLocation(parentFormMap, margin).Y;
+                int autoLocY = GetAutoLocation(parentFormMap, margin).Y;
                 top = autoLocY + (int)((effectiveClientSize.Height - autoLocY) * (formLocAndSizeSettings[1] * 0.01));
             }
 
@@ -852,7 +852,7 @@ namespace FFTAnalysis
         /// <param name="parentFormMap">parentFormMap</param>
         /// <param name="margin">margin between child forms</param>
         /// <returns>The auto location</returns>
-        private System.Drawing.Point GeAutoLocation(byte[,] parentFormMap, Size margin)
+        private System.Drawing.Point GetAutoLocation(byte[,] parentFormMap, Size margin)
         {
             // Start scanning from the position defined by the margin with respect to the parent client
             for (int yIndex = margin.Height; yIndex < parentFormMap.GetLength(1) - margin.Height; yIndex++)
