@@ -359,7 +359,6 @@ namespace FFTAnalysis
                     {
                         if (DataManager.Instance.AnalyzedTraceList[traceNum] && DataManager.Instance.HeaderInfo.IsActiveChannel(channelNum) == 1)
                         {
-                            STFTExecutor.GetAveragedPSD(stftData.GetPSDData(traceNum, channelNum));
                             double tmpMinPower = Utilities.GetMin(STFTExecutor.GetAveragedPSD(stftData.GetPSDData(traceNum, channelNum)));
                             if (minPower > tmpMinPower)
                             {
