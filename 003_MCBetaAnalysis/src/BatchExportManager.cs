@@ -485,8 +485,8 @@ namespace MultiChBurstAnalysis
         {
             if (m_exportTraceMode == ExportTraceMode.Single)
             {
-                var bursFileName = dataFileName + m_burstTracePostfix + ".csv";
-                var burstFilePath = Path.Combine(folderPath, bursFileName);
+                var burstFileName = dataFileName + m_burstTracePostfix + ".csv";
+                var burstFilePath = Path.Combine(folderPath, burstFileName);
                 DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(burstFilePath, new int[]{ mainForm.SettingsForm.TraceNumber }, mainForm.SettingsForm.BinWidth);
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInEach)
@@ -494,15 +494,15 @@ namespace MultiChBurstAnalysis
                 var numTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 for (int i = 1; i <= numTraces; i++)
                 {
-                    var bursFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_burstTracePostfix + ".csv";
-                    var burstFilePath = Path.Combine(folderPath, bursFileName);
+                    var burstFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_burstTracePostfix + ".csv";
+                    var burstFilePath = Path.Combine(folderPath, burstFileName);
                     DataManager.Instance.BurstEventExtractor.SaveBurstEventsAsCSV(burstFilePath, new int[] { i }, mainForm.SettingsForm.BinWidth);
                 }
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInOne)
             {
-                var bursFileName = dataFileName + m_burstTracePostfix + ".csv";
-                var burstFilePath = Path.Combine(folderPath, bursFileName);
+                var burstFileName = dataFileName + m_burstTracePostfix + ".csv";
+                var burstFilePath = Path.Combine(folderPath, burstFileName);
                 var totalNumTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 int[] traceList = new int[totalNumTraces];
                 for (int i = 0; i < traceList.Length; i++)
@@ -531,28 +531,28 @@ namespace MultiChBurstAnalysis
 
             if (m_exportTraceMode == ExportTraceMode.Single)
             {
-                var asdrFileName = dataFileName + m_summaryResultsPostfix + ".csv";
-                var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                var summaryFileName = dataFileName + m_summaryResultsPostfix + ".csv";
+                var summaryFilePath = Path.Combine(folderPath, summaryFileName);
                 summaryData.CreateSummaryResultsTable(dataTable, new int[] { mainForm.SettingsForm.TraceNumber }, false);
-                SaveResultsAsCSV(asdrFilePath, dataTable);
+                SaveResultsAsCSV(summaryFilePath, dataTable);
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInEach)
             {
                 var numTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 for (int i = 1; i <= numTraces; i++)
                 {
-                    var asdrFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_summaryResultsPostfix + ".csv";
-                    var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                    var summaryFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_summaryResultsPostfix + ".csv";
+                    var summaryFilePath = Path.Combine(folderPath, summaryFileName);
 
                     dataTable.Clear();
                     summaryData.CreateSummaryResultsTable(dataTable, new int[] { i }, false);
-                    SaveResultsAsCSV(asdrFilePath, dataTable);
+                    SaveResultsAsCSV(summaryFilePath, dataTable);
                 }
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInOne)
             {
-                var asdrFileName = dataFileName + m_summaryResultsPostfix + ".csv";
-                var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                var summaryFileName = dataFileName + m_summaryResultsPostfix + ".csv";
+                var summaryFilePath = Path.Combine(folderPath, summaryFileName);
                 var totalNumTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 int[] traceList = new int[totalNumTraces];
                 for (int i = 0; i < traceList.Length; i++)
@@ -560,7 +560,7 @@ namespace MultiChBurstAnalysis
                     traceList[i] = i + 1;
                 }
                 summaryData.CreateSummaryResultsTable(dataTable, traceList, false);
-                SaveResultsAsCSV(asdrFilePath, dataTable);
+                SaveResultsAsCSV(summaryFilePath, dataTable);
             }
         }
 
@@ -577,28 +577,28 @@ namespace MultiChBurstAnalysis
 
             if (m_exportTraceMode == ExportTraceMode.Single)
             {
-                var asdrFileName = dataFileName + m_individualResultsPostfix + ".csv";
-                var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                var individualFileName = dataFileName + m_individualResultsPostfix + ".csv";
+                var individualFilePath = Path.Combine(folderPath, individualFileName);
                 summaryData.CreateIndividualResultsTable(dataTable, new int[] { mainForm.SettingsForm.TraceNumber }, false);
-                SaveResultsAsCSV(asdrFilePath, dataTable);
+                SaveResultsAsCSV(individualFilePath, dataTable);
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInEach)
             {
                 var numTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 for (int i = 1; i <= numTraces; i++)
                 {
-                    var asdrFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_individualResultsPostfix + ".csv";
-                    var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                    var individualFileName = dataFileName + "_" + i.ToString("d3") + "_" + m_individualResultsPostfix + ".csv";
+                    var individualFilePath = Path.Combine(folderPath, individualFileName);
 
                     dataTable = new System.Data.DataTable();
                     summaryData.CreateIndividualResultsTable(dataTable, new int[] { i }, false);
-                    SaveResultsAsCSV(asdrFilePath, dataTable);
+                    SaveResultsAsCSV(individualFilePath, dataTable);
                 }
             }
             else if (m_exportTraceMode == ExportTraceMode.AllInOne)
             {
-                var asdrFileName = dataFileName + m_individualResultsPostfix + ".csv";
-                var asdrFilePath = Path.Combine(folderPath, asdrFileName);
+                var individualFileName = dataFileName + m_individualResultsPostfix + ".csv";
+                var individualFilePath = Path.Combine(folderPath, individualFileName);
                 var totalNumTraces = DataManager.Instance.InputData.DataParameters.NumTraces;
                 int[] traceList = new int[totalNumTraces];
                 for (int i = 0; i < traceList.Length; i++)
@@ -606,7 +606,7 @@ namespace MultiChBurstAnalysis
                     traceList[i] = i + 1;
                 }
                 summaryData.CreateIndividualResultsTable(dataTable, traceList, false);
-                SaveResultsAsCSV(asdrFilePath, dataTable);
+                SaveResultsAsCSV(individualFilePath, dataTable);
             }
         }
 
