@@ -81,10 +81,9 @@ namespace MultiChBurstAnalysis
         /// <returns>The firing rate (ASDR) data</returns>
         private static double[] GetFiringRateData(InputData inputData, int traceNum, int binWidth)
         {
-            int[] totalChSpikeHostogram = GetTotalSpikeHistogram(inputData, traceNum, binWidth);
+            int[] totalChSpikeHistogram = GetTotalSpikeHistogram(inputData, traceNum, binWidth);
 
-            var ret = CalculateFiringRate(totalChSpikeHostogram, binWidth);
-            return ret;
+            return CalculateFiringRate(totalChSpikeHistogram, binWidth);
         }
 
         /// <summary>
@@ -129,10 +128,10 @@ namespace MultiChBurstAnalysis
             for (int i = 0; i < inputData.DataParameters.NumChannels; i++)
             {
                 List<double> eventTime = inputData[traceNum - 1][i].EventTimeByTrace;
-                int[] spikeHostogram = GetSingleChSpikeHistogram(eventTime, binWidth, numBins);
+                int[] spikeHistogram = GetSingleChSpikeHistogram(eventTime, binWidth, numBins);
                 for (int j = 0; j < numBins; j++)
                 {
-                    totalChSpikeHistogram[j] += spikeHostogram[j];
+                    totalChSpikeHistogram[j] += spikeHistogram[j];
                 }
             }
             return totalChSpikeHistogram;
@@ -147,21 +146,21 @@ namespace MultiChBurstAnalysis
         /// <returns>single channel spike histogram data</returns>
         private static int[] GetSingleChSpikeHistogram(List<double> rasterData, int binWidth, int numBins)
         {
-            int[] spikeHostogram = new int[numBins];
+            int[] spikeHistogram = new int[numBins];
 
-            for (int i = 0; i < spikeHostogram.Length; i++)
+            for (int i = 0; i < spikeHistogram.Length; i++)
             {
-                spikeHostogram[i] = 0;
+                spikeHistogram[i] = 0;
             }
 
             for (int i = 0; i < rasterData.Count; i++)
             {
                 var index = (int)Math.Floor(rasterData[i] / binWidth);
                 if (index < numBins)
-                    spikeHostogram[index]++;
+                    spikeHistogram[index]++;
             }
 
-            return spikeHostogram;
+            return spikeHistogram;
         }
 
         /// <summary>
