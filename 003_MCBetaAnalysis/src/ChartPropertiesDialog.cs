@@ -32,7 +32,7 @@ namespace MultiChBurstAnalysis
         /// <summary>
         ///   Default maximum value of the X centering duration (ms)
         /// </summary>
-        private const int MAX_HALF_LEVEL = 9999;
+        private const int MAX_HALF_DURATION = 9999;
 
         /// <summary>
         ///   Name of the grayscale raster marker RadioButton
@@ -227,10 +227,10 @@ namespace MultiChBurstAnalysis
         /// <summary>
         ///   Load parameters of the charts.
         /// </summary>
-        /// <param name="resetFalg">
+        /// <param name="resetFlag">
         ///   Flag to initialize parameters(true), or load the current parameters(false)
         /// </param>
-        private void LoadParams(bool resetFalg)
+        private void LoadParams(bool resetFlag)
         {
             // Initialize parameters
             if (DataManager.Instance.ChartDisplayParamsList == null)
@@ -239,7 +239,7 @@ namespace MultiChBurstAnalysis
             }
 
             // Load parameter
-            if (resetFalg)
+            if (resetFlag)
             {
                 m_params = InitializeParams();
             }
@@ -255,7 +255,7 @@ namespace MultiChBurstAnalysis
             }
 
             // Load burst event extraction parameter
-            if (resetFalg)
+            if (resetFlag)
             {
                 m_burstEventExtractor = new BurstEventExtractor();
             }
@@ -368,16 +368,16 @@ namespace MultiChBurstAnalysis
             #endregion
 
             // Load batch export parameter.
-            LoadBatchExportParams(resetFalg);
+            LoadBatchExportParams(resetFlag);
         }
 
         /// <summary>
         ///   Load parameters of the batch export.
         /// </summary>
-        /// <param name="resetFalg">
+        /// <param name="resetFlag">
         ///   Flag to initialize parameters(true), or load the current parameters(false)
         /// </param>
-        private void LoadBatchExportParams(bool resetFalg)
+        private void LoadBatchExportParams(bool resetFlag)
         {
             if (DataManager.Instance.BatchExportManager == null)
             {
@@ -387,7 +387,7 @@ namespace MultiChBurstAnalysis
 
             // Get setting manager
             BatchExportManager bem;
-            if (resetFalg)
+            if (resetFlag)
             {
                 // Reset parameters
                 bem = new BatchExportManager();
@@ -482,11 +482,11 @@ namespace MultiChBurstAnalysis
         /// </summary>
         private void GetAxisMinAndMax()
         {
-            var traceCh = m_mainForm.SettingsForm.TraceNumber;
+            var traceNum = m_mainForm.SettingsForm.TraceNumber;
 
             if (DataManager.Instance.InputData != null)
             {
-                var xMinLimit = DataManager.Instance.InputData.DataParameters.TraceStartTimeList[traceCh - 1];
+                var xMinLimit = DataManager.Instance.InputData.DataParameters.TraceStartTimeList[traceNum - 1];
                 m_xMinLimit = xMinLimit;
                 m_xMaxLimit = xMinLimit + DataManager.Instance.InputData.DataParameters.TraceDuration;
             }
@@ -1016,7 +1016,7 @@ namespace MultiChBurstAnalysis
             m_params[0].RasterLevelMax = m_rasterLevelMax;
 
             // Raster plot background color
-            m_params[0].BgColor = SetColorByName(_bgColorBox.Text);
+            m_params[0].BgColor = GetColorByName(_bgColorBox.Text);
 
             // Axis range
             m_params[0].XMin = DateTimeConverter.oaDateStringToMsec(_xAxisMinBox.Text);
@@ -1040,11 +1040,11 @@ namespace MultiChBurstAnalysis
             m_params[1].ChartType = GetSeriesChartType();
 
             // Chart style
-            m_params[1].LineColor = SetColorByName(_lineColorBox2.Text);
+            m_params[1].LineColor = GetColorByName(_lineColorBox2.Text);
             m_params[1].LineWidth = int.Parse(_lineWidthBox2.Text);
-            m_params[1].ColomnColor = SetColorByName(_colomnColorBox2.Text);
+            m_params[1].ColomnColor = GetColorByName(_colomnColorBox2.Text);
             m_params[1].ColomnWidth = double.Parse(_colomnWidthBox2.Text);
-            m_params[1].BgColor = SetColorByName(_bgColorBox2.Text);
+            m_params[1].BgColor = GetColorByName(_bgColorBox2.Text);
 
             // Axis range
             m_params[1].XMin = DateTimeConverter.oaDateStringToMsec(_xAxisMinBox.Text);
@@ -1306,7 +1306,7 @@ namespace MultiChBurstAnalysis
         /// </summary>
         /// <param name="colorName"> Color name </param>
         /// <returns> Color </returns>
-        private Color SetColorByName(string colorName)
+        private Color GetColorByName(string colorName)
         {
             return ColorTranslator.FromHtml(colorName);
         }
@@ -1413,7 +1413,7 @@ namespace MultiChBurstAnalysis
                 int maximum;
                 if (DataManager.Instance.InputData == null)
                 {
-                    maximum = MAX_HALF_LEVEL; // Default value
+                    maximum = MAX_HALF_DURATION; // Default value
                 }
                 else
                 {
