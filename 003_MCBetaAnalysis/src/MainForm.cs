@@ -238,7 +238,7 @@ namespace MultiChBurstAnalysis
             }
 
             initialTraceNum = GetInitialTrace(inputData);
-            m_settingsForm._traceNumBox.Maximum = (decimal)inputData.DataParameters.NumTraces;
+            m_settingsForm._traceNumBox.Maximum = inputData.DataParameters.NumTraces;
             m_settingsForm.TraceNumber = initialTraceNum;
         }
 
@@ -410,11 +410,11 @@ namespace MultiChBurstAnalysis
             foreach (DataRow row in dataTable.Rows)
             {
                 string[] strDataRow = new string[dataTable.Columns.Count];
-                for (int colmunIndex = 0; colmunIndex < dataTable.Columns.Count; colmunIndex++)
+                for (int columnIndex = 0; columnIndex < dataTable.Columns.Count; columnIndex++)
                 {
-                    string str = row[colmunIndex].ToString();
+                    string str = row[columnIndex].ToString();
                     if (str.Contains("\r")) str = str.Replace("\r", " ");
-                    strDataRow[colmunIndex] = str;
+                    strDataRow[columnIndex] = str;
                 }
                 strDataList.Add(strDataRow);
             }
@@ -487,7 +487,7 @@ namespace MultiChBurstAnalysis
             try
             {
                 DefaultCommonAppSettings();
-                string settingsFilePath = Utilities.GetParentDirectory(Application.UserAppDataPath, 2) + "\\Mobius Offline Toolkit Launcher\\AppSettings.xml";
+                string settingsFilePath = Utilities.GetParentDirectory(Application.UserAppDataPath, 2) + "\\" + ConstProvider.APP_SETTINGS_FOLDER_NAME + "\\" + ConstProvider.APP_SETTINGS_FILE_NAME;
                 if (File.Exists(settingsFilePath))
                 {
                     CommonAppSettings appSettings = ReadCommonAppSettings(settingsFilePath);
@@ -573,32 +573,32 @@ namespace MultiChBurstAnalysis
         }
         private void LoadChartSettings(AppSettings appSettings)
         {
-            ChartDisplayParams[] pArray = new ChartDisplayParams[2];
-            for (int index = 0; index < 2; index++)
+            ChartDisplayParams[] chartDisplayParamsList = new ChartDisplayParams[(int)ChartDisplayType.Count];
+            for (int index = 0; index < (int)ChartDisplayType.Count; index++)
             {
-                pArray[index] = new ChartDisplayParams(index);
-                pArray[index].RasterMarkerType = appSettings.m_rasterMarkerType[index];
-                pArray[index].ChartType = appSettings.m_chartType[index];
-                pArray[index].LineColor = SetColor(appSettings.m_lineColor[index]);
-                pArray[index].LineWidth = appSettings.m_lineWidth[index];
-                pArray[index].ColomnColor = SetColor(appSettings.m_colomnColor[index]);
-                pArray[index].ColomnWidth = appSettings.m_colomnWidth[index];
-                pArray[index].BgColor = SetColor(appSettings.m_backgroundColor[index]);
+                chartDisplayParamsList[index] = new ChartDisplayParams(index);
+                chartDisplayParamsList[index].RasterMarkerType = appSettings.m_rasterMarkerType[index];
+                chartDisplayParamsList[index].ChartType = appSettings.m_chartType[index];
+                chartDisplayParamsList[index].LineColor = GetColor(appSettings.m_lineColor[index]);
+                chartDisplayParamsList[index].LineWidth = appSettings.m_lineWidth[index];
+                chartDisplayParamsList[index].ColomnColor = GetColor(appSettings.m_colomnColor[index]);
+                chartDisplayParamsList[index].ColomnWidth = appSettings.m_colomnWidth[index];
+                chartDisplayParamsList[index].BgColor = GetColor(appSettings.m_backgroundColor[index]);
 
-                pArray[index].XMin = appSettings.m_xMin[index];
-                pArray[index].XMax = appSettings.m_xMax[index];
-                pArray[index].YMin = appSettings.m_yMin[index];
-                pArray[index].YMax = appSettings.m_yMax[index];
-                pArray[index].XAutoScale = appSettings.m_xAutoScale[index];
-                pArray[index].YAutoScale = appSettings.m_yAutoScale[index];
+                chartDisplayParamsList[index].XMin = appSettings.m_xMin[index];
+                chartDisplayParamsList[index].XMax = appSettings.m_xMax[index];
+                chartDisplayParamsList[index].YMin = appSettings.m_yMin[index];
+                chartDisplayParamsList[index].YMax = appSettings.m_yMax[index];
+                chartDisplayParamsList[index].XAutoScale = appSettings.m_xAutoScale[index];
+                chartDisplayParamsList[index].YAutoScale = appSettings.m_yAutoScale[index];
 
-                pArray[index].XTitleFont = SetFont(appSettings.m_xTitleFont[index]);
-                pArray[index].YTitleFont = SetFont(appSettings.m_yTitleFont[index]);
-                pArray[index].XLabelFont = SetFont(appSettings.m_xLabelFont[index]);
-                pArray[index].YLabelFont = SetFont(appSettings.m_yLabelFont[index]);
-                pArray[index].RasterChannelDisplayMode = appSettings.m_rasterChannelDisplayMode[index];
+                chartDisplayParamsList[index].XTitleFont = GetFont(appSettings.m_xTitleFont[index]);
+                chartDisplayParamsList[index].YTitleFont = GetFont(appSettings.m_yTitleFont[index]);
+                chartDisplayParamsList[index].XLabelFont = GetFont(appSettings.m_xLabelFont[index]);
+                chartDisplayParamsList[index].YLabelFont = GetFont(appSettings.m_yLabelFont[index]);
+                chartDisplayParamsList[index].RasterChannelDisplayMode = appSettings.m_rasterChannelDisplayMode[index];
             }
-            DataManager.Instance.ChartDisplayParamsList = pArray;
+            DataManager.Instance.ChartDisplayParamsList = chartDisplayParamsList;
 
             BurstEventExtractor burstEventExtractor = new BurstEventExtractor();
             burstEventExtractor.BurstEventExtractionMode = appSettings.m_burstEventExtractionMode;
@@ -627,26 +627,24 @@ namespace MultiChBurstAnalysis
             DataManager.Instance.BatchExportManager = batchExportManager;
         }
 
-        private Color SetColor(ColorData colorData)
+        private Color GetColor(ColorData colorData)
         {
-            Color color = new Color();
-            color = Color.FromArgb(colorData.A, colorData.R, colorData.G, colorData.B);
-            return color;
+            return Color.FromArgb(colorData.A, colorData.R, colorData.G, colorData.B);
         }
 
-        private Font SetFont(FontData fontData)
+        private Font GetFont(FontData fontData)
         {
-            return new Font(fontData.FontName, (float)fontData.FontSize, fontData.FontStyle);
+            return new Font(fontData.FontName, fontData.FontSize, fontData.FontStyle);
         }
 
         private void InitializeChartParams()
         {
-            ChartDisplayParams[] pArray = new ChartDisplayParams[2];
-            for ( int index = 0; index < pArray.Length; index++ )
+            ChartDisplayParams[] chartDisplayParamsList = new ChartDisplayParams[(int)ChartDisplayType.Count];
+            for ( int index = 0; index < chartDisplayParamsList.Length; index++ )
             {
-                pArray[index] = new ChartDisplayParams(index);
+                chartDisplayParamsList[index] = new ChartDisplayParams(index);
             }
-            DataManager.Instance.ChartDisplayParamsList = pArray;
+            DataManager.Instance.ChartDisplayParamsList = chartDisplayParamsList;
         }
 
         /// <summary>
@@ -670,11 +668,11 @@ namespace MultiChBurstAnalysis
 
         private AppSettings CreateAppSettings()
         {
-            AppSettings appSettings = new AppSettings(2);
+            AppSettings appSettings = new AppSettings((int)ChartDisplayType.Count);
             ChartDisplayParams[] chartDisplayParamsList = DataManager.Instance.ChartDisplayParamsList;
             appSettings.MainFormSize = m_initialFormSize;
 
-            for ( int index = 0; index < 2; index++ )
+            for ( int index = 0; index < (int)ChartDisplayType.Count; index++ )
             {
                 appSettings.m_rasterMarkerType[index] = chartDisplayParamsList[index].RasterMarkerType;
                 appSettings.m_chartType[index] = chartDisplayParamsList[index].ChartType;
