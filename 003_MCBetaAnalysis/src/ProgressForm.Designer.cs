@@ -15,18 +15,18 @@ namespace MultiChBurstAnalysis
 
         private void InitializeComponent()
         {
-            this._fftProgressBar = new System.Windows.Forms.ProgressBar();
+            this._progressBar = new System.Windows.Forms.ProgressBar();
             this._progressLabel = new System.Windows.Forms.Label();
             this._cancelButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // _fftProgressBar
+            // _progressBar
             // 
-            this._fftProgressBar.Location = new System.Drawing.Point(15, 36);
-            this._fftProgressBar.Name = "_fftProgressBar";
-            this._fftProgressBar.Size = new System.Drawing.Size(200, 20);
-            this._fftProgressBar.Step = 1;
-            this._fftProgressBar.TabIndex = 0;
+            this._progressBar.Location = new System.Drawing.Point(15, 36);
+            this._progressBar.Name = "_progressBar";
+            this._progressBar.Size = new System.Drawing.Size(200, 20);
+            this._progressBar.Step = 1;
+            this._progressBar.TabIndex = 0;
             // 
             // _progressLabel
             // 
@@ -57,7 +57,7 @@ namespace MultiChBurstAnalysis
             this.ControlBox = false;
             this.Controls.Add(this._cancelButton);
             this.Controls.Add(this._progressLabel);
-            this.Controls.Add(this._fftProgressBar);
+            this.Controls.Add(this._progressBar);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -70,7 +70,7 @@ namespace MultiChBurstAnalysis
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.ProgressBar _fftProgressBar;
+        private System.Windows.Forms.ProgressBar _progressBar;
         private System.Windows.Forms.Label _progressLabel;
         private System.Windows.Forms.Button _cancelButton;
     }

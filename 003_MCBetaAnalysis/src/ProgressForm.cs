@@ -10,15 +10,15 @@ namespace MultiChBurstAnalysis
     {
         private System.Threading.CancellationTokenSource m_cancellationTokenSource;
 
-        public ProgressBar FFTProgressBar
+        public ProgressBar ProgressBar
         {
-            get { return this._fftProgressBar; }
+            get { return this._progressBar; }
         }
 
         public ProgressForm(int maximumVal, System.Threading.CancellationTokenSource cancellationTokenSource)
         {
             InitializeComponent();
-            this._fftProgressBar.Maximum = maximumVal;
+            this._progressBar.Maximum = maximumVal;
             this.m_cancellationTokenSource = cancellationTokenSource;
         }
 

@@ -464,7 +464,7 @@ namespace MultiChBurstAnalysis
 
         public void CheckAndFormatSmoothingBins(int numBinsForSmoothing)
         {
-            int MAX_NUM_BINS;
+            int maxNumBins;
 
             DataManager dataManager = DataManager.Instance;
             MainForm mainForm = (MainForm)this.MdiParent;
@@ -472,7 +472,7 @@ namespace MultiChBurstAnalysis
             // データが開かれていない場合はここに入ってくる
             if (dataManager.FiringRateData == null)
             {
-                MAX_NUM_BINS = this.MAX_NUM_BINS;
+                maxNumBins = this.MAX_NUM_BINS;
             }
             else
             {
@@ -480,11 +480,11 @@ namespace MultiChBurstAnalysis
                 double[] firingRateList =
                     dataManager.FiringRateData.TotalChFiringRateList[mainForm.SettingsForm.TraceNumber - 1];
 
-                MAX_NUM_BINS = (int)((firingRateList.Length - 1) * 0.5);
+                maxNumBins = (int)((firingRateList.Length - 1) * 0.5);
             }
 
 
-            if (numBinsForSmoothing >= this.MIN_NUM_BINS && numBinsForSmoothing <= MAX_NUM_BINS)
+            if (numBinsForSmoothing >= this.MIN_NUM_BINS && numBinsForSmoothing <= maxNumBins)
             {
                 this.m_numBinsForSmoothing = numBinsForSmoothing;
             }
@@ -492,9 +492,9 @@ namespace MultiChBurstAnalysis
             {
                 this.m_numBinsForSmoothing = this.MIN_NUM_BINS;
             }
-            else if (numBinsForSmoothing > MAX_NUM_BINS)
+            else if (numBinsForSmoothing > maxNumBins)
             {
-                this.m_numBinsForSmoothing = MAX_NUM_BINS;
+                this.m_numBinsForSmoothing = maxNumBins;
             }
             else
             {
@@ -779,7 +779,7 @@ namespace MultiChBurstAnalysis
                 double[] firingRateList =
                     DataManager.Instance.FiringRateData.SmoothedTotalChFiringRateList[mainForm.SettingsForm.TraceNumber - 1];
 
-                this.HighThreshold = (double)Utilities.GetMedian(firingRateList) / 0.6745 * int.Parse(this._medianThresholdBox.Text) * 0.01;
+                this.HighThreshold = Utilities.GetMedian(firingRateList) / 0.6745 * int.Parse(this._medianThresholdBox.Text) * 0.01;
 
                 if (m_detectionMethod == DetectionMethod.SchmittTrigger)
                 {
@@ -908,7 +908,7 @@ namespace MultiChBurstAnalysis
         /// </summary>
         private void UpdateProgressForm(int val)
         {
-            this.m_progressForm.FFTProgressBar.PerformStep();
+            this.m_progressForm.ProgressBar.PerformStep();
         }
 
         /// <summary>
