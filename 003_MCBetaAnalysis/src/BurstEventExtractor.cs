@@ -104,12 +104,12 @@ namespace MultiChBurstAnalysis
             dataStrList.Add(headerStrArray);
 
             List<TraceBurstData> traceBurstDataList = DataManager.Instance.BurstData.TraceBurstDataList;
-            bool[] indAnalyzedTraces = DataManager.Instance.InputData.DataParameters.AnalyzedTraces;
+            bool[] analyzedTraces = DataManager.Instance.InputData.DataParameters.AnalyzedTraces;
 
             for (int traceIndex = 0; traceIndex < traceList.Length; traceIndex++)
             {
                 int traceNum = traceList[traceIndex];
-                if (indAnalyzedTraces[traceNum - 1] == true)
+                if (analyzedTraces[traceNum - 1] == true)
                 {
                     ExtractBurstEvents(dataStrList, traceNum - 1, binWidth, 2, numDataPoints);
                 }

@@ -131,7 +131,7 @@ namespace MultiChBurstAnalysis
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
             // Add as many columns as necessary
-            for (int i = 0; i < 7 + numChannels * 2; i++)
+            for (int i = 0; i < ConstProvider.NUM_GENERAL_ITEMS + numChannels * 2; i++)
             {
                 dataTable.Columns.Add();
             }
@@ -141,12 +141,12 @@ namespace MultiChBurstAnalysis
 
             BurstDataClass burstDataClass = DataManager.Instance.BurstData;
             List<TraceBurstData> traceBurstDataList = burstDataClass.TraceBurstDataList;
-            bool[] indAnalyzedTraces = DataManager.Instance.InputData.DataParameters.AnalyzedTraces;
+            bool[] analyzedTraces = DataManager.Instance.InputData.DataParameters.AnalyzedTraces;
 
             for (int traceIndex = 0; traceIndex < traceList.Length; traceIndex++)
             {
                 int traceNum = traceList[traceIndex];
-                if (indAnalyzedTraces[traceNum - 1] == true)
+                if (analyzedTraces[traceNum - 1] == true)
                 {
                     List<BurstEventData> burstEventDataList = traceBurstDataList[traceNum - 1].BurstEventDataList;
 
@@ -154,10 +154,10 @@ namespace MultiChBurstAnalysis
                     {
                         SetRow(dataTable); // Insert blank row except for first place.
                     }
-                    for (int indBurst = 0; indBurst < burstEventDataList.Count; indBurst++)
+                    for (int burstIndex = 0; burstIndex < burstEventDataList.Count; burstIndex++)
                     {
-                        BurstEventData burstEventData = burstEventDataList[indBurst];
-                        WriteDataToTable(dataTable, traceNum, indBurst + 1, burstEventData, DataManager.Instance.InputData.DataParameters.NumChannels, isRounded);
+                        BurstEventData burstEventData = burstEventDataList[burstIndex];
+                        WriteDataToTable(dataTable, traceNum, burstIndex + 1, burstEventData, DataManager.Instance.InputData.DataParameters.NumChannels, isRounded);
                     }
                 }
             }
@@ -167,7 +167,7 @@ namespace MultiChBurstAnalysis
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
 
-            object[] stringArray = new object[7 + numChannels * 2];
+            object[] stringArray = new object[ConstProvider.NUM_GENERAL_ITEMS + numChannels * 2];
             stringArray[0] = "trace #";
             stringArray[1] = "burst #";
             stringArray[2] = "start time\r(ms)";
@@ -191,7 +191,7 @@ namespace MultiChBurstAnalysis
         private void SetSecondHeader(DataTable dataTable)
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
-            object[] stringArray = new object[7 + numChannels * 2];
+            object[] stringArray = new object[ConstProvider.NUM_GENERAL_ITEMS + numChannels * 2];
             stringArray[0] = null;
             stringArray[1] = null;
             stringArray[2] = null;
@@ -201,11 +201,11 @@ namespace MultiChBurstAnalysis
             stringArray[6] = "All";
             for (int i = 0; i < numChannels; i++)
             {
-                stringArray[7 + i] = "ch" + (i + 1).ToString();
+                stringArray[ConstProvider.NUM_GENERAL_ITEMS + i] = "ch" + (i + 1).ToString();
             }
             for (int i = 0; i < numChannels; i++)
             {
-                stringArray[7 + numChannels + i] = "ch" + (i + 1).ToString();
+                stringArray[ConstProvider.NUM_GENERAL_ITEMS + numChannels + i] = "ch" + (i + 1).ToString();
             }
             
             DataRow row = dataTable.NewRow();
@@ -221,7 +221,7 @@ namespace MultiChBurstAnalysis
 
         private void WriteDataToTable(DataTable dataTable, int traceNum, int burstNum, BurstEventData burstEventData, int numChannels, bool isRounded)
         {
-            object[] elementArray = new object[7 + numChannels * 2];
+            object[] elementArray = new object[ConstProvider.NUM_GENERAL_ITEMS + numChannels * 2];
             elementArray[0] = traceNum.ToString();
             elementArray[1] = burstNum.ToString();
             elementArray[2] = RoundValue(burstEventData.EventStartTime, isRounded);
@@ -232,13 +232,13 @@ namespace MultiChBurstAnalysis
             int[] numChSpikes = burstEventData.NumBurstSpikesByChannel;
             for (int i = 0; i < numChannels; i++)
             {
-                elementArray[7 + i] = numChSpikes[i];
+                elementArray[ConstProvider.NUM_GENERAL_ITEMS + i] = numChSpikes[i];
             }
 
             double[] maxInterSpikeIntervals = burstEventData.MaxInterSpikeIntervalByChannel;
             for (int i = 0; i < numChannels; i++)
             {
-                elementArray[7 + numChannels + i] = RoundValue(maxInterSpikeIntervals[i], isRounded);
+                elementArray[ConstProvider.NUM_GENERAL_ITEMS + numChannels + i] = RoundValue(maxInterSpikeIntervals[i], isRounded);
             }
 
             DataRow row = dataTable.NewRow();
