@@ -74,9 +74,9 @@ namespace MultiChBurstAnalysis
         public void WriteResultsToTable(SummaryData summaryData)
         {
             // Draw the table nmaes
-            DataSet ds1 = new DataSet();
+            DataSet headerDataSet = new DataSet();
             DataTable headerDataTable = new DataTable();
-            int[] traceNums = new int[(int)DataManager.Instance.InputData.DataParameters.NumTraces];
+            int[] traceNums = new int[DataManager.Instance.InputData.DataParameters.NumTraces];
             for (int i = 0; i < traceNums.Length; i++)
             {
                 traceNums[i] = i + 1;
@@ -84,17 +84,17 @@ namespace MultiChBurstAnalysis
 
             summaryData.CreateIndividualResultsTable(headerDataTable, traceNums, true);
 
-            ds1.Tables.Add(headerDataTable);
+            headerDataSet.Tables.Add(headerDataTable);
 
-            this._individualResultsDGV.DataSource = ds1;
-            this._individualResultsDGV.DataMember = ds1.Tables[0].TableName;
+            this._individualResultsDGV.DataSource = headerDataSet;
+            this._individualResultsDGV.DataMember = headerDataSet.Tables[0].TableName;
             this._individualResultsDGV.ClearSelection();
             this._individualResultsDGV.Rows[1].Frozen = true;
 
             // Get parameters
 
             int numGeneralItems = ConstProvider.NUM_GENERAL_ITEMS;
-            int numChannels = (int)DataManager.Instance.InputData.DataParameters.NumChannels;
+            int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
 
             // Alignment settings
             this._individualResultsDGV[numGeneralItems, 0].Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
@@ -107,11 +107,11 @@ namespace MultiChBurstAnalysis
 
 
             // Draw the values of the program output
-            DataSet ds2 = new DataSet();
-            ds2.Tables.Add(DataManager.Instance.SummaryData.IndividualResultsTable);
+            DataSet valueDataSet = new DataSet();
+            valueDataSet.Tables.Add(DataManager.Instance.SummaryData.IndividualResultsTable);
 
-            this._individualResultsDGV2.DataSource = ds2;
-            this._individualResultsDGV2.DataMember = ds2.Tables[0].TableName;
+            this._individualResultsDGV2.DataSource = valueDataSet;
+            this._individualResultsDGV2.DataMember = valueDataSet.Tables[0].TableName;
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace MultiChBurstAnalysis
                 {
                     this.MergeColumns(sender, e, 5, TextFormatFlags.Default);
                 }
-                else if (e.ColumnIndex == 6 + (int)DataManager.Instance.InputData.DataParameters.NumChannels + 1)
+                else if (e.ColumnIndex == 6 + DataManager.Instance.InputData.DataParameters.NumChannels + 1)
                 {
                     this.MergeColumns2(sender, e, 5, TextFormatFlags.Default);
                 }

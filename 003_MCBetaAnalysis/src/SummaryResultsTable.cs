@@ -70,7 +70,7 @@ namespace MultiChBurstAnalysis
         /// </summary>
         public void WriteResultsToTable(SummaryData summaryData)
         {
-            int[] traceNums = new int[(int)DataManager.Instance.InputData.DataParameters.NumTraces];
+            int[] traceNums = new int[DataManager.Instance.InputData.DataParameters.NumTraces];
             for (int i = 0; i < traceNums.Length; i++)
             {
                 traceNums[i] = i + 1;
