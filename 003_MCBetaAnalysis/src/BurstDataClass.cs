@@ -95,8 +95,8 @@ namespace MultiChBurstAnalysis
             {
                 stats[i] = double.NaN;
             }
-            int num = GetNumEvents();
-            if (num > 0)
+            int numEvents = GetNumEvents();
+            if (numEvents > 0)
             {
                 List<double> dataList = new List<double>();
                 foreach(var traceData in m_traceBurstDataList)
@@ -120,12 +120,12 @@ namespace MultiChBurstAnalysis
         }
         private int GetNumEvents()
         {
-            int num = 0;
+            int numEvents = 0;
             foreach(var trace in m_traceBurstDataList)
             {
-                num += trace.BurstEventDataList.Count;
+                numEvents += trace.BurstEventDataList.Count;
             }
-            return num;
+            return numEvents;
         }
 
         private double GetEventData(BurstEventData burstEventData, BurstEventDataType dataType)
@@ -187,11 +187,11 @@ namespace MultiChBurstAnalysis
         private void AddSpikeData(List<string[]> strDataList, int traceNum, int burstNum, double startTime, double endTime)
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
-            TraceData threadTraceData = DataManager.Instance.InputData[traceNum - 1];
+            TraceData traceData = DataManager.Instance.InputData[traceNum - 1];
             List<BurstSpikeData> burstSpikeData = new List<BurstSpikeData>();
             for (int i = 0; i < numChannels; i++)
             {
-                List<double> singleChBurstRasterData = BurstDetector.GetSingleChBurstRasterData(threadTraceData[i].EventTimeBySession, startTime, endTime);
+                List<double> singleChBurstRasterData = BurstDetector.GetSingleChBurstRasterData(traceData[i].EventTimeBySession, startTime, endTime);
                 for (int j = 0; j < singleChBurstRasterData.Count; j++)
                 {
                     BurstSpikeData dataset = new BurstSpikeData(traceNum, burstNum, i + 1, singleChBurstRasterData[j]);

@@ -126,10 +126,10 @@ namespace MultiChBurstAnalysis
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
             int[] numBurstSpikesByChannel = new int[numChannels];
-            TraceData threadTraceData = DataManager.Instance.InputData[traceNum - 1];
+            TraceData traceData = DataManager.Instance.InputData[traceNum - 1];
             for (int channel = 0; channel < numChannels; channel++)
             {
-                List<double> singleChBurstRasterData = GetSingleChBurstRasterData(threadTraceData[channel].EventTimeByTrace, startPoint * binWidth, endPoint * binWidth);
+                List<double> singleChBurstRasterData = GetSingleChBurstRasterData(traceData[channel].EventTimeByTrace, startPoint * binWidth, endPoint * binWidth);
                 numBurstSpikesByChannel[channel] = singleChBurstRasterData.Count;
             }
             return numBurstSpikesByChannel;
@@ -138,10 +138,10 @@ namespace MultiChBurstAnalysis
         {
             int numChannels = DataManager.Instance.InputData.DataParameters.NumChannels;
             double[] maxInterSpikeIntervalByChannel = new double[numChannels];
-            TraceData threadTraceData = DataManager.Instance.InputData[traceNum - 1];
+            TraceData traceData = DataManager.Instance.InputData[traceNum - 1];
             for (int channel = 0; channel < numChannels; channel++)
             {
-                List<double> singleChBurstRasterData = GetSingleChBurstRasterData(threadTraceData[channel].EventTimeByTrace, startPoint * binWidth, endPoint * binWidth);
+                List<double> singleChBurstRasterData = GetSingleChBurstRasterData(traceData[channel].EventTimeByTrace, startPoint * binWidth, endPoint * binWidth);
                 if (singleChBurstRasterData.Count >= 2)
                 {
                     maxInterSpikeIntervalByChannel[channel] = singleChBurstRasterData[singleChBurstRasterData.Count - 1] - singleChBurstRasterData[0];

@@ -11,7 +11,7 @@ namespace MultiChBurstAnalysis
         /// <summary>
         /// Single instance
         /// </summary>
-        private static DataManager project;
+        private static DataManager instance;
 
         /// <summary>
         /// Input data
@@ -49,11 +49,11 @@ namespace MultiChBurstAnalysis
         {
             get
             {
-                if (project == null)
+                if (instance == null)
                 {
-                    project = new DataManager();
+                    instance = new DataManager();
                 }
-                return project;
+                return instance;
             }
         }
 
