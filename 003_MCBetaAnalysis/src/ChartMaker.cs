@@ -139,9 +139,9 @@ namespace MultiChBurstAnalysis
             }
 
             var eventDataList = DataManager.Instance.BurstData.TraceBurstDataList[traceNum - 1].BurstEventDataList;
-            for (var chNum = 0; chNum < eventDataList.Count; chNum++)
+            for (var eventIndex = 0; eventIndex < eventDataList.Count; eventIndex++)
             {
-                var eventData = eventDataList[chNum];
+                var eventData = eventDataList[eventIndex];
                 eventChart.Points.AddXY(1, DateTimeConverter.msecToOADate(eventData.EventStartTime), DateTimeConverter.msecToOADate(eventData.EventStartTime + eventData.EventDuration));
             }
 
@@ -154,9 +154,9 @@ namespace MultiChBurstAnalysis
             eventChartArea.AxisX.Minimum = 0;
             eventChartArea.AxisX.Maximum = 2;
 
-            var firingeRateChartArea = chart.ChartAreas["firingRateChart"];
-            eventChartArea.AxisY.Minimum = firingeRateChartArea.AxisX.ScaleView.ViewMinimum;
-            eventChartArea.AxisY.Maximum = firingeRateChartArea.AxisX.ScaleView.ViewMaximum;
+            var firingRateChartArea = chart.ChartAreas["firingRateChart"];
+            eventChartArea.AxisY.Minimum = firingRateChartArea.AxisX.ScaleView.ViewMinimum;
+            eventChartArea.AxisY.Maximum = firingRateChartArea.AxisX.ScaleView.ViewMaximum;
 
             var chartDisplayParams = DataManager.Instance.ChartDisplayParamsList[(int) ChartDisplayType.FiringRate];
             eventChartArea.AxisX.TitleFont = chartDisplayParams.YTitleFont;
