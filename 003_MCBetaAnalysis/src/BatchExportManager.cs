@@ -359,7 +359,7 @@ namespace MultiChBurstAnalysis
                     form.Visible = true;
 
                     // to avoid error
-                    var firingRateChartArea = form._rasterAndFiringRateChart.ChartAreas["firingRateChart"];
+                    var firingRateChartArea = form._rasterAndFiringRateChart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
                     if (firingRateChartArea.AxisY.Minimum == 0 && firingRateChartArea.AxisY.Maximum == 0)
                     {
                         firingRateChartArea.AxisY.Maximum = 1;

@@ -73,16 +73,16 @@ namespace MultiChBurstAnalysis
 
         public void DrawThresholdLines(Chart chart, int traceNum, DetectionMethod detectionMethod, double highThreshold, double lowThreshold)
         {
-            DrawThresholdLine(chart, traceNum, "thresholdLine", highThreshold, ChartDashStyle.Solid);
+            DrawThresholdLine(chart, traceNum, ConstProvider.THRESHOLD_LINE_NAME, highThreshold, ChartDashStyle.Solid);
 
             // if not SchmittTrigger: remove lowThreshold and lowThresholdLine
             if (detectionMethod == DetectionMethod.Normal)
             {
-                chart.Series.Remove(chart.Series.FindByName("lowThresholdLine"));
+                chart.Series.Remove(chart.Series.FindByName(ConstProvider.LOW_THRESHOLD_LINE_NAME));
             }
             else if (detectionMethod == DetectionMethod.SchmittTrigger)
             {
-                DrawThresholdLine(chart, traceNum, "lowThresholdLine", lowThreshold, ChartDashStyle.Dash);
+                DrawThresholdLine(chart, traceNum, ConstProvider.LOW_THRESHOLD_LINE_NAME, lowThreshold, ChartDashStyle.Dash);
             }
         }
 
@@ -96,7 +96,7 @@ namespace MultiChBurstAnalysis
 
                 chart.Series.Add(thresholdLine);
 
-                var chartArea = chart.ChartAreas["firingRateChart"];
+                var chartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
                 thresholdLine.ChartArea = chartArea.Name;
                 chartArea.AxisX.LabelStyle.Format = CHART_TIME_FORMAT;
                 thresholdLine.XValueType = ChartValueType.Time;
@@ -121,12 +121,12 @@ namespace MultiChBurstAnalysis
 
         public void DrawEventChart(Chart chart, int traceNum)
         {
-            var eventChartArea = chart.ChartAreas["eventChart"];
+            var eventChartArea = chart.ChartAreas[ConstProvider.EVENT_CHART_NAME];
 
-            var eventChart = chart.Series.FindByName("eventChart");
+            var eventChart = chart.Series.FindByName(ConstProvider.EVENT_CHART_NAME);
             if (eventChart == null)
             {
-                eventChart = new Series("eventChart");
+                eventChart = new Series(ConstProvider.EVENT_CHART_NAME);
                 chart.Series.Add(eventChart);
 
                 eventChart.ChartArea = eventChartArea.Name;
@@ -154,7 +154,7 @@ namespace MultiChBurstAnalysis
             eventChartArea.AxisX.Minimum = 0;
             eventChartArea.AxisX.Maximum = 2;
 
-            var firingRateChartArea = chart.ChartAreas["firingRateChart"];
+            var firingRateChartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
             eventChartArea.AxisY.Minimum = firingRateChartArea.AxisX.ScaleView.ViewMinimum;
             eventChartArea.AxisY.Maximum = firingRateChartArea.AxisX.ScaleView.ViewMaximum;
 
@@ -214,7 +214,7 @@ namespace MultiChBurstAnalysis
             chart.Series.Clear();                       // clear all rasters and chart
             chart.Legends.Clear();
 
-            var rasterChartArea = chart.ChartAreas["rasterPlot"];
+            var rasterChartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             rasterChartArea.AxisX.MajorTickMark.Enabled = false;
             rasterChartArea.AxisX.LabelStyle.Enabled = false;
             rasterChartArea.AxisX.Title = "";
@@ -302,7 +302,7 @@ namespace MultiChBurstAnalysis
             var series = new Series(channelNum.ToString());     // create Series here (plot 1 channel per 1 Series)
             chart.Series.Add(series);
 
-            var chartArea = chart.ChartAreas["rasterPlot"];
+            var chartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             series.ChartArea = chartArea.Name;
             series.ChartType = SeriesChartType.ErrorBar;        // attempt to plot raster by drawing "error bar", but its easier to control "raster"
             series.MarkerStyle = MarkerStyle.Circle;
@@ -327,7 +327,7 @@ namespace MultiChBurstAnalysis
             var series = new Series(DUMMY_SERIES_NAME);
             chart.Series.Add(series);
 
-            var chartArea = chart.ChartAreas["rasterPlot"];
+            var chartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             series.ChartArea = chartArea.Name;
             series.ChartType = SeriesChartType.Point;       // To plot a dummy data, chart type must be definitely "Point". The result will be transparent because MarkerSize = 0 and MarkerStyle = None
             series.MarkerStyle = MarkerStyle.None;          // DISABLED (transparent)
@@ -362,7 +362,7 @@ namespace MultiChBurstAnalysis
             // Modified means "change params". No step with draw Series-object or ChartArea-object
             // ModifyRasterPlot -> SetRasterPlotAxes / SetRasterMarker / ModifyFiringRateChart
 
-            var rasterPlotChartArea = chart.ChartAreas["rasterPlot"];
+            var rasterPlotChartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             if (rasterPlotChartArea == null)
             {
                 return;
@@ -376,7 +376,7 @@ namespace MultiChBurstAnalysis
 
         private void SetRasterPlotArea(Chart chart, int traceNum, ChartDisplayParams chartParams)
         {
-            var chartArea = chart.ChartAreas["rasterPlot"];
+            var chartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             if (chartArea == null)
             {
                 return;
@@ -583,7 +583,7 @@ namespace MultiChBurstAnalysis
         #region Raster Plot Axis
         private void SetRasterPlotAxes(Chart chart, int traceNum)
         {
-            var rasterPlotChartArea = chart.ChartAreas["rasterPlot"];
+            var rasterPlotChartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
             if (rasterPlotChartArea == null)
             {
                 return;
@@ -838,8 +838,8 @@ namespace MultiChBurstAnalysis
         private void DrawFiringRateChart(Chart chart, int traceNum, int binWidth, DetectionMethod detectionMethod, double highThreshold, double lowThreshold)
         {
             // set "firingRateChart"
-            var series = new Series("firingRateChart");
-            var chartArea = chart.ChartAreas["firingRateChart"];    // set chartArea.Draw(totalChFiringRate)
+            var series = new Series(ConstProvider.FIRING_RATE_CHART_NAME);
+            var chartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];    // set chartArea.Draw(totalChFiringRate)
             series.ChartArea = chartArea.Name;
             chart.Series.Add(series);
 
@@ -858,7 +858,7 @@ namespace MultiChBurstAnalysis
             var numBinsForSmoothing = DataManager.Instance.FiringRateData.NumBinsForSmoothing;
             if (numBinsForSmoothing != 0)
             {
-                var smoothedSeries = new Series("smoothedFiringRateChart");     // set "smoothedFiringRateChart"
+                var smoothedSeries = new Series(ConstProvider.SMOOTHED_FIRING_RATE_CHART_NAME);     // set "smoothedFiringRateChart"
                 smoothedSeries.ChartArea = chartArea.Name;
                 chart.Series.Add(smoothedSeries);
 
@@ -881,7 +881,7 @@ namespace MultiChBurstAnalysis
 
         private void ModifyFiringRateChart(Chart chart, int traceNum)
         {
-            var chartArea = chart.ChartAreas["firingRateChart"];
+            var chartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
             if (chartArea == null)
             {
                 return;
@@ -897,7 +897,7 @@ namespace MultiChBurstAnalysis
 
         private void SetFiringRateChartArea(Chart chart, int traceNum)
         {
-            var chartArea = chart.ChartAreas["firingRateChart"];
+            var chartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
             if (chartArea == null)
             {
                 return;
@@ -922,19 +922,19 @@ namespace MultiChBurstAnalysis
                 chart.Series[index].IsVisibleInLegend = false;      // hide all in legend, then show the firing rate series below
             }
 
-            chart.Series["firingRateChart"].LegendText = "ASDR";
-            chart.Series["firingRateChart"].IsVisibleInLegend = true;
+            chart.Series[ConstProvider.FIRING_RATE_CHART_NAME].LegendText = "ASDR";
+            chart.Series[ConstProvider.FIRING_RATE_CHART_NAME].IsVisibleInLegend = true;
             if (DataManager.Instance.FiringRateData.NumBinsForSmoothing != 0)
             {
-                chart.Series["smoothedFiringRateChart"].LegendText = "Smoothed\nASDR";
-                chart.Series["smoothedFiringRateChart"].IsVisibleInLegend = true;
+                chart.Series[ConstProvider.SMOOTHED_FIRING_RATE_CHART_NAME].LegendText = "Smoothed\nASDR";
+                chart.Series[ConstProvider.SMOOTHED_FIRING_RATE_CHART_NAME].IsVisibleInLegend = true;
             }
         }
 
         private void SetFiringRateChartType(Chart chart, int traceNum)
         {
             var chartParams = DataManager.Instance.ChartDisplayParamsList[(int) ChartDisplayType.FiringRate];
-            var series = chart.Series["firingRateChart"];
+            var series = chart.Series[ConstProvider.FIRING_RATE_CHART_NAME];
             if (series == null)
             {
                 return;
@@ -955,8 +955,8 @@ namespace MultiChBurstAnalysis
 
         private void SetFiringRateChartAxes(Chart chart, int traceNum)
         {
-            var rasterPlotChartArea = chart.ChartAreas["rasterPlot"];
-            var firingRateChartArea = chart.ChartAreas["firingRateChart"];
+            var rasterPlotChartArea = chart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
+            var firingRateChartArea = chart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
             if (rasterPlotChartArea == null || firingRateChartArea == null)
             {
                 return;
@@ -1006,8 +1006,8 @@ namespace MultiChBurstAnalysis
             firingRateChartArea.AxisY.TitleFont = chartParams.YTitleFont;
 
             // thresholdLine
-            var thresholdLine = chart.Series.FindByName("thresholdLine");
-            var lowThresholdLine = chart.Series.FindByName("lowThresholdLine");
+            var thresholdLine = chart.Series.FindByName(ConstProvider.THRESHOLD_LINE_NAME);
+            var lowThresholdLine = chart.Series.FindByName(ConstProvider.LOW_THRESHOLD_LINE_NAME);
 
             thresholdLine.Color = Color.Transparent;
             if (lowThresholdLine != null)

@@ -44,8 +44,8 @@ namespace MultiChBurstAnalysis
             double xEnd = xRange[1];
 
             // zoom raster plot
-            ChartArea chartArea_rasterPlot = this._rasterAndFiringRateChart.ChartAreas["rasterPlot"];
-            ChartArea chartArea_firingRate = this._rasterAndFiringRateChart.ChartAreas["firingRateChart"];
+            ChartArea chartArea_rasterPlot = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
+            ChartArea chartArea_firingRate = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
             chartArea_rasterPlot.AxisX.ScaleView.Zoom(DateTimeConverter.msecToOADate(xStart), DateTimeConverter.msecToOADate(xEnd));
 
             // sync firing rate chart with the zoomed raster plot
@@ -67,7 +67,7 @@ namespace MultiChBurstAnalysis
             this.UpdateXAxisParams(xStart, xEnd);
 
             // sync event chart with the raster chart
-            ChartArea chartArea = this._rasterAndFiringRateChart.ChartAreas["eventChart"];
+            ChartArea chartArea = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.EVENT_CHART_NAME];
             chartArea.AxisY.Minimum = DateTimeConverter.msecToOADate(xStart);
             chartArea.AxisY.Maximum = DateTimeConverter.msecToOADate(xEnd);
         }
@@ -132,7 +132,7 @@ namespace MultiChBurstAnalysis
         private void UpdateEventChartXAxisRange(double xMin, double xMax)
         {
             // sync event chart with the raster chart
-            ChartArea chartArea = this._rasterAndFiringRateChart.ChartAreas["eventChart"];
+            ChartArea chartArea = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.EVENT_CHART_NAME];
             chartArea.AxisY.Minimum = DateTimeConverter.msecToOADate(xMin);
             chartArea.AxisY.Maximum = DateTimeConverter.msecToOADate(xMax);
         }
@@ -145,11 +145,11 @@ namespace MultiChBurstAnalysis
         private void _rasterAndFiringRate_AxisViewChanged(object sender, ViewEventArgs e)
         {
             // if the changed chart area is the raster plot, sync the firing rate chart and the event chart
-            if (e.ChartArea.Name == "rasterPlot")
+            if (e.ChartArea.Name == ConstProvider.RASTER_PLOT_NAME)
             {
                 // sync firing rate chart with the zoomed raster plot
-                ChartArea chartArea_rasterPlot = this._rasterAndFiringRateChart.ChartAreas["rasterPlot"];
-                ChartArea chartArea_firingRate = this._rasterAndFiringRateChart.ChartAreas["firingRateChart"];
+                ChartArea chartArea_rasterPlot = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.RASTER_PLOT_NAME];
+                ChartArea chartArea_firingRate = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.FIRING_RATE_CHART_NAME];
 
                 double chartMinX = chartArea_rasterPlot.AxisX.ScaleView.ViewMinimum;
                 double chartMaxX = chartArea_rasterPlot.AxisX.ScaleView.ViewMaximum;
@@ -170,7 +170,7 @@ namespace MultiChBurstAnalysis
                 chartDisplayParamsList[0].XMaxByTrace = chartDisplayParamsList[0].XMax - traceStartTime;
                 chartDisplayParamsList[0].XAutoScale = e.NewSizeType == DateTimeIntervalType.Auto;
 
-                ChartArea chartArea_event = this._rasterAndFiringRateChart.ChartAreas["eventChart"];
+                ChartArea chartArea_event = this._rasterAndFiringRateChart.ChartAreas[ConstProvider.EVENT_CHART_NAME];
                 chartArea_event.AxisY.Minimum = chartMinX;
                 chartArea_event.AxisY.Maximum = chartMaxX;
             }

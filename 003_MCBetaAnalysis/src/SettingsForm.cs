@@ -289,7 +289,7 @@ namespace MultiChBurstAnalysis
 
                         // event チャートの要素を消去する。
                         //
-                        var series = mainForm.RasterAndFiringRateForm._rasterAndFiringRateChart.Series.FindByName("eventChart");
+                        var series = mainForm.RasterAndFiringRateForm._rasterAndFiringRateChart.Series.FindByName(ConstProvider.EVENT_CHART_NAME);
                         series.Points.Clear();
 
                         // 関連データを消去しておく。
