@@ -408,7 +408,7 @@ namespace MultiChBurstAnalysis
             {
                 var channelNum = rasterChannelList[index - 1];
                 var series = chart.Series[channelNum.ToString()];
-                SetMarkerPresentaion(series, rasterMarkerType, traceData[channelNum - 1].EventTimeByTrace, firingRateLevels, numLevels, binWidth);
+                SetMarkerPresentation(series, rasterMarkerType, traceData[channelNum - 1].EventTimeByTrace, firingRateLevels, numLevels, binWidth);
             }
 
             if (rasterMarkerType == RasterMarkerType.Grayscale || rasterMarkerType == RasterMarkerType.Color)
@@ -455,7 +455,7 @@ namespace MultiChBurstAnalysis
             return firingRateLevel;
         }
 
-        private void SetMarkerPresentaion(Series series, RasterMarkerType rasterMarkerType, List<double> rasterData, int[] firingRateLevel, int numLevels, int binWidth)
+        private void SetMarkerPresentation(Series series, RasterMarkerType rasterMarkerType, List<double> rasterData, int[] firingRateLevel, int numLevels, int binWidth)
         {
             if (rasterMarkerType == RasterMarkerType.Grayscale)
             {

@@ -34,22 +34,22 @@ namespace MultiChBurstAnalysis
       {
         using (var sr = new StreamReader(filePath, Encoding.GetEncoding("Shift_JIS")))
         {
-          int count = 0;
+          int lineIndex = 0;
           while (sr.EndOfStream == false)
           {
             String fileLine = sr.ReadLine();
             String[] dataStrArray = fileLine.Split(',');
             //A processing for the header information.
-            if (count >= 0 && count < DATA_START_INDEX)
+            if (lineIndex >= 0 && lineIndex < DATA_START_INDEX)
             {
-              if (count == 2)
+              if (lineIndex == 2)
               {
                 if (Double.Parse(dataStrArray[1], System.Globalization.CultureInfo.InvariantCulture) > MAX_TRACE_DURATION)
                 {
                   throw new MCBAException("Data loading failed because the trace duration exceeds the limit of " + MAX_TRACE_DURATION.ToString() + " msec.");
                 }
               }
-              StoreHeader(dataStrArray, m_dataHeaderInfo, count);
+              StoreHeader(dataStrArray, m_dataHeaderInfo, lineIndex);
             }
             //A processing for spike event data
             else if (String.IsNullOrEmpty(dataStrArray[0]) == false && String.IsNullOrEmpty(dataStrArray[3]) == false &&
@@ -57,7 +57,7 @@ namespace MultiChBurstAnalysis
             {
               StoreData(dataStrArray, m_traceDataList);
             }
-            count++;
+            lineIndex++;
           }
           m_filePath = filePath;
         }
@@ -72,9 +72,9 @@ namespace MultiChBurstAnalysis
       }
     }
     //A subroutine for storing header information to a dictionary structure.
-    private void StoreHeader(String[] dataStrArray, Dictionary<String, String> dataHeaderInfo, int count)
+    private void StoreHeader(String[] dataStrArray, Dictionary<String, String> dataHeaderInfo, int lineIndex)
     {
-      switch (count)
+      switch (lineIndex)
       {
         case 0:
           {

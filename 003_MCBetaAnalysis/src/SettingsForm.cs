@@ -218,7 +218,7 @@ namespace MultiChBurstAnalysis
                         );
                     var progress = new Progress<int>(this.UpdateProgressForm);
 
-                    bool res = false;
+                    bool isDetected = false;
 
                     // バースト検出法の場合
                     //
@@ -226,7 +226,7 @@ namespace MultiChBurstAnalysis
                     {
                         // バースト検出
                         //
-                        res = await Task.Run(() =>
+                        isDetected = await Task.Run(() =>
                             this.DetectBurst(DataManager.Instance.InputData.DataParameters.NumTraces,
                                 m_binWidth, m_numBinsForSmoothing, this.m_highThreshold, this.m_highThreshold,
                                 progress, this.m_cancellationTokenSource
@@ -237,7 +237,7 @@ namespace MultiChBurstAnalysis
                     {
                         // Schmittトリガー法によるバースト検出
                         //
-                        res = await Task.Run(() =>
+                        isDetected = await Task.Run(() =>
                             this.DetectBurst(DataManager.Instance.InputData.DataParameters.NumTraces,
                                 m_binWidth, m_numBinsForSmoothing, this.m_highThreshold, this.m_lowThreshold,
                                 progress, this.m_cancellationTokenSource
@@ -247,7 +247,7 @@ namespace MultiChBurstAnalysis
 
                     // バースト検出が成功した場合
                     //
-                    if (res)
+                    if (isDetected)
                     {
                         ChartMaker chartMaker = new ChartMaker();
                         chartMaker.DrawEventChart(mainForm.RasterAndFiringRateForm._rasterAndFiringRateChart,
@@ -403,8 +403,8 @@ namespace MultiChBurstAnalysis
 
             if (e.KeyCode == Keys.Return)   // return key
             {
-                int val;
-                if (!Int32.TryParse(textBox.Text, out val))
+                int inputValue;
+                if (!Int32.TryParse(textBox.Text, out inputValue))
                 {
                     textBox.Text = this.m_previousTextBoxText;
                     textBox.BackColor = Color.White;
@@ -414,11 +414,11 @@ namespace MultiChBurstAnalysis
 
                 if (textBox.Name == "_windowSizeBox")
                 {
-                    this.CheckAndFormatWindowSize(val);
+                    this.CheckAndFormatWindowSize(inputValue);
                 }
                 else if (textBox.Name == "_smoothingBox")
                 {
-                    this.CheckAndFormatSmoothingBins(val);
+                    this.CheckAndFormatSmoothingBins(inputValue);
                 }
 
 
@@ -526,25 +526,25 @@ namespace MultiChBurstAnalysis
         {
             TextBox textBox = (TextBox)sender;
 
-            int val = 0;
+            int currentValue = 0;
 
             // window size 
             if (textBox.Name == "_windowSizeBox")
             {
-                val = this.m_binWidth;
+                currentValue = this.m_binWidth;
             }
             else if (textBox.Name == "_smoothingBox")
             {
-                val = this.m_numBinsForSmoothing;
+                currentValue = this.m_numBinsForSmoothing;
             }
             else if (textBox.Name == "_medianThresholdBox")
             {
-                val = this.m_medianMultiple;
+                currentValue = this.m_medianMultiple;
             }
 
             try
             {
-                if (val == Int32.Parse(textBox.Text))
+                if (currentValue == Int32.Parse(textBox.Text))
                     {
                         textBox.BackColor = Color.White; 
                     }
@@ -553,7 +553,7 @@ namespace MultiChBurstAnalysis
             {
                 // 元の値に戻しておく。
                 //
-                textBox.Text = val.ToString("d4");
+                textBox.Text = currentValue.ToString("d4");
                 textBox.BackColor = Color.White;
             }
         }
@@ -692,19 +692,19 @@ namespace MultiChBurstAnalysis
 
             // 処理をキャンセルする前の値
             //
-            double val = 0.0;
+            double currentValue = 0.0;
             if (textBox.Name == "_thresholdBox")
             {
-                val = this.m_highThreshold;
+                currentValue = this.m_highThreshold;
             }
             else if (textBox.Name == "_lowThresholdBox")
             {
-                val = this.m_lowThreshold;
+                currentValue = this.m_lowThreshold;
             }
 
             try
             {
-                if (double.IsNaN(val) && textBox.Text == "" || val == double.Parse(textBox.Text))
+                if (double.IsNaN(currentValue) && textBox.Text == "" || currentValue == double.Parse(textBox.Text))
                     {
                         textBox.BackColor = Color.White;
                     }
@@ -713,7 +713,7 @@ namespace MultiChBurstAnalysis
             {
                 // 元の値に戻しておく。
                 //
-                textBox.Text = ((int)val).ToString("d4");
+                textBox.Text = ((int)currentValue).ToString("d4");
                 textBox.BackColor = Color.White;
             }
         }
