@@ -148,7 +148,7 @@ namespace Burst_Analysis
                 string imagePostfix = dataFileName + this.m_spikesImagePostfix + "." + this.m_imageFormat;
                 string filePath = Path.Combine(folderPath, imagePostfix);
 
-                this.SaveChartImage(mainForm.SpikeEventFrom._spikeEventChart, filePath);
+                this.SaveChartImage(mainForm.SpikeEventForm._spikeEventChart, filePath);
             }
             else
             {
@@ -158,7 +158,7 @@ namespace Burst_Analysis
                 for (int traceNum = 1; traceNum <= numTraces; traceNum++)
                 {
                     SpikeEventForm spikeEventForm = new SpikeEventForm(mainForm);
-                    spikeEventForm.Size = mainForm.SpikeEventFrom.Size;
+                    spikeEventForm.Size = mainForm.SpikeEventForm.Size;
 
                     ChannelData channelData = dataList[traceNum - 1].ChannelData[channelNum];
 

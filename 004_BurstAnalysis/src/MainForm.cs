@@ -59,7 +59,7 @@ namespace Burst_Analysis
         /// <summary>
         /// SpikeEvent form
         /// </summary>
-        private SpikeEventForm _spikeEventFrom;
+        private SpikeEventForm _spikeEventForm;
 
         /// <summary>
         /// Number of spikes in a burst form
@@ -123,10 +123,10 @@ namespace Burst_Analysis
         /// <summary>
         /// SpikeEvent form
         /// </summary>
-        public SpikeEventForm SpikeEventFrom
+        public SpikeEventForm SpikeEventForm
         {
-            get { return _spikeEventFrom; }
-            set { _spikeEventFrom = value; }
+            get { return _spikeEventForm; }
+            set { _spikeEventForm = value; }
         }
 
         /// <summary>
@@ -281,14 +281,14 @@ namespace Burst_Analysis
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MenuStrip _menuStrip;
-        private System.Windows.Forms.ToolStripMenuItem fToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingForAllChartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem batchExportToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem singleChannelBurstAnalysisToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem multiChannelBurstAnalysisToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem showFAManualMenu;
@@ -516,10 +516,10 @@ namespace Burst_Analysis
             this.ShowAsChildForm(this._paraForm);
 
             // SpikeEvent
-            this._spikeEventFrom = new SpikeEventForm(this);
-            this._spikeEventFrom.Location = m_formLocationAndSizeList[1].FormLocation;
-            this._spikeEventFrom.Size = m_formLocationAndSizeList[1].FormSize;
-            this.ShowAsChildForm(this._spikeEventFrom);
+            this._spikeEventForm = new SpikeEventForm(this);
+            this._spikeEventForm.Location = m_formLocationAndSizeList[1].FormLocation;
+            this._spikeEventForm.Size = m_formLocationAndSizeList[1].FormSize;
+            this.ShowAsChildForm(this._spikeEventForm);
 
             // ChartForm
             this._numberOfBurstsInATraceForm = new ChartForm(false, this, 4, _selectedTraceNo);
@@ -617,9 +617,9 @@ namespace Burst_Analysis
             }
 
             // Set form for spike event
-            this._spikeEventFrom = new SpikeEventForm(this);
-            this.SetForm(new Point((2 * xSpace) + xUnit, yInitial + ySpace), 5 * xUnit + xSpace, yUnit + 60, this._spikeEventFrom);
-            this._spikeEventFrom.Text = "Spike events";
+            this._spikeEventForm = new SpikeEventForm(this);
+            this.SetForm(new Point((2 * xSpace) + xUnit, yInitial + ySpace), 5 * xUnit + xSpace, yUnit + 60, this._spikeEventForm);
+            this._spikeEventForm.Text = "Spike events";
 
             // Set form for burst number form
             this._numberOfBurstsInATraceForm = new ChartForm(this._isSmallForm, this, 4, _selectedTraceNo);
@@ -723,7 +723,7 @@ namespace Burst_Analysis
                 {
                     try
                     {
-                        this._spikeEventFrom.ClearChart();
+                        this._spikeEventForm.ClearChart();
                         this.ClearChart();
                         this._traceDataList.Clear();
                         this._infomation = null;
@@ -780,7 +780,7 @@ namespace Burst_Analysis
             {
                 if (channelData.BurstData.ChartData.ChartOfSpikeEvent_X != null)
                 {
-                    this._spikeEventFrom.UpdateChart(selectedChannel, this._chartDisplayParams[0, 0, 0], _selectedTraceNo);
+                    this._spikeEventForm.UpdateChart(selectedChannel, this._chartDisplayParams[0, 0, 0], _selectedTraceNo);
                     this._paraForm.SetTreceText(selectTrace);
                 }
             }
@@ -963,7 +963,7 @@ namespace Burst_Analysis
                 }
                 else
                 {
-                    this._spikeEventFrom.ClearChart();
+                    this._spikeEventForm.ClearChart();
                     this.ClearChart();
                     this.ClearAnalyzedData();
                     this._infomation = null;
@@ -1010,7 +1010,7 @@ namespace Burst_Analysis
         /// </summary>
         private void UpdateProgressForm(int val)
         {
-            m_progressForm.FFTProgressBar.PerformStep();
+            m_progressForm.ProgressBar.PerformStep();
         }
 
         /// <summary>
@@ -1162,14 +1162,14 @@ namespace Burst_Analysis
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Burst_Analysis.MainForm));
             this._menuStrip = new System.Windows.Forms.MenuStrip();
-            this.fToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.settingForAllChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.batchExportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.helpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.singleChannelBurstAnalysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.multiChannelBurstAnalysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.showFAManualMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -1182,24 +1182,24 @@ namespace Burst_Analysis
             // _menuStrip
             // 
             this._menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fToolStripMenuItem,
-            this.helpToolStripMenuItem,
-            this.helpToolStripMenuItem1});
+            this.fileToolStripMenuItem,
+            this.editToolStripMenuItem,
+            this.helpToolStripMenuItem});
             this._menuStrip.Location = new System.Drawing.Point(0, 0);
             this._menuStrip.Name = "_menuStrip";
             this._menuStrip.Size = new System.Drawing.Size(1264, 24);
             this._menuStrip.TabIndex = 0;
             this._menuStrip.Text = "menuStrip1";
             // 
-            // fToolStripMenuItem
+            // fileToolStripMenuItem
             // 
-            this.fToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openToolStripMenuItem,
             this.toolStripMenuItem1,
             this.exitToolStripMenuItem});
-            this.fToolStripMenuItem.Name = "fToolStripMenuItem";
-            this.fToolStripMenuItem.Size = new System.Drawing.Size(39, 20);
-            this.fToolStripMenuItem.Text = "&File";
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(39, 20);
+            this.fileToolStripMenuItem.Text = "&File";
             // 
             // openToolStripMenuItem
             // 
@@ -1220,14 +1220,14 @@ namespace Burst_Analysis
             this.exitToolStripMenuItem.Text = "&Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
-            // helpToolStripMenuItem
+            // editToolStripMenuItem
             // 
-            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.editToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.settingForAllChartToolStripMenuItem,
             this.batchExportToolStripMenuItem});
-            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
-            this.helpToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
-            this.helpToolStripMenuItem.Text = "&Edit";
+            this.editToolStripMenuItem.Name = "editToolStripMenuItem";
+            this.editToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
+            this.editToolStripMenuItem.Text = "&Edit";
             // 
             // settingForAllChartToolStripMenuItem
             // 
@@ -1244,15 +1244,15 @@ namespace Burst_Analysis
             this.batchExportToolStripMenuItem.Text = "&Batch Export...";
             this.batchExportToolStripMenuItem.Click += new System.EventHandler(this.batchExportToolStripMenuItem_Click);
             // 
-            // helpToolStripMenuItem1
+            // helpToolStripMenuItem
             // 
-            this.helpToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.singleChannelBurstAnalysisToolStripMenuItem,
             this.multiChannelBurstAnalysisToolStripMenuItem,
             this.showFAManualMenu});
-            this.helpToolStripMenuItem1.Name = "helpToolStripMenuItem1";
-            this.helpToolStripMenuItem1.Size = new System.Drawing.Size(45, 20);
-            this.helpToolStripMenuItem1.Text = "&Help";
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Size = new System.Drawing.Size(45, 20);
+            this.helpToolStripMenuItem.Text = "&Help";
             // 
             // singleChannelBurstAnalysisToolStripMenuItem
             // 

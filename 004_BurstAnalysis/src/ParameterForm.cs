@@ -168,9 +168,9 @@ namespace Burst_Analysis
 
             var spikeCount = _mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes.Count;
             if (spikeCount != 0)
-                _mainForm.SpikeEventFrom.UpdateTrace(1, label.ChangeMsToOADate(_mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes[0]));
+                _mainForm.SpikeEventForm.UpdateTrace(1, label.ChangeMsToOADate(_mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes[0]));
 
-            _mainForm.SpikeEventFrom.UpdateChart(_ch, _mainForm.ChartDisplayParams[0, 0, 0], _mainForm.SelectedTraceNo);
+            _mainForm.SpikeEventForm.UpdateChart(_ch, _mainForm.ChartDisplayParams[0, 0, 0], _mainForm.SelectedTraceNo);
 
         }
 
@@ -195,7 +195,7 @@ namespace Burst_Analysis
 
             GetAxisMax(channel, 2, traceNo);
 
-            _mainForm.SpikeEventFrom.UpdateChart(channel, _mainForm.ChartDisplayParams[0, 0, 0], (int)_traceNumBox.Value);
+            _mainForm.SpikeEventForm.UpdateChart(channel, _mainForm.ChartDisplayParams[0, 0, 0], (int)_traceNumBox.Value);
 
         }
         #endregion

@@ -10,12 +10,12 @@ namespace Burst_Analysis
         CancellationTokenSource m_cancellationTokenSource;
 
 
-        public ProgressBar FFTProgressBar { get {return _fftProgressBar;} }
+        public ProgressBar ProgressBar { get {return _progressBar;} }
 
         public ProgressForm(int maximumVal, CancellationTokenSource cancellationTokenSource) : base()
         {
             InitializeComponent();
-            _fftProgressBar.Maximum = maximumVal;
+            _progressBar.Maximum = maximumVal;
             m_cancellationTokenSource = cancellationTokenSource;
         }
 
@@ -50,25 +50,25 @@ namespace Burst_Analysis
         //NOTE: The following procedure is required by the Windows Form Designer
         //It can be modified using the Windows Form Designer.  
         //Do not modify it using the code editor.
-        private ProgressBar _fftProgressBar;
+        private ProgressBar _progressBar;
         private Label _progressLabel;
         private Button _cancelButton;
         [System.Diagnostics.DebuggerStepThrough()]
 
         private void InitializeComponent()
         {
-            this._fftProgressBar = new System.Windows.Forms.ProgressBar();
+            this._progressBar = new System.Windows.Forms.ProgressBar();
             this._progressLabel = new System.Windows.Forms.Label();
             this._cancelButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             //
-            //_fftProgressBar
+            //_progressBar
             //
-            this._fftProgressBar.Location = new System.Drawing.Point(15, 36);
-            this._fftProgressBar.Name = "_fftProgressBar";
-            this._fftProgressBar.Size = new System.Drawing.Size(200, 20);
-            this._fftProgressBar.Step = 1;
-            this._fftProgressBar.TabIndex = 0;
+            this._progressBar.Location = new System.Drawing.Point(15, 36);
+            this._progressBar.Name = "_progressBar";
+            this._progressBar.Size = new System.Drawing.Size(200, 20);
+            this._progressBar.Step = 1;
+            this._progressBar.TabIndex = 0;
             //
             //_progressLabel
             //
@@ -99,7 +99,7 @@ namespace Burst_Analysis
             this.ControlBox = false;
             this.Controls.Add(this._cancelButton);
             this.Controls.Add(this._progressLabel);
-            this.Controls.Add(this._fftProgressBar);
+            this.Controls.Add(this._progressBar);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -175,7 +175,7 @@ namespace MobiusToolkit.Tests
             {
                 form.TraceDataList.AddRange(Read(10000, OnChannel(1, 1, IssueExample).Concat(OnChannel(2, 1, 500, 600, 700, 800)).ToArray()));
                 Detect(form.TraceDataList, Defaults());
-                SpikeEventForm spikes = form.SpikeEventFrom;
+                SpikeEventForm spikes = form.SpikeEventForm;
                 Chart chart = spikes._spikeEventChart;
                 AxisScaleView view = chart.ChartAreas[0].AxisX.ScaleView;
                 var maker = new TimeDateLabelMaker();
