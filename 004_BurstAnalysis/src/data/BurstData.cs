@@ -128,7 +128,7 @@ namespace Burst_Analysis.data
         /// <summary>
         /// メンバ削除
         /// </summary>
-        private void ClearMenber() {
+        private void ClearMembers() {
             this._burstCount = 0;
             this._burstDuration.Clear();
             this._burstEndTime.Clear();
@@ -159,7 +159,7 @@ namespace Burst_Analysis.data
         /// <param name="param"></param>
         public void GetBurst(List<double> spikeTime,BurstDetectionParameters param)
         {
-            ClearMenber();
+            ClearMembers();
             {//引数の中身が不正だったらでてく
                 if ( spikeTime == null ) {
                     return;
@@ -174,25 +174,25 @@ namespace Burst_Analysis.data
 
             int                 burstCount              =   0;
             List<double>        interSpikeInterval      =   null;//もとバーストモジュールではspikeTimeを引数に追加していた
-            List<double>        interSoikeIntervalTime  =   null;
+            List<double>        interSpikeIntervalTime  =   null;
             List<double>        burstStartTime          =   null;
             List<double>        burstEndTime            =   null;
             List<int>           spikeCountInABurst      =   null;
             List<double>        burstDuration           =   null;
             List<double>        burstInterval           =   null;
 
-            interSpikeInterval = GetInterSpikeInterval(spikeTime, out interSoikeIntervalTime);
-            GetBurstList(param, interSpikeInterval, interSoikeIntervalTime, out burstStartTime, out burstEndTime, out burstCount, spikeTime);
+            interSpikeInterval = GetInterSpikeInterval(spikeTime, out interSpikeIntervalTime);
+            GetBurstList(param, interSpikeInterval, interSpikeIntervalTime, out burstStartTime, out burstEndTime, out burstCount, spikeTime);
             GetSpikeCountWithinBurst(spikeTime, param, ref burstCount, ref burstStartTime, ref burstEndTime, out spikeCountInABurst);
             GetBurstDuration(param, ref burstCount, ref burstStartTime, ref burstEndTime, ref spikeCountInABurst, out burstDuration);
             GetBurstInterval(param, ref burstCount, ref burstStartTime, ref burstEndTime, ref spikeCountInABurst, ref burstDuration, out burstInterval);
 
-            AddLists(interSpikeInterval, interSoikeIntervalTime, burstStartTime, burstEndTime, burstCount, spikeCountInABurst, burstDuration, burstInterval);
-            GetChatData(spikeTime);
+            AddLists(interSpikeInterval, interSpikeIntervalTime, burstStartTime, burstEndTime, burstCount, spikeCountInABurst, burstDuration, burstInterval);
+            GetChartData(spikeTime);
         }
 
         private void AddLists(List<double> interSpikeInterval,
-            List<double> interSoikeIntervalTime,
+            List<double> interSpikeIntervalTime,
             List<double> burstStartTime, 
             List<double> burstEndTime, 
             int burstCount, 
@@ -209,7 +209,7 @@ namespace Burst_Analysis.data
             this._burstInterval.Clear();
 
             this._interSpikeInterval.AddRange(interSpikeInterval);
-            this._interSpikeIntervalTime.AddRange(interSoikeIntervalTime);
+            this._interSpikeIntervalTime.AddRange(interSpikeIntervalTime);
             this._burstStartTime.AddRange(burstStartTime);
             this._burstEndTime.AddRange(burstEndTime);
             this._burstCount = burstStartTime.Count;
@@ -422,7 +422,7 @@ namespace Burst_Analysis.data
             }
         }
 
-        private void GetChatData(List<double> spikeTime)
+        private void GetChartData(List<double> spikeTime)
         {
             List<double> spikeEventInBurst  =   new List<double>();
             int burstIndex,spikeIndex;
