@@ -19,10 +19,9 @@ namespace Burst_Analysis
         /// <param name="dataList">データリスト</param>
         public void GetIBIList(ref List<TraceData> dataList)
         {
-            int CHNUM = 64;
             for (int trace = 0; trace < dataList.Count; trace++)
             {
-                for (int ch = 0; ch < CHNUM; ch++)
+                for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
                 {
                     if (dataList[trace].ChannelData[ch].BurstData != null &&
                         dataList[trace].ChannelData[ch].BurstData.ChartData.ChartInterBurstInterval_X != null &&
@@ -61,7 +60,7 @@ namespace Burst_Analysis
                 }
             }
             //初期化
-            for (int ch = 0; ch < CHNUM; ch++)
+            for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
             {
                 for (int trace = 0; trace < dataList.Count; trace++)
                 {

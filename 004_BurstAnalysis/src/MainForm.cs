@@ -919,7 +919,7 @@ namespace Burst_Analysis
 
                 this.Enabled = false;
                 this.m_cancellationTokenSource = new CancellationTokenSource();
-                this.ShowProgressForm(this._maxTraceNumber * 64, this.m_cancellationTokenSource);
+                this.ShowProgressForm(this._maxTraceNumber * TraceData.CHANNEL_COUNT, this.m_cancellationTokenSource);
                 var progress = new Progress<int>(this.UpdateProgressForm);
                 SpikeData spikeData = new SpikeData();
                 bool source = await Task.Run<bool>((() => spikeData.GetBurstDataOfAllChannels(this._detectionParam, this._traceDataList, progress,
@@ -931,7 +931,7 @@ namespace Burst_Analysis
                 {
                     for (int traceIndex = 0; traceIndex < this._traceDataList.Count; ++traceIndex)
                     {
-                        for (channelIndex = 0; channelIndex < 64; ++channelIndex)
+                        for (channelIndex = 0; channelIndex < TraceData.CHANNEL_COUNT; ++channelIndex)
                         {
                             if (this._traceDataList[traceIndex].ChannelData[channelIndex].BurstData.ChartData.ChartNumberOfBurstInATrace_X == null)
                                 this._traceDataList[traceIndex].ChannelData[channelIndex].BurstData.ChartData.ChartNumberOfBurstInATrace_X = new double[this._traceDataList.Count];
@@ -988,7 +988,7 @@ namespace Burst_Analysis
         {
             for (int traceIndex = 0; traceIndex < this._traceDataList.Count; ++traceIndex)
             {
-                for (int channelIndex = 0; channelIndex < 64; ++channelIndex)
+                for (int channelIndex = 0; channelIndex < TraceData.CHANNEL_COUNT; ++channelIndex)
                 {
                     this._traceDataList[traceIndex].ChannelData[channelIndex].BurstData = new BurstData();
                     this._traceDataList[traceIndex].ChannelData[channelIndex].IBIData = new InterBurstIntervalDat();

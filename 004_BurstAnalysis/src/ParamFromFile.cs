@@ -64,8 +64,8 @@ namespace Burst_Analysis
                 _saveParam = new xlmSaveParam();
                 _saveParam.SetSaveParamInxlm(_traceCount);
 
-                _param = new BurstDetectionParameters[64];
-                for (int i = 0; i < 64; i++)
+                _param = new BurstDetectionParameters[TraceData.CHANNEL_COUNT];
+                for (int i = 0; i < TraceData.CHANNEL_COUNT; i++)
                     _param[i] = new BurstDetectionParameters();
 
                 InitializeChart();
@@ -118,7 +118,7 @@ namespace Burst_Analysis
         {
             int iteration = 0;
 
-            for (int ch = 0; ch < 64; ch++)
+            for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
             {
                 for (int chart = 0; chart < 5; chart++)
                 {
@@ -189,8 +189,8 @@ namespace Burst_Analysis
 
         void InitializeChart()
         {
-            _chartDisplayParams = new ChartDisplayParam[64, 5, MAX_TRACE_COUNT];
-            for (int ch = 0; ch < 64; ch++)
+            _chartDisplayParams = new ChartDisplayParam[TraceData.CHANNEL_COUNT, 5, MAX_TRACE_COUNT];
+            for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
             {
                 for (int chart = 0; chart < 5; chart++)
                 {
@@ -206,7 +206,7 @@ namespace Burst_Analysis
         {
             int iteration = 0;
 
-            for (int ch = 0; ch < 64; ch++)
+            for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
             {
                 for (int chart = 0; chart < 5; chart++)
                 {

@@ -23,7 +23,7 @@ namespace Burst_Analysis
                 BurstData burstData = new BurstData();
                 for (int trace = 0; trace < traceDataList.Count; trace++)
                 {
-                    for (int ch = 0; ch < 64; ch++)
+                    for (int ch = 0; ch < TraceData.CHANNEL_COUNT; ch++)
                     {
                         if (cancellationTokenSource.IsCancellationRequested)
                         {
