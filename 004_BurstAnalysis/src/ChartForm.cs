@@ -39,7 +39,7 @@ namespace Burst_Analysis
         /// <summary>
         /// トレース指定用
         /// </summary>
-        private int _secectedTrace;
+        private int _selectedTrace;
 
         private IContainer components;
         private ContextMenuStrip contextMenuStrip1;
@@ -62,7 +62,7 @@ namespace Burst_Analysis
             this.Font = new Font("Arial", 8);
             _mainForm = frameForm;
             _chartIndex = chartIndex;
-            _secectedTrace = selectedTrace - 1;//selectedTraceは選択しているトレースの番号
+            _selectedTrace = selectedTrace - 1;//selectedTraceは選択しているトレースの番号
         }
          private string GetHeader()
         {
@@ -138,31 +138,31 @@ namespace Burst_Analysis
         /// <param name="inputY">グラフのY軸データ</param>
         /// <param name="param">グラフのパラメータデータ</param>
         /// <param name="data">1トレースのデータ</param>
-        /// <param name="choisedTrace">表示対象トレース番号0始まり</param>
+        /// <param name="chosenTrace">表示対象トレース番号0始まり</param>
         public void Drawchart(int ch, int chartIndex, double[] inputX,double[] inputY, ChartDisplayParam[,,] param,
-              TraceData data,int  choisedTrace)
+              TraceData data,int  chosenTrace)
         {
-            var chartMaker = new ChartMaker(param[ch,chartIndex,choisedTrace].ChartType);
-            double[] olisX = null;
-            double[] olisY = null;
+            var chartMaker = new ChartMaker(param[ch,chartIndex,chosenTrace].ChartType);
+            double[] traceX = null;
+            double[] traceY = null;
             if (chartIndex < 3)
             {
-                GetTraceData(inputX, inputY, data.TraceStartTime, data.TraceEndTime, out olisX, out olisY);
+                GetTraceData(inputX, inputY, data.TraceStartTime, data.TraceEndTime, out traceX, out traceY);
             }
             else if (chartIndex == 3)
             {
                 double startMinite = Math.Round(data.TraceStartTime / 1000 / 60);
                 double endMinite = Math.Round(data.TraceEndTime / 1000 / 60);
-                GetTraceData(inputX, inputY, startMinite, endMinite, out olisX, out olisY);
+                GetTraceData(inputX, inputY, startMinite, endMinite, out traceX, out traceY);
             }
             else
             {
-                olisX = inputX;
-                olisY = inputY;
+                traceX = inputX;
+                traceY = inputY;
             }
-            chartMaker.DrawGraph(_chart, olisX, olisY, param[ch, chartIndex,choisedTrace], chartIndex, 120000.0);
-            _inputX = (double[])olisX.Clone();
-            _inputY = (double[])olisY.Clone();
+            chartMaker.DrawGraph(_chart, traceX, traceY, param[ch, chartIndex,chosenTrace], chartIndex, 120000.0);
+            _inputX = (double[])traceX.Clone();
+            _inputY = (double[])traceY.Clone();
             _ch = ch;
         }
 
@@ -211,18 +211,18 @@ namespace Burst_Analysis
         /// </summary>
         private void settingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int info = _mainForm.SelectedChannel;//判定用に、選択したチャンネル数の数を格納しとく
+            int selectedChannel = _mainForm.SelectedChannel;//判定用に、選択したチャンネル数の数を格納しとく
             int selectedTraceNo = _mainForm.SelectedTraceNo;
-            if( _mainForm.TraceDataList[selectedTraceNo-1].ChannelData[info].BurstData.BurstCount == 0)
+            if( _mainForm.TraceDataList[selectedTraceNo-1].ChannelData[selectedChannel].BurstData.BurstCount == 0)
             {
                 //burstがないなら終了
                 return;
             }
-            _secectedTrace = _mainForm.SelectedTraceNo - 1;//コンストラクタで指定しているトレース番号を当てる
-            var dialog = new GraphPropertiesDialog(_chart, _mainForm.ChartDisplayParams, info, _chartIndex,_secectedTrace);
+            _selectedTrace = _mainForm.SelectedTraceNo - 1;//コンストラクタで指定しているトレース番号を当てる
+            var dialog = new GraphPropertiesDialog(_chart, _mainForm.ChartDisplayParams, selectedChannel, _chartIndex,_selectedTrace);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                SetChart(_mainForm.ChartDisplayParams[info, _chartIndex,_secectedTrace], _chartIndex);
+                SetChart(_mainForm.ChartDisplayParams[selectedChannel, _chartIndex,_selectedTrace], _chartIndex);
             }
 
             _mainForm.UpdateCharts();
@@ -283,9 +283,9 @@ namespace Burst_Analysis
         /// </summary>
         private void saveGraphicToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int chInfo = _mainForm.SelectedChannel;
+            int selectedChannel = _mainForm.SelectedChannel;
             int selectedTraceNo = _mainForm.SelectedTraceNo - 1;//選択しているトレース番号
-            if (_mainForm.TraceDataList[selectedTraceNo].ChannelData[chInfo].BurstData.BurstCount == 0)
+            if (_mainForm.TraceDataList[selectedTraceNo].ChannelData[selectedChannel].BurstData.BurstCount == 0)
             {
                 //burstがないなら終了
                 return;
@@ -313,9 +313,9 @@ namespace Burst_Analysis
         
         private void saveAsCSVToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int chInfo = _mainForm.SelectedChannel;
+            int selectedChannel = _mainForm.SelectedChannel;
             int selectedTraceNo = _mainForm.SelectedTraceNo - 1;//選択しているトレース番号
-            if (_mainForm.TraceDataList[selectedTraceNo].ChannelData[chInfo].BurstData.BurstCount == 0)
+            if (_mainForm.TraceDataList[selectedTraceNo].ChannelData[selectedChannel].BurstData.BurstCount == 0)
             {
                 //burstがないなら終了
                 return;
