@@ -781,7 +781,7 @@ namespace Burst_Analysis
                 if (channelData.BurstData.ChartData.ChartOfSpikeEvent_X != null)
                 {
                     this._spikeEventForm.UpdateChart(selectedChannel, this._chartDisplayParams[0, 0, 0], _selectedTraceNo);
-                    this._paraForm.SetTreceText(selectTrace);
+                    this._paraForm.SetTraceText(selectTrace);
                 }
             }
 
@@ -1103,15 +1103,15 @@ namespace Burst_Analysis
         {
             if (!Directory.Exists(folderPath))
             {
-                string message1 = "The specified folder for the batch export does not exists. Press the [...] button, and set a proper folder.";
-                MessageBox.Show(this, message1, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string message = "The specified folder for the batch export does not exists. Press the [...] button, and set a proper folder.";
+                MessageBox.Show(this, message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
             if (this.m_batchExportManager.IsNoSelection)
             {
-                string message2 = "There is no selection for the reults data to be exported. Please check appropriate boxes, and try the batch export again.";
-                MessageBox.Show(this, message2, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string message = "There is no selection for the reults data to be exported. Please check appropriate boxes, and try the batch export again.";
+                MessageBox.Show(this, message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 

@@ -41,7 +41,7 @@ namespace Burst_Analysis
         private Label _chLabel;
         private PictureBox _chPicBox;
         private Label _channelPositionLabel;
-        private Label label2;
+        private Label _exportFolderLabel;
         private Button _folderPathBtn;
         public Button _exportButton;
         public NumericUpDown _traceNumBox;
@@ -102,16 +102,15 @@ namespace Burst_Analysis
         private void MakeChannels()
         {
             Bitmap flagImage = new Bitmap(_chPicBox.Width, _chPicBox.Width);
-            Graphics g1 = Graphics.FromImage(flagImage);
+            Graphics graphics = Graphics.FromImage(flagImage);
             Rectangle rect = new Rectangle ( 0, 0, _chPicBox.Width, _chPicBox.Width);
 
-            g1.FillRectangle(Brushes.WhiteSmoke, rect);
-            g1.Dispose();
+            graphics.FillRectangle(Brushes.WhiteSmoke, rect);
+            graphics.Dispose();
             
             _channelGraphic = new ChannelGraphic(flagImage);
-            int channel_count = _channelGraphic.CHANNEL_COUNT;
             
-            _onChannel = new bool[channel_count];
+            _onChannel = new bool[_channelGraphic.CHANNEL_COUNT];
 
             _chPicBox.Image = _channelGraphic.GetChannelImage(_onChannel, null);
         }
@@ -123,7 +122,7 @@ namespace Burst_Analysis
             return ((int)this._traceNumBox.Value);
         }
 
-        public void SetTreceText(int currentTrace)
+        public void SetTraceText(int currentTrace)
         {
             this._traceNumBox.Value = currentTrace;
         }
@@ -132,7 +131,7 @@ namespace Burst_Analysis
         {
             this._traceNumBox.Minimum = 0;
 
-            this._traceNumBox.Maximum = (decimal)maxTraceNumber;
+            this._traceNumBox.Maximum = maxTraceNumber;
         }
 
         public void SetTraceNumber(int number)
@@ -151,7 +150,7 @@ namespace Burst_Analysis
                 return;
             }
 
-            this._traceNumBox.Maximum = (decimal)this._mainForm.MaxTraceNumber;
+            this._traceNumBox.Maximum = this._mainForm.MaxTraceNumber;
 
             _mainForm.SelectedTraceNo = (int)(this._traceNumBox.Value);
 
@@ -164,11 +163,11 @@ namespace Burst_Analysis
                 return;
             }
 
-            TimeDateLabelMaker label = new TimeDateLabelMaker();
+            TimeDateLabelMaker labelMaker = new TimeDateLabelMaker();
 
             var spikeCount = _mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes.Count;
             if (spikeCount != 0)
-                _mainForm.SpikeEventForm.UpdateTrace(1, label.ChangeMsToOADate(_mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes[0]));
+                _mainForm.SpikeEventForm.UpdateTrace(1, labelMaker.ChangeMsToOADate(_mainForm.TraceDataList[(int)(this._traceNumBox.Value) - 1].ChannelData[_ch].SpikeData.Spikes[0]));
 
             _mainForm.SpikeEventForm.UpdateChart(_ch, _mainForm.ChartDisplayParams[0, 0, 0], _mainForm.SelectedTraceNo);
 
@@ -224,11 +223,11 @@ namespace Burst_Analysis
             if (ch == -1)
                 return range;
 
-            Burst_Analysis.data.ChannelData trace = _mainForm.TraceDataList[traceNo - 1].ChannelData[ch];
+            Burst_Analysis.data.ChannelData channelData = _mainForm.TraceDataList[traceNo - 1].ChannelData[ch];
 
-            if (trace.SpikeData.Spikes.Count != 0)
+            if (channelData.SpikeData.Spikes.Count != 0)
             {
-                int maxSpike = (int)Math.Round(trace.SpikeData.Spikes.Max());
+                int maxSpike = (int)Math.Round(channelData.SpikeData.Spikes.Max());
                 double maxSpikeExponent = maxSpike.ToString().Length;
 
                 range = maxSpike / Math.Pow(10.0, maxSpikeExponent - powerNum);
@@ -257,17 +256,17 @@ namespace Burst_Analysis
             if (_channelGraphic == null)
                 return;
 
-            int old_ch = _mainForm.SelectedChannel;
+            int previousChannel = _mainForm.SelectedChannel;
 
             int selectedTrace = _mainForm.SelectedTraceNo;
 
             if (_mainForm.TraceDataList.Count == 0)
                 return;
 
-            System.Drawing.Point p1 = new Point(e.X, e.Y);
+            System.Drawing.Point clickPoint = new Point(e.X, e.Y);
             int ch;
 
-            if (this._channelGraphic.GetSelectedChannel(p1, out ch))
+            if (this._channelGraphic.GetSelectedChannel(clickPoint, out ch))
             {
 
                 this.SelectedChannel(ch, selectedTrace);
@@ -275,7 +274,7 @@ namespace Burst_Analysis
                 this.SelectedChannel(ch, selectedTrace);
 
                     
-                if (old_ch != -1 && _mainForm.TraceDataList[selectedTrace - 1].ChannelData[old_ch].BurstData.BurstCount != 0)
+                if (previousChannel != -1 && _mainForm.TraceDataList[selectedTrace - 1].ChannelData[previousChannel].BurstData.BurstCount != 0)
                 {
                     _mainForm.UpdateCharts();
                 }
@@ -612,8 +611,8 @@ namespace Burst_Analysis
 
             if (!Directory.Exists(folderPath))
             {
-                string message1 = "The specified folder for the batch export does not exists. Press the [...] button below the [Export Folder] box, and set a proper folder.";
-                MessageBox.Show(_mainForm, message1, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string message = "The specified folder for the batch export does not exists. Press the [...] button below the [Export Folder] box, and set a proper folder.";
+                MessageBox.Show(_mainForm, message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -624,8 +623,8 @@ namespace Burst_Analysis
 
             if (exporter.IsNoSelection)
             {
-                string message2 = "There is no selection for the reults data to be exported. Please check appropriate boxes on the [Preferences] panel, and try the batch export again.";
-                MessageBox.Show(_mainForm, message2, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string message = "There is no selection for the reults data to be exported. Please check appropriate boxes on the [Preferences] panel, and try the batch export again.";
+                MessageBox.Show(_mainForm, message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 mForm.SetPreferences(1);
                 return;
             }
@@ -691,7 +690,7 @@ namespace Burst_Analysis
             this._chLabel = new System.Windows.Forms.Label();
             this._chPicBox = new System.Windows.Forms.PictureBox();
             this._channelPositionLabel = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this._exportFolderLabel = new System.Windows.Forms.Label();
             this._folderPathBtn = new System.Windows.Forms.Button();
             this._batchExportFolderPath = new System.Windows.Forms.TextBox();
             this._exportButton = new System.Windows.Forms.Button();
@@ -888,14 +887,14 @@ namespace Burst_Analysis
             this._channelPositionLabel.TabIndex = 35;
             this._channelPositionLabel.Text = "Channel position:";
             // 
-            // label2
+            // _exportFolderLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(9, 551);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(73, 12);
-            this.label2.TabIndex = 39;
-            this.label2.Text = "Export folder:";
+            this._exportFolderLabel.AutoSize = true;
+            this._exportFolderLabel.Location = new System.Drawing.Point(9, 551);
+            this._exportFolderLabel.Name = "_exportFolderLabel";
+            this._exportFolderLabel.Size = new System.Drawing.Size(73, 12);
+            this._exportFolderLabel.TabIndex = 39;
+            this._exportFolderLabel.Text = "Export folder:";
             // 
             // _folderPathBtn
             // 
@@ -933,7 +932,7 @@ namespace Burst_Analysis
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(194, 696);
             this.ControlBox = false;
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this._exportFolderLabel);
             this.Controls.Add(this._folderPathBtn);
             this.Controls.Add(this._batchExportFolderPath);
             this.Controls.Add(this._exportButton);
