@@ -145,8 +145,8 @@ namespace Burst_Analysis
 
             if (this.m_exportTraceMode == ExportTraceMode.SingleTrace)
             {
-                string imagePostfix = dataFileName + this.m_spikesImagePostfix + "." + this.m_imageFormat;
-                string filePath = Path.Combine(folderPath, imagePostfix);
+                string imageFileName = dataFileName + this.m_spikesImagePostfix + "." + this.m_imageFormat;
+                string filePath = Path.Combine(folderPath, imageFileName);
 
                 this.SaveChartImage(mainForm.SpikeEventForm._spikeEventChart, filePath);
             }
@@ -170,8 +170,8 @@ namespace Burst_Analysis
                         }
                     }
 
-                    string imagePostfix = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_spikesImagePostfix + "." + this.m_imageFormat;
-                    string filePath = Path.Combine(folderPath, imagePostfix);
+                    string imageFileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_spikesImagePostfix + "." + this.m_imageFormat;
+                    string filePath = Path.Combine(folderPath, imageFileName);
 
                     this.SaveChartImage(spikeEventForm._spikeEventChart, filePath);
                     spikeEventForm.Dispose();
@@ -187,8 +187,8 @@ namespace Burst_Analysis
 
             if (this.m_exportTraceMode == ExportTraceMode.SingleTrace)
             {
-                string imagePostfix = dataFileName + this.GetChartImagePostfix(chartType) + "." + this.m_imageFormat;
-                string filePath = Path.Combine(folderPath, imagePostfix);
+                string imageFileName = dataFileName + this.GetChartImagePostfix(chartType) + "." + this.m_imageFormat;
+                string filePath = Path.Combine(folderPath, imageFileName);
 
                 this.SaveChartImage(chartForm._chart, filePath);
             }
@@ -200,8 +200,8 @@ namespace Burst_Analysis
                     ChartForm tempChartForm = this.DrawChartImage(mainForm, traceNum, channelNum, chartType);
                     tempChartForm.Size = chartForm.Size;
 
-                    string imagePostfix = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.GetChartImagePostfix(chartType) + "." + this.m_imageFormat;
-                    string filePath = Path.Combine(folderPath, imagePostfix);
+                    string imageFileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.GetChartImagePostfix(chartType) + "." + this.m_imageFormat;
+                    string filePath = Path.Combine(folderPath, imageFileName);
 
                     this.SaveChartImage(tempChartForm._chart, filePath);
                     tempChartForm.Dispose();
@@ -322,8 +322,8 @@ namespace Burst_Analysis
 
             ChartForm chartForm = new ChartForm(false, mainForm, 4, traceNum);
 
-            IBICalclator ibiCal = new IBICalclator();
-            ibiCal.GetIBIList(ref dataList);
+            IBICalclator ibiCalculator = new IBICalclator();
+            ibiCalculator.GetIBIList(ref dataList);
 
             InterBurstIntervalDat ibiList = dataList[traceNum - 1].ChannelData[channelNum].IBIData;
             if (ibiList == null)
@@ -403,8 +403,8 @@ namespace Burst_Analysis
 
             if (this.m_exportTraceMode == ExportTraceMode.SingleTrace)
             {
-                string chartPostfix = dataFileName + this.GetChartPostfix(chartType) + ".csv";
-                string filePath = Path.Combine(folderPath, chartPostfix);
+                string csvFileName = dataFileName + this.GetChartPostfix(chartType) + ".csv";
+                string filePath = Path.Combine(folderPath, csvFileName);
 
                 int traceNum = mainForm.ParaForm.GetTrace();
 
@@ -417,8 +417,8 @@ namespace Burst_Analysis
                 int numTraces = mainForm.MaxTraceNumber;
                 for (int traceNum = 1; traceNum <= numTraces; traceNum++)
                 {
-                    string chartPostfix = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.GetChartPostfix(chartType) + ".csv";
-                    string filePath = Path.Combine(folderPath, chartPostfix);
+                    string csvFileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.GetChartPostfix(chartType) + ".csv";
+                    string filePath = Path.Combine(folderPath, csvFileName);
 
                     List<double[]> chartData = this.GetChartData(mainForm, chartType, traceNum, channelNum);
 
@@ -427,8 +427,8 @@ namespace Burst_Analysis
             }
             else if (this.m_exportTraceMode == ExportTraceMode.AllInOne)
             {
-                string chartPostfix = dataFileName + this.GetChartPostfix(chartType) + ".csv";
-                string filePath = Path.Combine(folderPath, chartPostfix);
+                string csvFileName = dataFileName + this.GetChartPostfix(chartType) + ".csv";
+                string filePath = Path.Combine(folderPath, csvFileName);
 
                 List<double[]> chartData = this.GetChartDataAllInOne(mainForm, chartType, channelNum);
 
@@ -565,8 +565,8 @@ namespace Burst_Analysis
                     break;
 
                 case ChartType.InterBurstIntervalForm:
-                    IBICalclator ibiCal = new IBICalclator();
-                    ibiCal.GetIBIList(ref dataList);
+                    IBICalclator ibiCalculator = new IBICalclator();
+                    ibiCalculator.GetIBIList(ref dataList);
 
                     InterBurstIntervalDat ibiList = dataList[traceNum - 1].ChannelData[channelNum].IBIData;
                     if (ibiList == null)
@@ -647,8 +647,8 @@ namespace Burst_Analysis
 
         private void GetTraceData(double[] InpX, double[] inpY, double startTime, double endTime, out double[] x, out double[] y)
         {
-            List<double> _tempXList = new List<double>();
-            List<double> _tempyList = new List<double>();
+            List<double> xList = new List<double>();
+            List<double> yList = new List<double>();
 
             for (int i = 0; i < InpX.Length; i++)
             {
@@ -656,14 +656,14 @@ namespace Burst_Analysis
                 {
                     if (inpY[i] != 0)
                     {
-                        _tempXList.Add(InpX[i]);
-                        _tempyList.Add(inpY[i]);
+                        xList.Add(InpX[i]);
+                        yList.Add(inpY[i]);
                     }
                 }
             }
 
-            x = _tempXList.ToArray();
-            y = _tempyList.ToArray();
+            x = xList.ToArray();
+            y = yList.ToArray();
         }
 
         private List<double[]> GetChartDataAllInOne(MainForm mainForm, ChartType chartType, int channelNum)
@@ -705,30 +705,30 @@ namespace Burst_Analysis
         {
             if (this.m_exportTraceMode == ExportTraceMode.SingleTrace)
             {
-                string chartPostfix = dataFileName + this.m_informationPostfix + ".csv";
-                string filePath = Path.Combine(folderPath, chartPostfix);
+                string csvFileName = dataFileName + this.m_informationPostfix + ".csv";
+                string filePath = Path.Combine(folderPath, csvFileName);
 
                 int[] traceList = new int[] { mainForm.ParaForm.GetTrace() };
 
-                this.saveInformationAsCSV(filePath, traceList);
+                this.SaveInformationAsCSV(filePath, traceList);
             }
             else if (this.m_exportTraceMode == ExportTraceMode.AllInEach)
             {
                 int numTraces = m_mainForm.MaxTraceNumber;
                 for (int traceNum = 1; traceNum <= numTraces; traceNum++)
                 {
-                    string chartPostfix = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_informationPostfix + ".csv";
-                    string filePath = Path.Combine(folderPath, chartPostfix);
+                    string csvFileName = dataFileName + "_" + traceNum.ToString("d3") + "_" + this.m_informationPostfix + ".csv";
+                    string filePath = Path.Combine(folderPath, csvFileName);
 
                     int[] traceList = new int[] { traceNum };
 
-                    this.saveInformationAsCSV(filePath, traceList);
+                    this.SaveInformationAsCSV(filePath, traceList);
                 }
             }
             else if (this.m_exportTraceMode == ExportTraceMode.AllInOne)
             {
-                string chartPostfix = dataFileName + this.m_informationPostfix + ".csv";
-                string filePath = Path.Combine(folderPath, chartPostfix);
+                string csvFileName = dataFileName + this.m_informationPostfix + ".csv";
+                string filePath = Path.Combine(folderPath, csvFileName);
 
                 int[] traceList = new int[this.m_mainForm.MaxTraceNumber];
                 for (int i = 0; i < traceList.Length; i++)
@@ -736,11 +736,11 @@ namespace Burst_Analysis
                     traceList[i] = i + 1;
                 }
 
-                this.saveInformationAsCSV(filePath, traceList);
+                this.SaveInformationAsCSV(filePath, traceList);
             }
         }
 
-        private void saveInformationAsCSV(string filePath, int[] traceList)
+        private void SaveInformationAsCSV(string filePath, int[] traceList)
         {
             if (this.m_mainForm.Infomation == null)
             {
@@ -762,7 +762,7 @@ namespace Burst_Analysis
         private string GetDataText(DataTable dataTable, int[] traceList)
         {
             string sResults = null;
-            int markTrace = traceList[0];
+            int previousTrace = traceList[0];
 
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
@@ -781,7 +781,7 @@ namespace Burst_Analysis
 
                         if (traceList.Contains(traceNum))
                         {
-                            if (traceNum != markTrace)
+                            if (traceNum != previousTrace)
                             {
                                 sResults += ",,,,,\r\n";
                             }
@@ -789,7 +789,7 @@ namespace Burst_Analysis
                             sResults += row[j].ToString();
                             sResults += (j == dataTable.Columns.Count - 1) ? "\r\n" : ",";
 
-                            markTrace = traceNum;
+                            previousTrace = traceNum;
                         }
                     }
                 }
