@@ -331,11 +331,11 @@ namespace Burst_Analysis
 
         private Point GetMainFormSize()
         {
-            LancherReader laucherReader = new LancherReader();
+            LancherReader launcherReader = new LancherReader();
 
-            laucherReader.SetParamFromXmlFile();
+            launcherReader.SetParamFromXmlFile();
 
-            return CheckInitialFormSize(laucherReader.CommonAppSetting.m_displaySize);
+            return CheckInitialFormSize(launcherReader.CommonAppSetting.m_displaySize);
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace Burst_Analysis
 
             this._isSmallForm = true;
 
-            this.SetConpornent(xSpace, ySpace, yInitial, xUnit, yUnit);
+            this.SetChildForms(xSpace, ySpace, yInitial, xUnit, yUnit);
         }
 
         private void SetBigForm()
@@ -600,10 +600,10 @@ namespace Burst_Analysis
 
             this._isSmallForm = false;
 
-            this.SetConpornent(xSpace, ySpace, yInitial, xUnit, yUnit);
+            this.SetChildForms(xSpace, ySpace, yInitial, xUnit, yUnit);
         }
 
-        private void SetConpornent(int xSpace, int ySpace, int yInitial, int xUnit, int yUnit)
+        private void SetChildForms(int xSpace, int ySpace, int yInitial, int xUnit, int yUnit)
         {
             // Set form for parameter from
             this._paraForm = new ParameterForm(this._isSmallForm, this._detectionParam[0], this, 1);
@@ -676,7 +676,7 @@ namespace Burst_Analysis
             form.BringToFront();
         }
 
-        private void StartLancher()
+        private void StartLauncher()
         {
             string launcherFilePath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.StartupPath), "MobiusOfflineToolkitLauncher.exe");
 
@@ -692,7 +692,7 @@ namespace Burst_Analysis
         /// <summary>
         /// Close this form
         /// </summary>
-        private void FrameForm_FormClosed(object sender, FormClosedEventArgs e)
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             try
             {
@@ -701,7 +701,7 @@ namespace Burst_Analysis
                     this._paramFromFile.WriteTraceCountToXmlFile(this._traceDataList.Count);
                     this._paramFromFile.WriteParamToXmlFile(this._traceDataList.Count);
                 }
-                StartLancher();
+                StartLauncher();
             }
             catch
             {
@@ -816,8 +816,8 @@ namespace Burst_Analysis
             }
 
             // Inter-burst interval
-            IBICalclator ibiC = new IBICalclator();
-            ibiC.GetIBIList(ref this._traceDataList);
+            IBICalclator ibiCalculator = new IBICalclator();
+            ibiCalculator.GetIBIList(ref this._traceDataList);
 
             if (channelData.BurstData.ChartData.ChartInterBurstInterval_X != null &&
                 channelData.BurstData.ChartData.ChartInterBurstInterval_Y != null &&
@@ -890,8 +890,7 @@ namespace Burst_Analysis
         /// <returns>selected channel</returns>
         public int GetSelectedChannel()
         {
-            int ch = this._paraForm.GetSelectedChannel();
-            return ch;
+            return this._paraForm.GetSelectedChannel();
         }
 
         public void UpdateParam(int ch)
@@ -905,12 +904,11 @@ namespace Burst_Analysis
         public async void Execute()
         {
             this.SelectedChannel = this._paraForm.GetSelectedChannel();
-            bool spikeFeatureExtractionSucceeded = false;
+            bool burstDetectionSucceeded = false;
 
             try
             {
-                string messageString = null;
-                messageString = this.CheckParametersForBurstDetection();
+                string messageString = this.CheckParametersForBurstDetection();
                 if (messageString != null)
                 {
                     this.ShowErrorMessage(messageString);
@@ -922,12 +920,11 @@ namespace Burst_Analysis
                 this.ShowProgressForm(this._maxTraceNumber * TraceData.CHANNEL_COUNT, this.m_cancellationTokenSource);
                 var progress = new Progress<int>(this.UpdateProgressForm);
                 SpikeData spikeData = new SpikeData();
-                bool source = await Task.Run<bool>((() => spikeData.GetBurstDataOfAllChannels(this._detectionParam, this._traceDataList, progress,
+                burstDetectionSucceeded = await Task.Run<bool>((() => spikeData.GetBurstDataOfAllChannels(this._detectionParam, this._traceDataList, progress,
                     this.m_cancellationTokenSource)));
-                spikeFeatureExtractionSucceeded = source;
                 int channelIndex;
                 int targetTraceIndex;
-                if (spikeFeatureExtractionSucceeded)
+                if (burstDetectionSucceeded)
                 {
                     for (int traceIndex = 0; traceIndex < this._traceDataList.Count; ++traceIndex)
                     {
@@ -1303,7 +1300,7 @@ namespace Burst_Analysis
             this.MainMenuStrip = this._menuStrip;
             this.Name = "MainForm";
             this.Text = "Single-Channel Burst Analysis Ver 1.4.5";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrameForm_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             this._menuStrip.ResumeLayout(false);
             this._menuStrip.PerformLayout();
             this._fileNameStrip.ResumeLayout(false);
