@@ -46,10 +46,10 @@ namespace Burst_Analysis
             if (!File.Exists(iniTracePath))
                 return;
 
-            XmlSerializer s1 = new XmlSerializer(typeof(int));
-            using (FileStream fs1 = new FileStream(iniTracePath, FileMode.Open))
+            XmlSerializer s = new XmlSerializer(typeof(int));
+            using (FileStream fs = new FileStream(iniTracePath, FileMode.Open))
             {
-                _traceCount = (int)s1.Deserialize(fs1);
+                _traceCount = (int)s.Deserialize(fs);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Burst_Analysis
             {
                 //ここでまず初期化
                 _saveParam = new xlmSaveParam();
-                _saveParam.SetSaveParamInxlm(_traceCount);
+                _saveParam.SetSaveParamInXml(_traceCount);
 
                 _param = new BurstDetectionParameters[TraceData.CHANNEL_COUNT];
                 for (int i = 0; i < TraceData.CHANNEL_COUNT; i++)
@@ -70,19 +70,19 @@ namespace Burst_Analysis
 
                 InitializeChart();
 
-                string xlmPath = Application.UserAppDataPath + "\\BurstIni.xml";
-                if (!File.Exists(xlmPath))
+                string xmlPath = Application.UserAppDataPath + "\\BurstIni.xml";
+                if (!File.Exists(xmlPath))
                     return;
 
                 XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(xlmSaveParam));
-                using (FileStream fs = new System.IO.FileStream(xlmPath, System.IO.FileMode.Open))
+                using (FileStream fs = new System.IO.FileStream(xmlPath, System.IO.FileMode.Open))
                 {
                     _saveParam = (xlmSaveParam)s.Deserialize(fs);
                 }
 
                 _param = _saveParam.Param;
                 GetChartParam();
-                GetBatchExporttParams(_mainForm);
+                GetBatchExportParams(_mainForm);
             }
             catch
             {
@@ -91,9 +91,9 @@ namespace Burst_Analysis
 
         public void WriteTraceCountToXmlFile(int traceCount)
         {
-            string xlmPath = Application.UserAppDataPath + "\\BurstTraceIni.xml";
+            string xmlPath = Application.UserAppDataPath + "\\BurstTraceIni.xml";
             XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(int));
-            System.IO.FileStream fs = new System.IO.FileStream(xlmPath, System.IO.FileMode.Create);
+            System.IO.FileStream fs = new System.IO.FileStream(xmlPath, System.IO.FileMode.Create);
             s.Serialize(fs, traceCount);
             fs.Close();
         }
@@ -101,15 +101,15 @@ namespace Burst_Analysis
         public void WriteParamToXmlFile(int traceCount)
         {
             _saveParam = new xlmSaveParam();
-            _saveParam.SetSaveParamInxlm(traceCount);
+            _saveParam.SetSaveParamInXml(traceCount);
             _saveParam.Param = _mainForm.DetectionParam;
 
             SetChartParam(traceCount);
             SetBatchExportParams(_mainForm);
 
-            string xlmPath = Application.UserAppDataPath + "\\BurstIni.xml";
+            string xmlPath = Application.UserAppDataPath + "\\BurstIni.xml";
             XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(xlmSaveParam));
-            System.IO.FileStream fs = new System.IO.FileStream(xlmPath, System.IO.FileMode.Create);
+            System.IO.FileStream fs = new System.IO.FileStream(xmlPath, System.IO.FileMode.Create);
             s.Serialize(fs, _saveParam);
             fs.Close();
         }
@@ -254,12 +254,10 @@ namespace Burst_Analysis
 
         System.Drawing.Color SetColor(ColorData colorData)
         {
-            Color color = new Color();
-            color = Color.FromArgb(colorData.A, colorData.R, colorData.G, colorData.B);
-            return color;
+            return Color.FromArgb(colorData.A, colorData.R, colorData.G, colorData.B);
         }
 
-        void GetBatchExporttParams(MainForm mainForm)
+        void GetBatchExportParams(MainForm mainForm)
         {
             BatchExportManager manager = mainForm.BatchExportManager;
             manager.SaveFolderPath = _saveParam.m_saveFolderPath;

@@ -61,7 +61,7 @@ namespace Burst_Analysis
         /// <summary>
         /// 64ch x 5グラフ x トレース数の領域を確保します
         /// </summary>
-        public void SetSaveParamInxlm(int traceCount)
+        public void SetSaveParamInXml(int traceCount)
         {
             Param = new BurstDetectionParameters[CHANNEL_COUNT];
             for (int i = 0; i < CHANNEL_COUNT; i++)
