@@ -94,7 +94,7 @@ namespace Burst_Analysis
             this.m_mainForm.BatchExportManager.IsDurationSaved = this.checkBoxDurationSaveAsCSV.Checked;
             this.m_mainForm.BatchExportManager.IsInformationSaved = this.checkBoxInformationSave.Checked;
 
-            this.SetPostfixStingFromControl();
+            this.SetPostfixStringFromControl();
             this.m_mainForm.SaveResultsInBatch(this.m_strSaveFolderPath, this.m_strSelectedImageFormat);
 
             //closing BatchExport form
@@ -103,7 +103,7 @@ namespace Burst_Analysis
 
         private bool CheckPostFixInput()
         {
-            bool check =
+            return
                 this.CheckPostFixStrings(numericTextBox_spikesImagePostfix, checkBoxSpikesImageSave) &&
                 this.CheckPostFixStrings(numericTextBox_numBurstsImagePostfix, checkBoxNumBurstsImageSave) &&
                 this.CheckPostFixStrings(numericTextBox_numSpikesImagePostfix, checkBoxNumSpikesImageSave) &&
@@ -114,8 +114,6 @@ namespace Burst_Analysis
                 this.CheckPostFixStrings(numericTextBox_ibiPostfix, checkBoxIBISaveAsCSV) &&
                 this.CheckPostFixStrings(numericTextBox_durationPostfix, checkBoxDurationSaveAsCSV) &&
                 this.CheckPostFixStrings(numericTextBox_informationPostfix, checkBoxInformationSave);
-
-            return check;
         }
 
         private bool CheckPostFixStrings(NumericTextBox textBox, CheckBox checkBox)
@@ -135,7 +133,7 @@ namespace Burst_Analysis
             return true;
         }
 
-        private void SetPostfixStingFromControl()
+        private void SetPostfixStringFromControl()
         {
             BatchExportManager batchExportManager = this.m_mainForm.BatchExportManager;
 
@@ -176,15 +174,15 @@ namespace Burst_Analysis
 
         private void BtnFolder_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog fileDlg = new FolderBrowserDialog())
+            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
-                fileDlg.Description = "Select Folder";
-                fileDlg.SelectedPath = this.textBoxFolderName.Text;
+                folderDialog.Description = "Select Folder";
+                folderDialog.SelectedPath = this.textBoxFolderName.Text;
 
-                if (fileDlg.ShowDialog() == DialogResult.OK)
+                if (folderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.textBoxFolderName.Text = fileDlg.SelectedPath;
-                    this.m_strSaveFolderPath = fileDlg.SelectedPath;
+                    this.textBoxFolderName.Text = folderDialog.SelectedPath;
+                    this.m_strSaveFolderPath = folderDialog.SelectedPath;
                 }
             }
         }
