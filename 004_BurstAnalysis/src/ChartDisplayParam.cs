@@ -58,37 +58,37 @@ namespace Burst_Analysis
         }
          public ChartDisplayParam Clone()
         {
-            var new_ = new ChartDisplayParam(this._chartIndex,this._traceNumber);
+            var clone = new ChartDisplayParam(this._chartIndex,this._traceNumber);
 
-            new_.ChartMinMax._xMax = this.ChartMinMax._xMax;
-            new_.ChartMinMax._xMin = this.ChartMinMax._xMin;
-            new_.ChartMinMax._yMax = this.ChartMinMax._yMax;
-            new_.ChartMinMax._yMin = this.ChartMinMax._yMin;
-            new_.XAutoScale = this.XAutoScale;
-            new_.YAutoScale = this.YAutoScale;
-            new_.XTitle  = (string)this.XTitle.Clone();
-            new_.YTitle  = (string)this.YTitle.Clone();
-            new_.Title = this.Title;
-            new_.XTitleFont.Dispose();
-            new_.YTitleFont.Dispose();
-            new_.XLabelFont.Dispose();
-            new_.YLabelFont.Dispose();
-            new_.TitleFont.Dispose();
-            new_.XTitleFont = (Font)this.XTitleFont.Clone();
-            new_.YTitleFont = (Font)this.YTitleFont.Clone();
-            new_.XLabelFont = (Font)this.XLabelFont.Clone();
-            new_.YLabelFont = (Font)this.YLabelFont.Clone();
-            new_.TitleFont  = (Font)this.TitleFont.Clone();
-            new_.LineColor  = Color.FromArgb(LineColor.ToArgb());
-            new_.LineWidth  = this.LineWidth;
-            new_.ChartType  = this.ChartType;
-            new_.MarkerColor = Color.FromArgb(MarkerColor.ToArgb());
-            new_.MakerWidth  = this.MakerWidth;
-            new_.ColomnColor = Color.FromArgb(ColomnColor.ToArgb());
-            new_.ColomnWidth = this.ColomnWidth;
-            new_.BgColor     = Color.FromArgb(BgColor.ToArgb());
+            clone.ChartMinMax._xMax = this.ChartMinMax._xMax;
+            clone.ChartMinMax._xMin = this.ChartMinMax._xMin;
+            clone.ChartMinMax._yMax = this.ChartMinMax._yMax;
+            clone.ChartMinMax._yMin = this.ChartMinMax._yMin;
+            clone.XAutoScale = this.XAutoScale;
+            clone.YAutoScale = this.YAutoScale;
+            clone.XTitle  = (string)this.XTitle.Clone();
+            clone.YTitle  = (string)this.YTitle.Clone();
+            clone.Title = this.Title;
+            clone.XTitleFont.Dispose();
+            clone.YTitleFont.Dispose();
+            clone.XLabelFont.Dispose();
+            clone.YLabelFont.Dispose();
+            clone.TitleFont.Dispose();
+            clone.XTitleFont = (Font)this.XTitleFont.Clone();
+            clone.YTitleFont = (Font)this.YTitleFont.Clone();
+            clone.XLabelFont = (Font)this.XLabelFont.Clone();
+            clone.YLabelFont = (Font)this.YLabelFont.Clone();
+            clone.TitleFont  = (Font)this.TitleFont.Clone();
+            clone.LineColor  = Color.FromArgb(LineColor.ToArgb());
+            clone.LineWidth  = this.LineWidth;
+            clone.ChartType  = this.ChartType;
+            clone.MarkerColor = Color.FromArgb(MarkerColor.ToArgb());
+            clone.MakerWidth  = this.MakerWidth;
+            clone.ColomnColor = Color.FromArgb(ColomnColor.ToArgb());
+            clone.ColomnWidth = this.ColomnWidth;
+            clone.BgColor     = Color.FromArgb(BgColor.ToArgb());
 
-            return new_;
+            return clone;
         }
         /// <summary>
         /// グラフのタイトル設定
