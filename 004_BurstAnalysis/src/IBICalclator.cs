@@ -54,8 +54,7 @@ namespace Burst_Analysis
                     }
                     else
                     {
-                        var intervalDat = new InterBurstIntervalDat();                       
-                        dataList[trace].ChannelData[ch].IBIData = intervalDat;
+                        dataList[trace].ChannelData[ch].IBIData = new InterBurstIntervalDat();
                     }
                 }
             }
@@ -66,8 +65,7 @@ namespace Burst_Analysis
                 {
                     if (dataList[trace].ChannelData[ch].IBIData == null)
                     {
-                        var intervalDat = new InterBurstIntervalDat();
-                        dataList[trace].ChannelData[ch].IBIData = intervalDat;
+                        dataList[trace].ChannelData[ch].IBIData = new InterBurstIntervalDat();
                     }
                     if (dataList[trace].ChannelData[ch].IBIData.Ibi.Count == 0)
                     {
