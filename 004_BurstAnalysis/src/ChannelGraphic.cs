@@ -31,9 +31,9 @@ namespace Burst_Analysis
         {
             MakeChannelArea();
 
-            bool[] On = new bool[this.CHANNEL_COUNT];
-            _initialImage = GetChannelImage(On, image);
-            On = null;
+            bool[] isOn = new bool[this.CHANNEL_COUNT];
+            _initialImage = GetChannelImage(isOn, image);
+            isOn = null;
         }
 
         private void MakeChannelArea()
@@ -55,7 +55,7 @@ namespace Burst_Analysis
             }
         }
 
-        public Bitmap GetChannelImage(bool[] On ,Bitmap image = null)
+        public Bitmap GetChannelImage(bool[] isOn ,Bitmap image = null)
         {
             if(image==null && _initialImage == null)
             {
@@ -69,7 +69,7 @@ namespace Burst_Analysis
             Pen             pen         =   new Pen(Color.Black, 2);
             for (int i = 0; i < CHANNEL_COUNT;i++)
             {
-                if(On[i])
+                if(isOn[i])
                 {
                     graphics.FillRectangle(Brushes.Red, _channelArea[i]);
                 }

@@ -211,7 +211,7 @@ namespace Burst_Analysis
             }
 
             //データをOADateにして系列に追加する
-            double[] redInputX_OADate = labelMaker.GetOADataForSpikeEvent(inpRedData);
+            double[] redInputX_OADate = labelMaker.GetOADateForSpikeEvent(inpRedData);
 
             series2.XValueType = ChartValueType.Time;
             series3.XValueType = ChartValueType.Time;
@@ -241,7 +241,7 @@ namespace Burst_Analysis
                 series2.Points.AddXY(redInputX_OADate[i], Double.NaN);
             }
 
-            double[] burstStartTime = labelMaker.GetOADataForSpikeEvent(inputBurstStartTime);
+            double[] burstStartTime = labelMaker.GetOADateForSpikeEvent(inputBurstStartTime);
 
             for (int i = 0; i < burstStartTime.Length; i++)
             {

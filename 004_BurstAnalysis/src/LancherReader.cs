@@ -21,10 +21,10 @@ namespace Burst_Analysis
             string path = GetParentDirectory(Application.UserAppDataPath, 2);
             path = Path.Combine(path, APP_SETTINGS_FOLDER_NAME, APP_SETTINGS_FILE_NAME);
             if (!File.Exists(path)) { return; }
-            XmlSerializer xmlNamespaceSerial = new XmlSerializer(typeof(CommonAppSettings));
+            XmlSerializer serializer = new XmlSerializer(typeof(CommonAppSettings));
             using (FileStream xmlFile = new FileStream(path, FileMode.Open))
             {
-                this._commonAppSetting = (CommonAppSettings)xmlNamespaceSerial.Deserialize(xmlFile);
+                this._commonAppSetting = (CommonAppSettings)serializer.Deserialize(xmlFile);
             }
         }
 

@@ -183,7 +183,7 @@ namespace Burst_Analysis
             if (_mainForm.TraceDataList.Count == 0)
                 return;
 
-            initializeOnChannelFlg();
+            InitializeOnChannelFlags();
             
             _onChannel[channel] = true;
 
@@ -239,7 +239,7 @@ namespace Burst_Analysis
         }
 
         //Initialize _onChannel[ch] = false.
-        private void initializeOnChannelFlg()
+        private void InitializeOnChannelFlags()
         {
             for (int ch = 0; ch < this._channelGraphic.CHANNEL_COUNT; ch++)
             {

@@ -26,7 +26,7 @@ namespace Burst_Analysis
             return oADate;
         }
 
-        public double[] GetOADataForSpikeEvent(double[] time)
+        public double[] GetOADateForSpikeEvent(double[] time)
         {
             double[] oADate = new double[time.Length];
             for (int i = 0; i < time.Length; i++)
