@@ -14,7 +14,7 @@ namespace Burst_Analysis
 
         private ChartDisplayParam[,,] m_param;
         private MainForm m_mainForm;
-        private ChartDisplayParam[] m_params = new ChartDisplayParam[5];//グラフ位置ごとの編集用の複製
+        private ChartDisplayParam[] m_editParams = new ChartDisplayParam[5];//グラフ位置ごとの編集用の複製
         private bool[] m_isChanged = new bool[5];//変更したグラフだけを全チャンネル・全トレースへ反映する
         private int m_chartIndex;
 
@@ -44,11 +44,11 @@ namespace Burst_Analysis
             this.Font = new Font("Arial", 8);
             m_param = param;
             m_mainForm = mainForm;
-            for (int chart = 0; chart < m_params.Length; chart++)
+            for (int chart = 0; chart < m_editParams.Length; chart++)
             {
-                m_params[chart] = param[0, chart, 0].Clone();
+                m_editParams[chart] = param[0, chart, 0].Clone();
             }
-            _settingsPanel.LoadParam(m_params[m_chartIndex], m_chartIndex, null);
+            _settingsPanel.LoadParam(m_editParams[m_chartIndex], m_chartIndex, null);
             _chartComboBox.SelectedIndex = 0;
             LoadBatchExportParams();
 
@@ -154,7 +154,7 @@ namespace Burst_Analysis
         /// </summary>
         private void StoreChartParams()
         {
-            for (int chart = 0; chart < m_params.Length; chart++)
+            for (int chart = 0; chart < m_editParams.Length; chart++)
             {
                 if (m_isChanged[chart] == false)
                 {
@@ -164,7 +164,7 @@ namespace Burst_Analysis
                 {
                     for (int trace = 0; trace < m_param.GetLength(2); trace++)
                     {
-                        m_param[ch, chart, trace] = m_params[chart].Clone();
+                        m_param[ch, chart, trace] = m_editParams[chart].Clone();
                     }
                 }
             }
@@ -184,9 +184,9 @@ namespace Burst_Analysis
                 _chartComboBox.SelectedIndex = Array.IndexOf(CHART_INDEXES, m_chartIndex);
                 return;
             }
-            _settingsPanel.StoreParam(m_params[m_chartIndex]);
+            _settingsPanel.StoreParam(m_editParams[m_chartIndex]);
             m_chartIndex = chartIndex;
-            _settingsPanel.LoadParam(m_params[m_chartIndex], m_chartIndex, null);
+            _settingsPanel.LoadParam(m_editParams[m_chartIndex], m_chartIndex, null);
         }
 
         private void _settingsPanel_SettingChanged(object sender, EventArgs e)
@@ -202,7 +202,7 @@ namespace Burst_Analysis
                 MessageBox.Show(this, message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            _settingsPanel.StoreParam(m_params[m_chartIndex]);
+            _settingsPanel.StoreParam(m_editParams[m_chartIndex]);
             StoreChartParams();
             StoreBatchExportParams();
             DialogResult = DialogResult.OK;
