@@ -54,7 +54,7 @@ namespace MobiusToolkit.Tests
             return ms.Select(t => (trace, channel, t)).ToArray();
         }
 
-        static readonly double[] IssueExample = { 1000, 1100, 1200, 1300, 3000, 3050, 3100, 6000, 8000, 8200, 8400, 8600 };
+        static readonly double[] ThreeBurstsAndALoneSpike = { 1000, 1100, 1200, 1300, 3000, 3050, 3100, 6000, 8000, 8200, 8400, 8600 };
 
         [Fact]
         public void InputFileFillsOneTracePerTraceNumberWithSessionTimesAndTraceWindow()
@@ -97,9 +97,9 @@ namespace MobiusToolkit.Tests
         }
 
         [Fact]
-        public void DetectionFindsTheBurstsOfTheIssueExample()
+        public void DetectionFindsTheThreeBurstsAroundALoneSpike()
         {
-            var list = Read(10000, OnChannel(1, 1, IssueExample));
+            var list = Read(10000, OnChannel(1, 1, ThreeBurstsAndALoneSpike));
             Detect(list, Defaults());
 
             BurstData burst = list[0].ChannelData[0].BurstData;
@@ -148,7 +148,7 @@ namespace MobiusToolkit.Tests
         {
             var param = Defaults();
             param[1].MinNumberOfSpikesInABurst = 5;
-            var list = Read(10000, OnChannel(1, 1, IssueExample).Concat(OnChannel(1, 2, IssueExample)).ToArray());
+            var list = Read(10000, OnChannel(1, 1, ThreeBurstsAndALoneSpike).Concat(OnChannel(1, 2, ThreeBurstsAndALoneSpike)).ToArray());
             Detect(list, param);
             Assert.Equal(3, list[0].ChannelData[0].BurstData.BurstCount);
             Assert.Equal(0, list[0].ChannelData[1].BurstData.BurstCount);
@@ -157,7 +157,7 @@ namespace MobiusToolkit.Tests
         [Fact]
         public void AChannelWithoutSpikesGetsNoChartDataOfThePreviousChannel()
         {
-            var list = Read(10000, OnChannel(1, 1, IssueExample));
+            var list = Read(10000, OnChannel(1, 1, ThreeBurstsAndALoneSpike));
             Detect(list, Defaults());
 
             ChartItemData empty = list[0].ChannelData[1].BurstData.ChartData;
@@ -173,7 +173,7 @@ namespace MobiusToolkit.Tests
         {
             using (var form = new MainForm())
             {
-                form.TraceDataList.AddRange(Read(10000, OnChannel(1, 1, IssueExample).Concat(OnChannel(2, 1, 500, 600, 700, 800)).ToArray()));
+                form.TraceDataList.AddRange(Read(10000, OnChannel(1, 1, ThreeBurstsAndALoneSpike).Concat(OnChannel(2, 1, 500, 600, 700, 800)).ToArray()));
                 Detect(form.TraceDataList, Defaults());
                 SpikeEventForm spikes = form.SpikeEventForm;
                 Chart chart = spikes._spikeEventChart;
@@ -202,7 +202,7 @@ namespace MobiusToolkit.Tests
         [Fact]
         public void InformationHasAHeaderThenOneRowPerBurstSortedByTraceChannelAndStart()
         {
-            var list = Read(10000, OnChannel(2, 3, IssueExample).Concat(OnChannel(1, 5, 100, 200, 300))
+            var list = Read(10000, OnChannel(2, 3, ThreeBurstsAndALoneSpike).Concat(OnChannel(1, 5, 100, 200, 300))
                 .Concat(OnChannel(1, 2, 7000, 7100, 7200)).ToArray());
             Detect(list, Defaults());
 
